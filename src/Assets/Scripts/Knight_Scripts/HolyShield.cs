@@ -1,0 +1,29 @@
+using UnityEngine;
+
+public class HolyShield : skill
+{
+    void Awake()
+    {
+        xAmount = new float[] {10, 15, 20, 25 };
+        yAmount = new float[] { 10, 15, 20, 25 };
+        type = SkillTriggerType.passive;
+        hasStatsBonus = true;
+        Start();
+    }
+
+    public override  float getHealthMult()
+    {
+        return statsMult[2] + (float)xAmount[level-1]/ 100.0f;
+    }
+
+
+    public override  float getArmorMult()
+    {
+        
+        return statsMult[1] + (float)yAmount[level - 1] / 100.0f;
+    }
+
+
+
+
+}

@@ -1,0 +1,21 @@
+using UnityEngine;
+
+public class RoundShield : skill
+{
+    void Awake()
+    {
+        xAmount = new float[] { 10, 15, 20, 25 };
+        type = SkillTriggerType.passive;
+        hasStatsBonus = true;
+        Start();
+    }
+
+    public override  float getHealthMult()
+    {
+        return statsMult[2] + (float)xAmount[level - 1] / 100.0f;
+    }
+
+
+
+
+}

@@ -1,0 +1,54 @@
+using UnityEngine;
+using UnityEngine.UI;
+public class neutralCoolDown : abstractNode
+{
+    // Start is called before the first frame update
+    public float bonusAdder = 1;
+    public void Start()
+    {
+        isrootNode = false;
+        base.Start();
+        maxLevel = 5;
+        soulPrice = 300;
+        float[] arr = { 100,0,0,0,0 };
+        minesPrice = arr;
+        buffAmount = 0;
+        enemyShardPrice = 25;
+        levelUpMult = 1.4f;
+        buffSign = "-";
+    }
+    private void Update()
+    {
+        base.Update();
+    }
+    /*
+     * description: increase level, increase the mines cost of the node, increase how much the node boosts.
+     */
+    public override void increaseLevel()
+    {
+        base.increaseLevel();
+        buffAmount += bonusAdder;
+        if (level == 1)
+        {
+            minesPrice[1] += 100;
+        }
+        if (level == 2)
+        {
+            minesPrice[2] += 100;
+        }
+        if (level == 3)
+        {
+            minesPrice[3] += 100;
+        }
+        if (level == 4)
+        {
+            minesPrice[4] += 100;
+        }
+        lighten();
+    }
+    public override float[] calcBonusStats(float[] bonusStats)
+    {
+        bonusStats[1] += buffAmount;
+        return bonusStats;
+    }
+}

@@ -1,0 +1,53 @@
+using UnityEngine;
+using UnityEngine.UI;
+public class neutralDec1 : abstractNode
+{
+    // Start is called before the first frame update
+    public float bonusAdder = .1f;
+    public void Start()
+    {
+        isrootNode = false;
+        base.Start();
+        maxLevel = 10;
+        soulPrice = 300;
+        float[] arr = { 100,0,0,0,0 };
+        minesPrice = arr;
+        buffAmount = 0;
+        enemyShardPrice = 25;
+        isPercentage = true;
+    }
+    private void Update()
+    {
+        base.Update();
+    }
+    /*
+     * description: increase level, increase the mines cost of the node, increase how much the node boosts.
+     */
+    public override void increaseLevel()
+    {
+        base.increaseLevel();
+        buffAmount += bonusAdder;
+        if (level == 2)
+        {
+            minesPrice[1] += 100;
+        }
+        if (level == 4)
+        {
+            minesPrice[2] += 100;
+        }
+        if (level == 6)
+        {
+            minesPrice[3] += 100;
+        }
+        if (level == 8)
+        {
+            minesPrice[4] += 100;
+        }
+        lighten();
+    }
+    public override float[] calcBonusStats(float[] bonusStats)
+    {
+        bonusStats[1] += buffAmount;
+        return bonusStats;
+    }
+}

@@ -1,0 +1,46 @@
+using UnityEngine;
+
+public class ChainLightning : skill
+{
+    
+    private void Awake()
+    {
+        hasAttackGrantees = true;
+        float[] attackGrantee = { 0f, 0f, 0f, 0f, 0f, 0f};
+        specialAttackGrantee = attackGrantee;
+        float[] chainAmount = { 1f, 2f, 3f, 4f};
+        xAmount = chainAmount;
+        specialBulletSpeed = 50f;
+
+        Start();
+    }
+    private void Update()
+    {
+        
+    }
+
+    public override attackmodifier editModifier(attackmodifier modifier)
+    {
+        int mult = (int)xAmount[level - 1];
+        float bonus = this.Owner.getSkillBoost();
+        if (bonus > Elemental.vitalityBuffThresholds[0]) mult += 1;
+        if (bonus > Elemental.vitalityBuffThresholds[1]) mult += 1;
+        if (bonus > Elemental.vitalityBuffThresholds[2]) mult += 2;
+        modifier.specialAttackGrantee[(int)attackGrantees.chain] += mult;
+        return modifier;
+    }
+    public override bulletEffect getBulletEffect()
+    {
+        return (new bulletEffect(Color.yellow, 50f));
+    }
+    public override void activate()
+    {
+        float vitalBonus = 20f;
+        abstractKind k = (abstractKind)playermanager.kindsList["Elemental"];
+        if (k != null)
+        {
+            vitalBonus *= k.xAmount[k.kindLevel];
+        }
+        playermanager.setElementVitality(vitalBonus + playermanager.elementVitality);
+    }
+}

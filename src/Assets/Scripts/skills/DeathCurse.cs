@@ -1,0 +1,27 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+public class DeathCurse : skill
+{
+    private void Start()
+    {
+        float[] xVal = { 10f, 15f, 20f, 25f };
+        xAmount = xVal;
+        base.Start();
+    }
+
+    // Update is called once per frame
+    private void Update()
+    {
+        
+    }
+    public override List<power> getPowerInAttack()
+    {
+        List<power> p = new List<power>();
+        power baseP = ScriptableObject.CreateInstance("enslave") as power;
+        baseP.stacks = (int)xAmount[level - 1];
+        baseP.source = this.Owner;
+        p.Add(baseP);
+        return p;
+    }
+}

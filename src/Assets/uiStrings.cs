@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class uiStrings
+{
+    public string[] uiString;
+    public string[] narrativeString;
+}

@@ -1,0 +1,17 @@
+using UnityEngine;
+
+public class skillData
+{
+    public string skillID;
+    public string name;
+
+    void Start()
+    {
+        
+    }
+
+    void Update()
+    {
+        
+    }
+}

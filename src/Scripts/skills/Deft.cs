@@ -1,0 +1,29 @@
+using UnityEngine;
+
+public class Deft : skill
+{
+    void Awake()
+    {
+        float[] xVal = { 6f, 12f, 24f, 48f };
+        xAmount = xVal;
+        float[] yVal = { 0.3f, 0.4f, 0.5f, 0.6f };
+        yAmount = yVal;
+        type = SkillTriggerType.passive;
+        hasStatsBonus = true;
+        Start();
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        
+    }
+    public override float getAttackBonus()
+    {
+        return this.statsBonus[(int)sbm.atk] + xAmount[level - 1];
+    }
+    public override float getAttackSpeedBonus()
+    {
+        return this.statsBonus[(int)sbm.attackSpeed] + yAmount[level - 1];
+    }
+}

@@ -1,0 +1,35 @@
+using UnityEngine;
+using UnityEngine.UI;
+using TMPro;
+using Excel;
+public class hidden:abstractNode{
+    // Start is called before the first frame update
+    public void Start()
+    {
+        nodeID = "hidden";
+        isHidden = true;
+        isrootNode = false;
+        base.Start();
+        maxLevel = 1;
+        soulPrice = 1;
+        float[] newMinesPrice = {0,0,0,0,0} ;
+        minesPrice = newMinesPrice;
+        buffAmount = 0;
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        base.Update();
+
+    }
+    public override void increaseLevel(){
+        base.increaseLevel();
+        buffAmount ++;
+    }
+    public override float[] calcBonusStats(float[] bonusStats){
+        bonusStats[0] += buffAmount;
+        return bonusStats;
+    }
+
+}

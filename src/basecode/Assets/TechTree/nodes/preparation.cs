@@ -1,0 +1,33 @@
+using UnityEngine;
+using UnityEngine.UI;
+using TMPro;
+using Excel;
+public class preparation:abstractNode{
+    // Start is called before the first frame update
+    public void Start()
+    {
+        nodeID = "order";
+        isrootNode = false;
+        base.Start();
+        maxLevel = 1;
+        soulPrice = 1200;
+        float[] newMinesPrice = { 500,500,500,0,0} ;
+        minesPrice = newMinesPrice;
+        buffAmount = 0;
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        base.Update();
+
+    }
+    public override void increaseLevel(){
+        base.increaseLevel();
+        buffAmount ++;
+    }
+    public override int getSpecRowsBonus(){
+        return (int)buffAmount;
+    }
+
+}

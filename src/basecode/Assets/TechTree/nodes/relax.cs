@@ -1,0 +1,41 @@
+using UnityEngine;
+using UnityEngine.UI;
+using TMPro;
+using Excel;
+public class relax:abstractNode{
+    // Start is called before the first frame update
+    public void Start()
+    {
+        nodeID = "relax";
+        isrootNode = false;
+        base.Start();
+        maxLevel = 1;
+        soulPrice = 5000;
+        float[] newMinesPrice = { 1000,1000,1000,0,0} ;
+        levelUpMult = 2;
+        minesPrice = newMinesPrice;
+        buffAmount = 0;
+        buffSign = "- ";
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        base.Update();
+
+    }
+    public override void increaseLevel(){
+        buffAmount ++;
+        var myP = techtreemanager.player;
+        myP.reInitializePlayer(false);
+        foreach (runeData rune in myP.ownedRunes){
+            rune.calcLevel();
+        }
+
+        base.increaseLevel();
+    }
+    public override int calcRuneLevelBase(int basen){
+        return basen-(int)buffAmount;
+    }
+    
+}

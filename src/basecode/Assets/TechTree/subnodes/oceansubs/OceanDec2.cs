@@ -1,0 +1,50 @@
+using UnityEngine;
+using UnityEngine.UI;
+using TMPro;
+using Excel;
+public class OceanDec2:abstractNode{
+    // Start is called before the first frame update
+    public void Start()
+    {
+        nodeID = "Ocean2";
+        isrootNode = false;
+        base.Start();
+        maxLevel = 10;
+        soulPrice = 300;
+        float[] newMinesPrice = { 100,0,0,0,0} ;
+        minesPrice = newMinesPrice;
+        buffAmount = 0;
+        isPercentage = true;
+        enemyShardPrice = 25;
+        
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        base.Update();
+
+    }
+    public override void increaseLevel(){
+        base.increaseLevel();
+        buffAmount += 0.1f;
+        if(level==2){
+            minesPrice[1] += 100;
+        }
+        if(level==4){
+            minesPrice[2] += 100;
+        }
+        if(level==6){
+            minesPrice[3] += 100;
+        }
+        if(level==8){
+            minesPrice[4] += 100;
+        }
+        lighten();
+    }
+    public override float[] calcBonusStats(float[] bonusStats){
+        bonusStats[1] += buffAmount;
+        return bonusStats;
+    }
+
+}

@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class IEnumeratorManager : MonoBehaviour
+{
+    public static IEnumeratorManager instance;
+    private void Start()
+    {
+        instance = this;
+    }
+}
