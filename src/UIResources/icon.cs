@@ -145,7 +145,7 @@ public class iconManager : MonoBehaviour, IPointerEnterHandler, IPointerExitHand
         targetHoveredFrame = Resources.Load("UIResources/displays/TextDisplay") as GameObject;
         hoveredFrame = Instantiate(targetHoveredFrame, transform.position, Quaternion.identity);
         hoveredFrame.transform.SetParent(transform, true);
-        hoveredFrame.GetComponent<textDisplay>().updateDisplay(runicsAtlas.spoilsTextAtlas[rd.runeSpoilID].name, rd.parseRuneDescription(20));
+        hoveredFrame.GetComponent<textDisplay>().updateDisplay(((description)runicsAtlas.spoilsTextAtlas[rd.runeSpoilID]).name, rd.parseRuneDescription(20));
         hoveredFrame.SetActive(false);
         icon.sprite = rd.getRuneSprite();
         icon.color = rd.getRuneColor();

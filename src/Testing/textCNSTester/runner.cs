@@ -27,7 +27,7 @@ public class runner : MonoBehaviour
 		t.runic_descriptions = descriptionArray;
 
 		string json = JsonUtility.ToJson(t);
-		using (StreamWriter writer = new StreamWriter(Application.streamingAssetsPath+"\\textCNS.json" )){
+		using (StreamWriter writer = new StreamWriter(Application.streamingAssetsPath+"/textCNS.json" )){
             writer.WriteLine(json);
             writer.Close();
             writer.Dispose();}
@@ -36,7 +36,7 @@ public class runner : MonoBehaviour
 
     public string ReadData(){
         string r;
-        using (StreamReader reader = File.OpenText(Application.streamingAssetsPath+"\\textCNS.json")){
+        using (StreamReader reader = File.OpenText(Application.streamingAssetsPath+"/textCNS.json")){
             r = reader.ReadToEnd();
             reader.Close();
         }

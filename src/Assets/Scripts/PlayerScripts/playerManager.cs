@@ -1257,7 +1257,7 @@ public class playerManager : MonoBehaviour
             stars = this.stars
         });
 
-        using (StreamWriter writer = new StreamWriter(Application.streamingAssetsPath + "\\" + "playerData.json"))
+        using (StreamWriter writer = new StreamWriter(Application.streamingAssetsPath + "/" + "playerData.json"))
         {
             writer.WriteLine(json);
             writer.Close();
@@ -1303,7 +1303,7 @@ public class playerManager : MonoBehaviour
     }
     public string ReadData()
     {
-        using (StreamReader reader = File.OpenText(Application.streamingAssetsPath + "\\" + "playerData.json"))
+        using (StreamReader reader = File.OpenText(Application.streamingAssetsPath + "/" + "playerData.json"))
         {
             string fileContent = reader.ReadToEnd();
 

@@ -146,7 +146,7 @@ public class spoilData : ScriptableObject, visible
 
     public spoilData variation()
     {
-        if (this.spoilKind >= spoilKind.crystal1 && this.spoilKind <= spoilKind.crystal5)
+        if (this.spoilKind >= spoilKind.mine1 && this.spoilKind <= spoilKind.mine5)
         {
             return new spoilData((spoilKind)System.Enum.Parse(typeof(spoilKind), "crystal" + ((int)this.spoilKind).ToString()),0, runic.qualityColors[(int)this.spoilKind-1]);
         }

@@ -1,0 +1,6 @@
+public enum bulletMoveType
+{
+    moveTowards,
+    instantArrive,
+    projectile
+}

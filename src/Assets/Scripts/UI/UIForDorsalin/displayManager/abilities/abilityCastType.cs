@@ -1,0 +1,5 @@
+public enum abilityCastType
+{
+    active,
+    passive
+}

@@ -1,0 +1,6 @@
+public enum StackType
+{
+    stackable,
+    limited,
+    unique
+}

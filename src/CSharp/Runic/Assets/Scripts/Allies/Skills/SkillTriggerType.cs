@@ -1,0 +1,5 @@
+public enum SkillTriggerType
+{
+    active,
+    passive
+}

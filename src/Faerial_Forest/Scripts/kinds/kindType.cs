@@ -1,0 +1,5 @@
+public enum kindType
+{
+    classKind,
+    raceKind
+}

@@ -1,0 +1,38 @@
+using UnityEngine;
+
+// one line of the in-game workshop: a stat and a price per level, bought with the player's cash
+public class upgradeItem : MonoBehaviour
+{
+    public float[] stats = new float[0];
+    public float[] prices = new float[0];
+    public int level;
+
+    public void setStat(float[] values)
+    {
+        stats = values;
+    }
+
+    public void setPrice(float[] values)
+    {
+        prices = values;
+    }
+
+    public float getStat()
+    {
+        return level > 0 ? stats[level - 1] : 0;
+    }
+
+    public void onGameStart()
+    {
+        level = 0;
+    }
+
+    public void upgrade()
+    {
+        if (level < prices.Length && level < stats.Length
+            && GameObject.Find("implicitPlayer").GetComponent<playerManager>().useCash(prices[level]))
+        {
+            level++;
+        }
+    }
+}
