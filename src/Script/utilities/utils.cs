@@ -12,6 +12,7 @@ public static class utils
     public static List<List<string>> loadData(string fileName)
     {
         List<List<string>> entireList = new List<List<string>>();
+        System.Text.Encoding.RegisterProvider(System.Text.CodePagesEncodingProvider.Instance);   // ExcelDataReader asks for code page 1252
         using (FileStream stream = File.Open(Application.dataPath + "/Datas/" + fileName, FileMode.Open, FileAccess.Read))
         using (ExcelDataReader.IExcelDataReader reader = ExcelDataReader.ExcelReaderFactory.CreateOpenXmlReader(stream))
         {
