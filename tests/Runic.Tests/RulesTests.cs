@@ -1,0 +1,85 @@
+using UnityEngine;
+using Xunit;
+
+// the rules the jobs rest on, run in the built scene
+public class RulesTests
+{
+    [Fact]
+    public void PowersStackByTheirStackType()
+    {
+        Game.Start();
+        power Stack(StackType type, int mine, int other)
+        {
+            power p = (power)ScriptableObject.CreateInstance("burn");
+            power q = (power)ScriptableObject.CreateInstance("burn");
+            p.stacks = mine;
+            q.stacks = other;
+            q.stacktype = type;
+            p.stackPower(q);
+            return p;
+        }
+        power stacked = Stack(StackType.stackable, 5, 3);
+        Assert.Equal(8, stacked.stacks);
+        Assert.Equal(5, stacked.maxAcquiredStacks);
+        Assert.Equal(6, Stack(StackType.limited, 5, 3).stacks);
+        Assert.Equal(5, Stack(StackType.unique, 5, 3).stacks);
+        Assert.Equal(StackType.stackable, ((power)ScriptableObject.CreateInstance("poison")).stacktype);
+    }
+
+    [Fact]
+    public void KindLevelFollowsItsThresholds()
+    {
+        Game.Start();
+        abstractKind warrior = ScriptableObject.CreateInstance<Warrior>();
+        int[] levels = new int[10];
+        for (int count = 0; count < 10; count++)
+        {
+            warrior.calculateKindLevel();
+            levels[count] = warrior.kindLevel;
+            warrior.incrementCount();
+        }
+        Assert.Equal(new[] { 0, 0, 0, 1, 1, 1, 2, 2, 2, 3 }, levels);
+    }
+
+    [Fact]
+    public void RuneLevelGrowsWithEnergyByPowersOfTheBase()
+    {
+        Game.Start();
+        runeData rune = new runeData(1000);
+        Assert.Equal(1, rune.level);
+        Assert.Equal(10000, rune.getNextLevelReq());
+        rune.setEnergy(rune.getNextLevelReq());
+        Assert.Equal(2, rune.level);
+    }
+
+    [Fact]
+    public void AMineSpoilVariesIntoItsCrystal()
+    {
+        Game.Start();
+        spoilData crystal = new spoilData(spoilKind.mine2, 3, Color.white).variation();
+        Assert.Equal(spoilKind.crystal2, crystal.spoilKind);
+        playerManager player = Game.scene.playerObject.GetComponent<playerManager>();
+        player.receiveSpoilContent(crystal);
+        Assert.Equal(1, player.crystals[1]);
+        Assert.Equal(spoilKind.soul, new spoilData(spoilKind.soul, 3, Color.white).variation().spoilKind);
+    }
+}
+
+public class TechTreePackingTests
+{
+    [Fact]
+    public void ASubRootNodePacksItsDescendantsLevelsByHundreds()
+    {
+        Game.Start();
+        Game.Button("enableTechTree");
+        techtreeManager tree = Game.scene.techTreeObject.GetComponent<techtreeManager>();
+        int index = tree.allNodes.FindIndex(n => n is subRootNode s && s.descendantNodes.Length >= 2);
+        subRootNode sub = (subRootNode)tree.allNodes[index];
+        int[] levels = new int[tree.allNodes.Count];
+        levels[index] = 2 * 100 + 1;
+        tree.setByIntArr(levels);
+        Assert.Equal(1, sub.descendantNodes[0].getLevel());
+        Assert.Equal(2, sub.descendantNodes[1].getLevel());
+        Assert.Equal(201, tree.toIntArr()[index]);
+    }
+}
