@@ -49,7 +49,7 @@ public class Curse : skill
         if (c is Enemy && p.isDebuff)
         {
             int index = Random.Range(0, runicsAtlas.negativePowers.Count);
-            power find = runicsAtlas.negativePowers[index];
+            power find = runicsAtlas.negativePowers[index].makecopy();
             find.stacks = find.defaultStacks(this.Owner.attack);
             find.source = this.Owner;
             ((Enemy)c).applyPower(find, false);
