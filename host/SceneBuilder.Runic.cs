@@ -2,7 +2,7 @@
 // targetless bullet, damage and healing hit-boxes, the hit effect, floating text, health bar), the equipment
 // prefab, and Resources "skillsPrefab/<class>" for every skill class of the game; the runic prefab is wired into
 // gm.runic, player.startRunics, shopGrid.runic, cardPanel.runic, every item panel and the knapsack.
-// The stand-in does not scale colliders, so the hit-boxes get the radius a range of 1 gives in Unity (3.3).
+// Colliders grow with their scale as in Unity: a hit-box scales itself by its range, a runic stands at scale 3.2.
 using System;
 using TMPro;
 using UnityEngine;
@@ -22,9 +22,9 @@ public partial class SceneBuilder
 
         hitBoxPrefab = Prefab("hitBox", typeof(damageHitBox));
         Sprite("image", hitBoxPrefab.transform);
-        Col(hitBoxPrefab, 3.3f);
+        Col(hitBoxPrefab, 0.5f);
         healingHitBoxPrefab = Prefab("healingHitBox", typeof(healingHitBox));
-        Col(healingHitBoxPrefab, 3.3f);
+        Col(healingHitBoxPrefab, 0.5f);
 
         bulletPrefab = BulletPrefab("bullet", typeof(bullet));
         bullet b = bulletPrefab.GetComponent<bullet>();
@@ -52,7 +52,8 @@ public partial class SceneBuilder
 
         runicPrefab = Prefab("runic", typeof(runic));
         runicPrefab.tag = "FriendlyCreature";
-        Col(runicPrefab, 1.5f);
+        runicPrefab.transform.localScale = new Vector3(3.2f, 3.2f, 0.1f);
+        Col(runicPrefab, 1.5f / 3.2f);
         runic r = runicPrefab.GetComponent<runic>();
         r.iconImage = r.objectImage = Sprite("image", runicPrefab.transform).gameObject;
         r.bulletPrefab = bulletPrefab;

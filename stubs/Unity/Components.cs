@@ -53,10 +53,24 @@ namespace UnityEngine
         }
     }
 
-    // A circle in x,y of the given radius around the transform position (mouse and trigger messages, see Engine).
+    // A circle in x,y of the given radius around the transform position (mouse and trigger messages, see Engine);
+    // as in Unity, it grows with the transform's scale (and its parents'), by the larger of x and y.
     public class Collider : Component
     {
         public float radius = 0.5f;
+        internal float worldRadius
+        {
+            get
+            {
+                float sx = 1, sy = 1;
+                for (Transform t = transform; t != null; t = t.parent)
+                {
+                    sx *= t.localScale.x;
+                    sy *= t.localScale.y;
+                }
+                return radius * Mathf.Max(Mathf.Abs(sx), Mathf.Abs(sy));
+            }
+        }
         [SerializeField] bool m_Enabled = true;
         public bool enabled { get { return m_Enabled; } set { m_Enabled = value; } }
     }

@@ -243,7 +243,7 @@ namespace UnityEngine
             {
                 var q = c.transform.position;
                 float dx = q.x - p.x, dy = q.y - p.y;
-                if (dx * dx + dy * dy >= c.radius * c.radius) continue;
+                if (dx * dx + dy * dy >= c.worldRadius * c.worldRadius) continue;
                 if (best == null || q.z <= best.transform.position.z) best = c;
             }
             return best;
@@ -283,7 +283,7 @@ namespace UnityEngine
                     Collider a = cs[i], b = cs[j];
                     if (a.go == b.go) continue;
                     Vector3 pa = a.transform.position, pb = b.transform.position;
-                    float dx = pa.x - pb.x, dy = pa.y - pb.y, r = a.radius + b.radius;
+                    float dx = pa.x - pb.x, dy = pa.y - pb.y, r = a.worldRadius + b.worldRadius;
                     if (dx * dx + dy * dy >= r * r) continue;
                     long key = Math.Min(a.id, b.id) * 0x100000000L + Math.Max(a.id, b.id);
                     now.Add(key);
