@@ -671,6 +671,7 @@ public partial class SceneBuilder
         foreach (string stat in new[] { "Attack", "Attack Speed", "Health", "Armor" })
         {
             upgradeItem u = Ui(stat, workshopObject.transform, typeof(upgradeItem)).GetComponent<upgradeItem>();
+            u.info = Text("info", u.transform);
             Button("upgrade", u.transform, u.upgrade);
             items.Add(u);
         }

@@ -1,3 +1,4 @@
+using TMPro;
 using UnityEngine;
 
 // one line of the in-game workshop: a stat and a price per level, bought with the player's cash
@@ -6,15 +7,18 @@ public class upgradeItem : MonoBehaviour
     public float[] stats = new float[0];
     public float[] prices = new float[0];
     public int level;
+    public TextMeshProUGUI info;
 
     public void setStat(float[] values)
     {
         stats = values;
+        showInfo();
     }
 
     public void setPrice(float[] values)
     {
         prices = values;
+        showInfo();
     }
 
     public float getStat()
@@ -25,6 +29,7 @@ public class upgradeItem : MonoBehaviour
     public void onGameStart()
     {
         level = 0;
+        showInfo();
     }
 
     public void upgrade()
@@ -33,6 +38,13 @@ public class upgradeItem : MonoBehaviour
             && GameObject.Find("implicitPlayer").GetComponent<playerManager>().useCash(prices[level]))
         {
             level++;
+            showInfo();
         }
+    }
+
+    // its name, the stat it gives now and the price of the next level
+    void showInfo()
+    {
+        info.text = name + " +" + getStat() + "%" + (level < prices.Length ? "  $ " + prices[level] : "  MAX");
     }
 }

@@ -83,3 +83,23 @@ public class TechTreePackingTests
         Assert.Equal(201, tree.toIntArr()[index]);
     }
 }
+
+public class WorkshopTests
+{
+    [Fact]
+    public void AWorkshopLineSellsItsNextLevelForCashUntilTheNextBattle()
+    {
+        SceneBuilder s = Game.Start();
+        Game.Run("toggle toggleTutorialActivation off");
+        Game.Button("onGameStart");
+        Game.Key("w");
+        Game.Button("Attack/upgrade");
+        Game.Button("Attack/upgrade");
+        Game.Button("Attack/upgrade");
+        Assert.Equal(5, s.player.cash);
+        Assert.Equal(1.2f, s.workshop.getUpgradedAttack());
+        Assert.Contains("info: Attack +20%  $ 20", Game.Show());
+        s.workshop.onGameStart();
+        Assert.Equal(1f, s.workshop.getUpgradedAttack());
+    }
+}
