@@ -1,7 +1,7 @@
 // The player's commands (shared/DESIGN.md, "The host"): runs frames and feeds input to the scene that
 // SceneBuilder built. The host program and the tests share it.
 //   wait S | key K | hold K S | mouse T | press [N] | release [N] | drag T1 T2 | button NAME
-//   toggle NAME on|off | ui NAME enter|exit|begindrag|drag|enddrag | show | quit
+//   toggle NAME on|off | ui NAME enter|exit|begindrag|drag|enddrag | show | quit    (# starts a comment)
 // A target T: a world point "x,y"; a grid "friendly:i,j", "spec:i,j", "enemy:i,j" (i column, j row, from 0),
 // "shop:i", "special:i" (from 0); a rune slot "slot:n" (its slotNumber, from 1); or an object's name
 // (or the end of its path, "Chest/onPurchased(0)"), active objects first.
@@ -33,8 +33,10 @@ public class Commands
     // runs one command line; false once the host should stop (quit, or Application.Quit)
     public bool Run(string line)
     {
+        int comment = line.IndexOf('#');   // "# ..." comments to the end of the line
+        if (comment >= 0) line = line.Substring(0, comment);
         string[] a = line.Trim().Split(new[] { ' ', '\t' }, StringSplitOptions.RemoveEmptyEntries);
-        if (a.Length == 0 || a[0].StartsWith("#")) return !quit;
+        if (a.Length == 0) return !quit;
         try
         {
             switch (a[0])
@@ -298,21 +300,29 @@ public class Commands
             if (!g.activeInHierarchy || g.transform.root != scene.canvasObject.transform) continue;
             starPanelManager stars = g.GetComponent<starPanelManager>();   // images, not text: counted
             if (stars != null) s.AppendLine(g.name + ": stars " + Array.FindAll(stars.stars, i => i != null && i.sprite != null && i.sprite == stars.fullStar).Length + "/" + stars.stars.Length);
+            iconManager icon = g.GetComponent<iconManager>();
+            if (icon != null) s.AppendLine(Icon(icon));
             TextMeshProUGUI t = g.GetComponent<TextMeshProUGUI>();
             if (t == null || string.IsNullOrEmpty(t.text)) continue;
+            iconManager of = g.transform.parent != null ? g.transform.parent.GetComponent<iconManager>() : null;
+            if (of != null && (t == of.title || t == of.subtext || t == of.description)) continue;   // in its icon's line
             s.AppendLine(g.name + ": " + Plain(t.text));
         }
-        List<string> buttons = new List<string>();   // what can be clicked now
+        List<GameObject> shown = new List<GameObject>();   // what can be clicked now
         foreach (GameObject g in Engine.sceneObjects)
+            if (g.activeInHierarchy && g.transform.root == scene.canvasObject.transform && (g.GetComponent<Button>() != null || g.GetComponent<Toggle>() != null)) shown.Add(g);
+        List<string> buttons = new List<string>();
+        foreach (GameObject g in shown)
         {
-            if (!g.activeInHierarchy || g.transform.root != scene.canvasObject.transform) continue;
             Button b = g.GetComponent<Button>();
             Toggle t = g.GetComponent<Toggle>();
-            if (b != null) buttons.Add(g.name + (b.interactable ? "" : " (off)"));
-            if (t != null) buttons.Add(g.name + (t.isOn ? " [on]" : " [off]"));
+            string name = shown.FindAll(o => o.name == g.name).Count > 1 ? g.transform.parent.name + "/" + g.name : g.name;   // as `button` finds it
+            if (b != null) buttons.Add(name + (b.interactable ? "" : " (off)"));
+            if (t != null) buttons.Add(name + (t.isOn ? " [on]" : " [off]"));
         }
         s.AppendLine("buttons: " + string.Join(", ", buttons));
         if (scene.techTreeObject.activeInHierarchy) ShowTechTree(s);
+        if (scene.ui.runeUI.activeInHierarchy) ShowRunePage(s);
         if (gameManager.inBattle) ShowBoard(s);
         playerManager p = scene.player;
         s.AppendLine("-- player");
@@ -323,12 +333,35 @@ public class Commands
         return s.ToString();
     }
 
-    // rich text for a terminal: <sprite="soul" ...> as [soul], other tags dropped
+    // rich text for a terminal: <sprite="soul" ...> as [soul], a smaller size as a space, other tags dropped
     static string Plain(string text)
     {
         text = Regex.Replace(text, "<sprite=\"?([^\" >]+)\"?[^>]*>", "[$1]");
+        text = Regex.Replace(text, "<size=[^>]*>", " ");
         text = Regex.Replace(text, "<[^>]*>", "");
-        return text.Replace("\n", " / ");
+        return text.Trim().Replace("\n", " / ");
+    }
+
+    // an icon (an item, a kind, an ability...) is an image: its name is in its hover frame
+    static string Icon(iconManager icon)
+    {
+        Transform holder = icon.transform.parent;
+        string owner = holder == null ? icon.name : holder.name == "holder" && holder.parent != null ? holder.parent.name : holder.name;
+        string name = "";
+        if (icon.hoveredFrame != null)
+        {
+            textDisplay td = icon.hoveredFrame.GetComponent<textDisplay>();
+            runicDisplayManager rd = icon.hoveredFrame.GetComponent<runicDisplayManager>();
+            if (td != null) name = Plain(td.title.text);
+            else if (rd != null) name = Plain(rd.runicName.text);
+        }
+        if (icon.title.gameObject.activeSelf && !string.IsNullOrEmpty(icon.title.text))
+        {
+            string title = Plain(icon.title.text);
+            name = title.StartsWith(name) ? title : name + " " + title;
+        }
+        if (icon.subtext.gameObject.activeSelf && !string.IsNullOrEmpty(icon.subtext.text)) name += " " + Plain(icon.subtext.text);
+        return owner.Replace("(Clone)", "") + ": " + name.Trim();
     }
 
     static string F(float f) { return f.ToString("0.##", CultureInfo.InvariantCulture); }
@@ -348,6 +381,20 @@ public class Commands
             if (line.Count == 4) { s.AppendLine("  " + string.Join(" | ", line)); line.Clear(); }
         }
         if (line.Count > 0) s.AppendLine("  " + string.Join(" | ", line));
+    }
+
+    // the slots that are open and their runes
+    void ShowRunePage(StringBuilder s)
+    {
+        s.AppendLine("-- rune page (slot: rune)");
+        List<string> line = new List<string>();
+        foreach (runeSlot slot in scene.runePage.allRuneSlots)
+        {
+            if (!slot.gameObject.activeInHierarchy) continue;
+            rune r = slot.placedRune;
+            line.Add("slot:" + slot.slotNumber + " " + (r == null ? "-" : ((description)runicsAtlas.spoilsTextAtlas[r.runedata.runeSpoilID]).name + " L" + r.runedata.level));
+        }
+        s.AppendLine("  " + string.Join(" | ", line));
     }
 
     void ShowBoard(StringBuilder s)

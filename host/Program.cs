@@ -18,6 +18,11 @@ public static class Program
             else if (args[i] == "--seed" && i + 1 < args.Length) seed = int.Parse(args[++i]);
             else file = args[i];
         }
+        if (file != null && !File.Exists(file))
+        {
+            Console.Error.WriteLine("no file " + file);
+            return 1;
+        }
         SceneBuilder scene = SceneBuilder.Build(home, seed);
         Commands commands = new Commands(scene, Console.Out);
         commands.Wait(0.1f);

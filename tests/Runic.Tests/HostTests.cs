@@ -63,6 +63,8 @@ public class HostTests
         Assert.StartsWith("? no button", Game.Run("button noSuchButton"));
         Assert.StartsWith("? no friendly:0,0", Game.Run("mouse friendly:0,0"));
         Assert.StartsWith("? unknown command", Game.Run("jump"));
+        Assert.Equal("", Game.Run("button shiftDifficulty(1)   # a comment ends the line, as in the README"));
+        Assert.Equal(1, Game.scene.gm.difficulty);
         Game.Run("button quitGame");
         Assert.True(Engine.quitRequested);
     }

@@ -49,6 +49,7 @@ public class UiTests
         Game.Start();
         player.setCash(0);
         Assert.False(player.canRefreshShop());
+        Assert.False(player.canRefreshShop());   // a second try while it flashes
         Assert.Equal("Not enough cash", ui.refreshPriceText.text);
         Assert.Equal(Color.red, ui.refreshPriceText.color);
         Game.Wait(1.5f);

@@ -209,9 +209,13 @@ public class uiManager : MonoBehaviour
         StartCoroutine(flicker(craftText, runicsAtlas.UITextAtlas[25]));
     }
 
-    // the text shows the warning in red three times, then what it showed before
+    // the text shows the warning in red three times, then what it showed before (once: not again while it flashes)
     IEnumerator flicker(TextMeshProUGUI text, string warning)
     {
+        if (text.text == warning)
+        {
+            yield break;
+        }
         string content = text.text;
         for (int i = 0; i < 3; i++)
         {
