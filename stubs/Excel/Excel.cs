@@ -1,4 +1,4 @@
-// The legacy "Excel" namespace (ExcelDataReader 2.x, Excel.dll) that the game's scripts import,
+// Stand-in for the legacy "Excel" namespace (ExcelDataReader 2.x, Excel.dll) that the game's scripts import,
 // handing on to the NuGet package ExcelDataReader 3.6.0; AsDataSet builds the DataSet from the reader's rows.
 using System;
 using System.Data;
@@ -6,7 +6,7 @@ using System.IO;
 
 namespace Excel
 {
-    public interface IExcelDataReader : IDisposable
+    public interface IExcelDataReader
     {
         DataSet AsDataSet();
     }
@@ -49,11 +49,6 @@ namespace Excel
                 }
             } while (reader.NextResult());
             return set;
-        }
-
-        public void Dispose()
-        {
-            reader.Dispose();
         }
     }
 }

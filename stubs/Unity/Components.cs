@@ -20,7 +20,7 @@ namespace UnityEngine
         public float fieldOfView { get { return m_FieldOfView; } set { m_FieldOfView = value; } }
         public float orthographicSize { get { return m_OrthographicSize; } set { m_OrthographicSize = value; } }
 
-        // The first enabled camera of an active scene object tagged "MainCamera".
+        // The camera of the first active scene object tagged "MainCamera".
         internal static Camera cached;
         public static Camera main
         {
@@ -36,7 +36,7 @@ namespace UnityEngine
                 return null;
             }
         }
-        static bool IsMain(Camera c) { return c != null && c.enabled && c.tag == "MainCamera" && c.gameObject.activeInHierarchy && !c.gameObject.isAsset; }
+        static bool IsMain(Camera c) { return c != null && c.tag == "MainCamera" && c.gameObject.activeInHierarchy && !c.gameObject.isAsset; }
 
         float unitsPerPixel { get { return 2f * m_OrthographicSize / Screen.height; } }
 
@@ -71,17 +71,13 @@ namespace UnityEngine
                 return radius * Mathf.Max(Mathf.Abs(sx), Mathf.Abs(sy));
             }
         }
-        [SerializeField] bool m_Enabled = true;
-        public bool enabled { get { return m_Enabled; } set { m_Enabled = value; } }
     }
 
     // material: the renderer's own copy, made on first access; sharedMaterial: the shared one.
     public class Renderer : Component
     {
         [SerializeField] Material m_Material;
-        [SerializeField] bool m_Enabled = true;
         bool instanced;
-        public bool enabled { get { return m_Enabled; } set { m_Enabled = value; } }
         public Material sharedMaterial { get { return m_Material; } set { m_Material = value; instanced = false; } }
         public Material material
         {
@@ -162,7 +158,6 @@ namespace UnityEngine
             string s; int v;
             return Values().TryGetValue(key, out s) && int.TryParse(s, out v) ? v : defaultValue;
         }
-        public static int GetInt(string key) { return GetInt(key, 0); }
         public static void SetInt(string key, int value)
         {
             var d = Values();
@@ -212,7 +207,6 @@ namespace UnityEngine
     public static class Debug
     {
         public static void Log(object message) { Console.Error.WriteLine(message); }
-        public static void LogWarning(object message) { Console.Error.WriteLine(message); }
         public static void LogError(object message) { Console.Error.WriteLine(message); }
     }
 }

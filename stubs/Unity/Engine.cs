@@ -1,6 +1,6 @@
 // Stand-in for Unity: the engine loop the host drives (Engine), Time, coroutines and message dispatch.
 // Engine.Step runs one frame, in this order: Time advances; mouse messages; trigger messages; Start of every
-// enabled MonoBehaviour of an active scene object that has not started yet, then Update of the same ones;
+// MonoBehaviour of an active scene object that has not started yet, then Update of the same ones;
 // coroutines resumed; objects whose Destroy time has come are destroyed; the one-frame input edges are cleared.
 // Components added during a frame get Start/Update from the next frame on. Exceptions thrown by messages and
 // coroutines are written to standard error and kept in Engine.exceptions (Unity logs them and goes on).
@@ -84,13 +84,13 @@ namespace UnityEngine
             {
                 if (co.done) continue;
                 if (co.owner.destroyed || co.owner.go == null || !co.owner.go.activeInHierarchy) { StopCoroutine(co); continue; }
-                if (co.startFrame != frame && co.resumeAt <= Time.timeD + 1e-6 && !co.waiting) Resume(co);
+                if (co.startFrame != frame && co.resumeAt <= Time.timeD + 1e-6) Resume(co);
             }
             DestroyDue();
             Input.EndFrame();
         }
 
-        static bool Runs(MonoBehaviour m) { return !m.destroyed && m.enabled && m.go.activeInHierarchy; }
+        static bool Runs(MonoBehaviour m) { return !m.destroyed && m.go.activeInHierarchy; }
 
         // ---- life cycle ----
         internal static void AwakeComponent(Component c)
@@ -180,8 +180,6 @@ namespace UnityEngine
             coroutines.Remove(co);
         }
 
-        internal static void StopCoroutines(MonoBehaviour owner) { foreach (var co in coroutines.ToArray()) if (co.owner == owner) StopCoroutine(co); }
-
         internal static void StopInactiveCoroutines()
         {
             foreach (var co in coroutines.ToArray())
@@ -189,10 +187,10 @@ namespace UnityEngine
         }
 
         // Runs the routine until it waits: null or a number -> next frame; WaitForSeconds -> game time;
-        // a yielded IEnumerator runs to its end first; a yielded Coroutine is waited for.
+        // a yielded IEnumerator runs to its end first.
         static void Resume(Coroutine co)
         {
-            co.resumeAt = 0; co.waitFor = null;
+            co.resumeAt = 0;
             while (!co.done && co.stack.Count > 0)
             {
                 var top = co.stack.Peek();
@@ -205,14 +203,11 @@ namespace UnityEngine
                 if (y is IEnumerator) { co.stack.Push((IEnumerator)y); continue; }
                 var w = y as WaitForSeconds;
                 if (w != null) co.resumeAt = Time.timeD + w.seconds;
-                else if (y is Coroutine) co.waitFor = (Coroutine)y;
                 co.startFrame = frame;
                 return;
             }
             co.done = true;
             coroutines.Remove(co);
-            foreach (var w in coroutines.ToArray())
-                if (w.waitFor == co && !w.done) Resume(w);
         }
 
         internal static void Report(Exception e)
@@ -228,7 +223,7 @@ namespace UnityEngine
             foreach (var g in objects.ToArray())
                 if (!g.destroyed && g.activeInHierarchy && !g.isAsset)
                     foreach (var c in g.components.ToArray())
-                        if (c is Collider && ((Collider)c).enabled) yield return (Collider)c;
+                        if (c is Collider) yield return (Collider)c;
         }
 
         // The collider under the mouse: the one nearest the camera (smallest z), the latest created on a tie.
@@ -329,11 +324,11 @@ namespace UnityEngine
             catch (Exception e) { Engine.Report(e); }
         }
 
-        // To every MonoBehaviour of the object.
+        // To every MonoBehaviour of the object; as Unity's SendMessage, none to an inactive object.
         internal static void SendAll(GameObject g, string name, object arg)
         {
             foreach (var c in g.components.ToArray())
-                if (c is MonoBehaviour && !c.destroyed && !g.destroyed) Send(c, name, arg);
+                if (c is MonoBehaviour && !c.destroyed && !g.destroyed && g.activeInHierarchy) Send(c, name, arg);
         }
     }
 
@@ -342,10 +337,8 @@ namespace UnityEngine
         internal static double timeD;
         static float scale = 1;
         public static float deltaTime { get; private set; }
-        public static float unscaledDeltaTime { get { return Engine.step; } }
         public static float time { get { return (float)timeD; } }
         public static float timeScale { get { return scale; } set { scale = value; } }
-        public static int frameCount { get { return Engine.frame; } }
         internal static void Advance() { deltaTime = Engine.step * scale; timeD += deltaTime; }
         internal static void Reset() { timeD = 0; scale = 1; deltaTime = 0; }
     }
@@ -363,9 +356,7 @@ namespace UnityEngine
         internal MonoBehaviour owner;
         internal readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
         internal double resumeAt;
-        internal Coroutine waitFor;
         internal int startFrame;
         internal bool done;
-        internal bool waiting { get { return waitFor != null && !waitFor.done; } }
     }
 }

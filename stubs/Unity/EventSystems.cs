@@ -18,7 +18,6 @@ namespace UnityEngine.Events
     {
         readonly List<UnityAction> calls = new List<UnityAction>();
         public void AddListener(UnityAction call) { calls.Add(call); }
-        public void RemoveListener(UnityAction call) { calls.Remove(call); }
         public override void RemoveAllListeners() { calls.Clear(); }
         public void Invoke() { foreach (var c in calls.ToArray()) c(); }
     }
@@ -27,7 +26,6 @@ namespace UnityEngine.Events
     {
         readonly List<UnityAction<T0>> calls = new List<UnityAction<T0>>();
         public void AddListener(UnityAction<T0> call) { calls.Add(call); }
-        public void RemoveListener(UnityAction<T0> call) { calls.Remove(call); }
         public override void RemoveAllListeners() { calls.Clear(); }
         public void Invoke(T0 arg0) { foreach (var c in calls.ToArray()) c(arg0); }
     }
@@ -57,22 +55,17 @@ namespace UnityEngine.EventSystems
     }
     public class PointerEventData : BaseEventData
     {
-        public Vector2 position;
         public PointerEventData(EventSystem eventSystem) : base(eventSystem) { }
     }
 
     public interface IEventSystemHandler { }
     public interface IPointerEnterHandler : IEventSystemHandler { void OnPointerEnter(PointerEventData eventData); }
     public interface IPointerExitHandler : IEventSystemHandler { void OnPointerExit(PointerEventData eventData); }
-    public interface IBeginDragHandler : IEventSystemHandler { void OnBeginDrag(PointerEventData eventData); }
     public interface IDragHandler : IEventSystemHandler { void OnDrag(PointerEventData eventData); }
     public interface IEndDragHandler : IEventSystemHandler { void OnEndDrag(PointerEventData eventData); }
 
-    public enum EventTriggerType
-    {
-        PointerEnter, PointerExit, PointerDown, PointerUp, PointerClick, Drag, Drop, Scroll, UpdateSelected,
-        Select, Deselect, Move, InitializePotentialDrag, BeginDrag, EndDrag, Submit, Cancel
-    }
+    // The event types the game names, with Unity's values.
+    public enum EventTriggerType { PointerEnter = 0, PointerExit = 1, Drag = 5, BeginDrag = 13, EndDrag = 14 }
 
     public class EventTrigger : MonoBehaviour
     {
@@ -80,7 +73,7 @@ namespace UnityEngine.EventSystems
 
         public class Entry
         {
-            public EventTriggerType eventID = EventTriggerType.PointerClick;
+            public EventTriggerType eventID;
             public TriggerEvent callback = new TriggerEvent();
         }
 
@@ -92,10 +85,10 @@ namespace UnityEngine.EventSystems
         }
 
         // Host: fires a pointer event on a UI object: the matching entries of every EventTrigger on it and the
-        // pointer handlers (enter, exit, begin drag, drag, end drag) of its components, with a new PointerEventData.
+        // pointer handlers (enter, exit, drag, end drag) of its components, with a new PointerEventData.
         public static void ExecuteUiEvent(GameObject target, EventTriggerType type)
         {
-            var data = new PointerEventData(EventSystem.current) { position = Input.mousePosition };
+            var data = new PointerEventData(EventSystem.current);
             foreach (var c in target.GetComponents<Component>())
             {
                 if (Object.IsNull(c) || Object.IsNull(target)) continue;
@@ -107,7 +100,6 @@ namespace UnityEngine.EventSystems
                 {
                     case EventTriggerType.PointerEnter: if (c is IPointerEnterHandler) ((IPointerEnterHandler)c).OnPointerEnter(data); break;
                     case EventTriggerType.PointerExit: if (c is IPointerExitHandler) ((IPointerExitHandler)c).OnPointerExit(data); break;
-                    case EventTriggerType.BeginDrag: if (c is IBeginDragHandler) ((IBeginDragHandler)c).OnBeginDrag(data); break;
                     case EventTriggerType.Drag: if (c is IDragHandler) ((IDragHandler)c).OnDrag(data); break;
                     case EventTriggerType.EndDrag: if (c is IEndDragHandler) ((IEndDragHandler)c).OnEndDrag(data); break;
                 }

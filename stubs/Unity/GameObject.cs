@@ -8,7 +8,7 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public enum Space { World, Self }
+    public enum Space { Self = 1 }
 
     public class GameObject : Object
     {
@@ -18,7 +18,6 @@ namespace UnityEngine
         Transform _transform;
         public string tag = "Untagged";
 
-        public GameObject() : this("New Game Object") { }
         public GameObject(string name) : this(name, null, true) { }
         public GameObject(string name, params Type[] components) : this(name, components, true) { }
 
@@ -87,7 +86,6 @@ namespace UnityEngine
             t.go = this;
             t.localPosition = old.localPosition;
             t.localScale = old.localScale;
-            t.rotation = old.rotation;
             t._parent = old._parent;
             if (t._parent != null) t._parent.children[t._parent.children.IndexOf(old)] = t;
             foreach (var c in old.children) { c._parent = t; t.children.Add(c); }
@@ -117,10 +115,9 @@ namespace UnityEngine
             return l.ToArray();
         }
 
-        public T GetComponentInChildren<T>() { return GetComponentInChildren<T>(false); }
-        public T GetComponentInChildren<T>(bool includeInactive)
+        public T GetComponentInChildren<T>()
         {
-            var a = GetComponentsInChildren<T>(includeInactive);
+            var a = GetComponentsInChildren<T>(false);
             return a.Length > 0 ? a[0] : default(T);
         }
         public T[] GetComponentsInChildren<T>() { return GetComponentsInChildren<T>(false); }
@@ -177,22 +174,14 @@ namespace UnityEngine
         public override string name { get { return go == null ? base.name : go.name; } set { if (go == null) base.name = value; else go.name = value; } }
         public string tag { get { return go.tag; } set { go.tag = value; } }
         public T GetComponent<T>() { return go.GetComponent<T>(); }
-        public Component GetComponent(Type type) { return go.GetComponent(type); }
         public bool TryGetComponent<T>(out T component) { return go.TryGetComponent(out component); }
         public T GetComponentInParent<T>() { return go.GetComponentInParent<T>(); }
         public T GetComponentInChildren<T>() { return go.GetComponentInChildren<T>(); }
-        public T GetComponentInChildren<T>(bool includeInactive) { return go.GetComponentInChildren<T>(includeInactive); }
         public T[] GetComponentsInChildren<T>() { return go.GetComponentsInChildren<T>(); }
         public T[] GetComponentsInChildren<T>(bool includeInactive) { return go.GetComponentsInChildren<T>(includeInactive); }
-        public T[] GetComponents<T>() { return go.GetComponents<T>(); }
     }
 
-    public class Behaviour : Component
-    {
-        [SerializeField] bool m_Enabled = true;
-        public bool enabled { get { return m_Enabled; } set { m_Enabled = value; } }
-        public bool isActiveAndEnabled { get { return m_Enabled && go != null && go.activeInHierarchy; } }
-    }
+    public class Behaviour : Component { }
 
     public class MonoBehaviour : Behaviour
     {
@@ -201,18 +190,16 @@ namespace UnityEngine
         // Runs the routine to its first yield at once; Engine.Step resumes it (see Engine).
         public Coroutine StartCoroutine(IEnumerator routine) { return Engine.StartCoroutine(this, routine); }
         public void StopCoroutine(Coroutine routine) { Engine.StopCoroutine(routine); }
-        public void StopAllCoroutines() { Engine.StopCoroutines(this); }
         public static void print(object message) { Debug.Log(message); }
     }
 
     // Transform: position is world space, localPosition is relative to the parent (rotation and scale ignored).
-    public class Transform : Component, IEnumerable
+    public class Transform : Component
     {
         internal Transform _parent;
         internal readonly List<Transform> children = new List<Transform>();
         [SerializeField] Vector3 m_LocalPosition;
         [SerializeField] Vector3 m_LocalScale = Vector3.one;
-        [SerializeField] Quaternion m_LocalRotation = Quaternion.identity;
 
         public Vector3 localPosition { get { return m_LocalPosition; } set { m_LocalPosition = value; } }
         public Vector3 position
@@ -221,14 +208,12 @@ namespace UnityEngine
             set { m_LocalPosition = _parent == null ? value : value - _parent.position; }
         }
         public Vector3 localScale { get { return m_LocalScale; } set { m_LocalScale = value; } }
-        public Quaternion rotation { get { return m_LocalRotation; } set { m_LocalRotation = value; } }
-        public Vector3 up { get { return Vector3.up; } set { } }
-        public Vector3 right { get { return Vector3.right; } set { } }
+        public Vector3 up { get { return Vector3.up; } }
+        public Vector3 right { get { return Vector3.right; } }
 
-        public Transform parent { get { return _parent; } set { SetParent(value, true); } }
+        public Transform parent { get { return _parent; } }
         public int childCount { get { return children.Count; } }
         public Transform GetChild(int index) { return children[index]; }
-        public IEnumerator GetEnumerator() { return children.ToArray().GetEnumerator(); }
         public Transform root { get { var t = this; while (t._parent != null) t = t._parent; return t; } }
 
         public void SetParent(Transform p) { SetParent(p, true); }
@@ -269,6 +254,6 @@ namespace UnityEngine
     {
         [SerializeField] Vector2 m_SizeDelta = new Vector2(100, 100);
         public Vector2 sizeDelta { get { return m_SizeDelta; } set { m_SizeDelta = value; } }
-        public Rect rect { get { return new Rect(-m_SizeDelta.x / 2, -m_SizeDelta.y / 2, m_SizeDelta.x, m_SizeDelta.y); } }
+        public Rect rect { get { return new Rect { width = m_SizeDelta.x, height = m_SizeDelta.y }; } }
     }
 }

@@ -62,9 +62,6 @@ namespace UnityEngine
         {
             return (T)Cloner.Instantiate(original, parent, true, position);
         }
-
-        // Copy of a plain asset (Sprite, Material...) for Instantiate.
-        internal virtual Object CloneAsset() { return (Object)MemberwiseClone(); }
     }
 
     public class ScriptableObject : Object
@@ -73,7 +70,7 @@ namespace UnityEngine
 
         public static T CreateInstance<T>() where T : ScriptableObject { return (T)CreateInstance(typeof(T)); }
 
-        public static ScriptableObject CreateInstance(Type type)
+        static ScriptableObject CreateInstance(Type type)
         {
             var so = (ScriptableObject)Activator.CreateInstance(type, true);
             Messages.Send(so, "Awake");
@@ -112,6 +109,5 @@ namespace UnityEngine
         public Color color { get { return GetColor("_Color"); } set { SetColor("_Color", value); } }
         public void SetColor(string name, Color value) { colors[name] = value; }
         public Color GetColor(string name) { Color c; return colors.TryGetValue(name, out c) ? c : Color.white; }
-        internal override Object CloneAsset() { return new Material(this); }
     }
 }

@@ -153,14 +153,8 @@ namespace UnityEngine
             var comp = original as Component;
             if (go == null && comp == null)
             {
-                Object copy;
-                if (original is ScriptableObject)
-                {
-                    copy = (Object)Activator.CreateInstance(original.GetType(), true);
-                    Serial.CopyFields(original, copy, null);
-                }
-                else copy = original.CloneAsset();
-                copy.destroyed = false;
+                var copy = (Object)Activator.CreateInstance(original.GetType(), true);
+                Serial.CopyFields(original, copy, null);
                 copy.name = original.name + "(Clone)";
                 if (copy is ScriptableObject) Messages.Send(copy, "Awake");
                 return copy;
@@ -211,16 +205,15 @@ namespace UnityEngine
 
     // JsonUtility with Unity's field rules: public and [SerializeField] fields of [Serializable] classes, arrays and List<T>;
     // no properties or dictionaries; UnityEngine.Object references are written as null and not read; enums as numbers.
-// ToJson writes null strings as "", null lists/arrays as [] and null [Serializable] objects with their defaults;
-// FromJson leaves fields absent from the text as the constructor made them (none run without a parameterless one).
+    // ToJson writes null strings as "", null lists/arrays as [] and null [Serializable] objects with their defaults;
+    // FromJson leaves fields absent from the text as the constructor made them (none run without a parameterless one).
     public static class JsonUtility
     {
-        public static string ToJson(object obj) { return ToJson(obj, false); }
-        public static string ToJson(object obj, bool prettyPrint)
+        public static string ToJson(object obj)
         {
             if (obj == null) return "";
             var sb = new StringBuilder();
-            WriteObject(sb, obj, obj.GetType(), prettyPrint, 0);
+            WriteObject(sb, obj, obj.GetType());
             return sb.ToString();
         }
 
@@ -245,13 +238,7 @@ namespace UnityEngine
             sb.Append('"');
         }
 
-        static void Indent(StringBuilder sb, bool pretty, int level)
-        {
-            if (!pretty) return;
-            sb.Append('\n').Append(' ', level * 4);
-        }
-
-        static void WriteObject(StringBuilder sb, object o, Type t, bool pretty, int level)
+        static void WriteObject(StringBuilder sb, object o, Type t)
         {
             if (o == null) o = Serial.New(t);
             sb.Append('{');
@@ -260,16 +247,14 @@ namespace UnityEngine
             {
                 if (!first) sb.Append(',');
                 first = false;
-                Indent(sb, pretty, level + 1);
                 Quote(sb, f.Name);
-                sb.Append(pretty ? ": " : ":");
-                WriteValue(sb, f.GetValue(o), f.FieldType, pretty, level + 1);
+                sb.Append(':');
+                WriteValue(sb, f.GetValue(o), f.FieldType);
             }
-            if (!first) Indent(sb, pretty, level);
             sb.Append('}');
         }
 
-        static void WriteValue(StringBuilder sb, object v, Type t, bool pretty, int level)
+        static void WriteValue(StringBuilder sb, object v, Type t)
         {
             if (Serial.IsObject(t)) { sb.Append("null"); return; }
             if (t == typeof(string)) { Quote(sb, (string)v ?? ""); return; }
@@ -282,7 +267,6 @@ namespace UnityEngine
                 sb.Append(s);
                 return;
             }
-            if (t == typeof(char)) { Quote(sb, ((char)v).ToString()); return; }
             if (t.IsPrimitive) { sb.Append(Convert.ToString(v, CultureInfo.InvariantCulture)); return; }
             var e = t.IsArray ? t.GetElementType() : Serial.ListElement(t);
             if (e != null)
@@ -293,10 +277,8 @@ namespace UnityEngine
                     foreach (var x in (IEnumerable)v)
                     {
                         if (i++ > 0) sb.Append(',');
-                        Indent(sb, pretty, level + 1);
-                        WriteValue(sb, x, e, pretty, level + 1);
+                        WriteValue(sb, x, e);
                     }
-                if (i > 0) Indent(sb, pretty, level);
                 sb.Append(']');
                 return;
             }
@@ -309,29 +291,22 @@ namespace UnityEngine
                     if (!first) sb.Append(',');
                     first = false;
                     sb.Append('"').Append(f.Name).Append("\":");
-                    WriteValue(sb, f.GetValue(v), f.FieldType, false, level);
+                    WriteValue(sb, f.GetValue(v), f.FieldType);
                 }
                 sb.Append('}');
                 return;
             }
-            WriteObject(sb, v, t, pretty, level);
+            WriteObject(sb, v, t);
         }
 
-        public static T FromJson<T>(string json) { return (T)FromJson(json, typeof(T)); }
-        public static object FromJson(string json, Type type)
+        public static T FromJson<T>(string json)
         {
-            if (string.IsNullOrEmpty(json)) return null;
+            if (string.IsNullOrEmpty(json)) return default(T);
             var opts = new JsonDocumentOptions { AllowTrailingCommas = true, CommentHandling = JsonCommentHandling.Skip };
             using (var doc = JsonDocument.Parse(json, opts))
             {
-                return ReadObject(doc.RootElement, Serial.New(type));
+                return (T)ReadObject(doc.RootElement, Serial.New(typeof(T)));
             }
-        }
-
-        public static void FromJsonOverwrite(string json, object objectToOverwrite)
-        {
-            var opts = new JsonDocumentOptions { AllowTrailingCommas = true, CommentHandling = JsonCommentHandling.Skip };
-            using (var doc = JsonDocument.Parse(json, opts)) ReadObject(doc.RootElement, objectToOverwrite);
         }
 
         static object ReadObject(JsonElement el, object o)
@@ -350,12 +325,7 @@ namespace UnityEngine
         {
             if (t == typeof(string)) return v.ValueKind == JsonValueKind.String ? v.GetString() : v.ValueKind == JsonValueKind.Null ? "" : v.GetRawText();
             if (t == typeof(bool)) return v.ValueKind == JsonValueKind.True || (v.ValueKind == JsonValueKind.Number && v.GetDouble() != 0);
-            if (t.IsEnum)
-            {
-                if (v.ValueKind == JsonValueKind.String) return Enum.Parse(t, v.GetString());
-                return Enum.ToObject(t, v.ValueKind == JsonValueKind.Number ? (long)v.GetDouble() : 0);
-            }
-            if (t == typeof(char)) return v.ValueKind == JsonValueKind.String && v.GetString().Length > 0 ? v.GetString()[0] : '\0';
+            if (t.IsEnum) return Enum.ToObject(t, v.ValueKind == JsonValueKind.Number ? (long)v.GetDouble() : 0);
             if (t.IsPrimitive)
             {
                 double d = v.ValueKind == JsonValueKind.Number ? v.GetDouble()
