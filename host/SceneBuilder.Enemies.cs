@@ -5,13 +5,11 @@ using UnityEngine;
 
 public partial class SceneBuilder
 {
-    public GameObject enemyPrefab, puppetPrefab;
-
     partial void BuildEnemies()
     {
         runic r = runicPrefab.GetComponent<runic>();   // its health bar and floating text serve enemies and puppets too
 
-        enemyPrefab = Prefab("Enemy", typeof(Enemy));
+        GameObject enemyPrefab = Prefab("Enemy", typeof(Enemy));
         enemyPrefab.tag = "Enemy";
         Col(enemyPrefab, 1f);
         Enemy e = enemyPrefab.GetComponent<Enemy>();
@@ -20,7 +18,7 @@ public partial class SceneBuilder
         e.damageText = r.animatedTextPrefab;
         waves.enemy = e;
 
-        puppetPrefab = Prefab("Puppet", typeof(puppet));
+        GameObject puppetPrefab = Prefab("Puppet", typeof(puppet));
         puppetPrefab.tag = "FriendlyCreature";
         Col(puppetPrefab, 1f);
         puppet p = puppetPrefab.GetComponent<puppet>();

@@ -10,8 +10,6 @@ using UnityEngine.UI;
 
 public partial class SceneBuilder
 {
-    public GameObject bulletPrefab, healBulletPrefab, targetlessBulletPrefab, hitBoxPrefab, healingHitBoxPrefab, equipmentPrefab;
-
     partial void BuildRunicPrefabs()
     {
         foreach (Type t in typeof(skill).Assembly.GetTypes())
@@ -20,26 +18,26 @@ public partial class SceneBuilder
         GameObject effect = Prefab("bulletEffectImage");
         Sprite("image", effect.transform);
 
-        hitBoxPrefab = Prefab("hitBox", typeof(damageHitBox));
+        GameObject hitBoxPrefab = Prefab("hitBox", typeof(damageHitBox));
         Sprite("image", hitBoxPrefab.transform);
         Col(hitBoxPrefab, 0.5f);
-        healingHitBoxPrefab = Prefab("healingHitBox", typeof(healingHitBox));
+        GameObject healingHitBoxPrefab = Prefab("healingHitBox", typeof(healingHitBox));
         Col(healingHitBoxPrefab, 0.5f);
 
-        bulletPrefab = BulletPrefab("bullet", typeof(bullet));
+        GameObject bulletPrefab = BulletPrefab("bullet", typeof(bullet));
         bullet b = bulletPrefab.GetComponent<bullet>();
         b.trail = Obj("trail", bulletPrefab.transform, typeof(TrailRenderer)).GetComponent<TrailRenderer>();
         b.bounceRange = Obj("bounceRange", bulletPrefab.transform);
         b.explodeHitbox = hitBoxPrefab;
         b.bulletEffectImage = effect;
-        healBulletPrefab = BulletPrefab("healBullet", typeof(healBullet));
+        GameObject healBulletPrefab = BulletPrefab("healBullet", typeof(healBullet));
         healBullet h = healBulletPrefab.GetComponent<healBullet>();
         h.trail = Obj("trail", healBulletPrefab.transform, typeof(TrailRenderer)).GetComponent<TrailRenderer>();
         h.healingHitBox = healingHitBoxPrefab;
-        targetlessBulletPrefab = BulletPrefab("targetlessBullet", typeof(targetlessBullet));
+        GameObject targetlessBulletPrefab = BulletPrefab("targetlessBullet", typeof(targetlessBullet));
         targetlessBulletPrefab.GetComponent<targetlessBullet>().explodeHitbox = hitBoxPrefab;
 
-        equipmentPrefab = Prefab("equipment", typeof(abstractEquipment));
+        GameObject equipmentPrefab = Prefab("equipment", typeof(abstractEquipment));
         Col(equipmentPrefab, 1f);
         abstractEquipment e = equipmentPrefab.GetComponent<abstractEquipment>();
         e.equipmentSprite = Sprite("image", equipmentPrefab.transform);

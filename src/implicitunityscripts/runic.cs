@@ -772,7 +772,7 @@ public class runic : placeableObject, creature
     public override void unselect()
     {
         base.unselect();
-        if (uimanager != null && uimanager.selectedRunic == this)
+        if (uimanager.selectedRunic == this)
         {
             uimanager.selectedRunic = null;
             uimanager.runicPanelActivate();

@@ -62,13 +62,8 @@ namespace UnityEngine
         {
             get
             {
-                float sx = 1, sy = 1;
-                for (Transform t = transform; t != null; t = t.parent)
-                {
-                    sx *= t.localScale.x;
-                    sy *= t.localScale.y;
-                }
-                return radius * Mathf.Max(Mathf.Abs(sx), Mathf.Abs(sy));
+                Vector3 s = transform.worldScale;
+                return radius * Mathf.Max(Mathf.Abs(s.x), Mathf.Abs(s.y));
             }
         }
     }

@@ -208,6 +208,14 @@ namespace UnityEngine
             set { m_LocalPosition = _parent == null ? value : value - _parent.position; }
         }
         public Vector3 localScale { get { return m_LocalScale; } set { m_LocalScale = value; } }
+        internal Vector3 worldScale
+        {
+            get
+            {
+                Vector3 s = _parent == null ? Vector3.one : _parent.worldScale;
+                return new Vector3(s.x * m_LocalScale.x, s.y * m_LocalScale.y, s.z * m_LocalScale.z);
+            }
+        }
         public Vector3 up { get { return Vector3.up; } }
         public Vector3 right { get { return Vector3.right; } }
 
@@ -222,10 +230,15 @@ namespace UnityEngine
             if (p == _parent) return;
             bool wasActive = go.activeInHierarchy;
             var world = position;
+            Vector3 scale = worldScale, into = p == null ? Vector3.one : p.worldScale;
             if (_parent != null) _parent.children.Remove(this);
             _parent = p;
             if (p != null) p.children.Add(this);
-            if (worldPositionStays) position = world;
+            if (worldPositionStays)   // as Unity: it keeps its world position and scale
+            {
+                position = world;
+                localScale = new Vector3(scale.x / into.x, scale.y / into.y, scale.z / into.z);
+            }
             bool nowActive = go.activeInHierarchy;
             if (nowActive && !wasActive) Engine.AwakeTree(go);
             else if (wasActive && !nowActive) Engine.StopInactiveCoroutines();

@@ -96,6 +96,8 @@ public class RunicTests
         Assert.Equal(60, e.maxMana);
         Assert.Equal("Smash", e.appliedSkill.skillID);
         Assert.Same(hunter, e.appliedSkill.Owner);
+        Game.Run("drag friendly:4,2 friendly:3,2");   // and it moves on with its equipment
+        Assert.Same(hunter, At(gm.friendlyGrids[3, 2]));
         Assert.Empty(Engine.exceptions);
     }
 
