@@ -75,6 +75,25 @@ public class AbilityTests
     }
 
     [Fact]
+    public void TheTutorialsStepThatWaitsForTidalCallMovesOnWhenItCasts()
+    {
+        Game.Start();
+        Game.Button("onGameStart");   // difficulty 0: the tutorial's battle
+        playerManager p = Game.scene.player;
+        p.setTutorialState(62 + gameManager.statusPrefix);
+        abstractAbility tidal = Ability("Tidal Call");
+        tidal.setAbilityData(new AbilityBonusData("Tidal Call", 1, 0, 1, 0));   // as two Ocean runics give it
+        tidal.onGainedAbility();
+        Game.Wait(19.5f);
+        Assert.Equal(62 + gameManager.statusPrefix, p.tutorialState);
+        Game.Wait(1);
+        Assert.Equal(63 + gameManager.statusPrefix, p.tutorialState);
+        Game.Wait(20);
+        Assert.Equal(63 + gameManager.statusPrefix, p.tutorialState);   // only that step waits for it
+        Assert.Empty(Engine.exceptions);
+    }
+
+    [Fact]
     public void GoldenFingerOfThreeHumansRaisesTheCashOfAWavesEnd()
     {
         gameManager gm = Battle("Footman");

@@ -37,6 +37,24 @@ public class EnemyTests
     }
 
     [Fact]
+    public void TheTutorialsGeneratedWavesMoveItOnAndOnceItIsDoneTheWavesFollowOnTheirOwn()
+    {
+        gameManager gm = Battle(0);
+        playerManager p = Game.scene.player;
+        Func<bool> killAll = () => { foreach (Enemy e in new ArrayList(gm.enemiesList)) e.takeDamage(e.health, null); return false; };
+        p.setTutorialState(64 + gameManager.statusPrefix);
+        WaitUntil(() => killAll() || p.tutorialState != 64 + gameManager.statusPrefix, 30);
+        Assert.Equal(65 + gameManager.statusPrefix, p.tutorialState);
+        Assert.Equal(2, waveManager.waveNumber);
+        p.setTutorialState(69 + gameManager.statusPrefix);   // the last step
+        WaitUntil(() => killAll() || p.doneTutorial, 30);
+        Assert.Equal(1000, p.tutorialState);
+        WaitUntil(() => gm.enemiesList.Count > 0, 10);       // and the next wave walks in without a step
+        Assert.NotEmpty(gm.enemiesList);
+        Assert.Empty(Engine.exceptions);
+    }
+
+    [Fact]
     public void AnEnemyWalksIsSlowedAndPushedHitsTheFrontThenARunicAndEndsTheBattleWhenThrough()
     {
         gameManager gm = Battle(0);

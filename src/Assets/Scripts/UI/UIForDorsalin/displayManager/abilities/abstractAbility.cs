@@ -63,6 +63,12 @@ public class abstractAbility : ScriptableObject
         {
             cast();
             currentCooldown = getCooldown();
+            // the tutorial's step that waits for the awakened Ocean's Tidal Call
+            playerManager player = gamemanager.playermanager;
+            if (abilityID == "Tidal Call" && !player.doneTutorial && player.tutorialState == 62 + gameManager.statusPrefix)
+            {
+                player.narrativeStep();
+            }
         }
     }
 

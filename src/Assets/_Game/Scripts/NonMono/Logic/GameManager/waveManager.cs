@@ -46,7 +46,23 @@ public class waveManager : MonoBehaviour
     // spawns the wave spec lays out, or the generated wave for waveNumber when spec is null
     public void waveStart(waveSpecifier spec)
     {
-        running = StartCoroutine(wave(spec));
+        running = StartCoroutine(tutorialWave(spec));
+    }
+
+    // the tutorial's laid-out waves move it on in gameManager.endOfWave; the generated ones of its last steps
+    // move it on here, and once the last one has ended it the waves follow one another
+    IEnumerator tutorialWave(waveSpecifier spec)
+    {
+        yield return wave(spec);
+        playerManager player = gamemanager.playermanager;
+        if (spec == null && !player.doneTutorial)
+        {
+            player.narrativeStep();
+            if (player.doneTutorial)
+            {
+                yield return wavesInARow();
+            }
+        }
     }
 
     IEnumerator wavesInARow()
