@@ -103,3 +103,21 @@ public class WorkshopTests
         Assert.Equal(1f, s.workshop.getUpgradedAttack());
     }
 }
+
+public class TutorialTests
+{
+    [Fact]
+    public void TheLightningElementalIsBoughtThenPlacedAtItsSteps()
+    {
+        SceneBuilder s = Game.Start();
+        Game.Button("onGameStart");   // difficulty 0: the tutorial's battle
+        s.player.setTutorialState(31 + gameManager.statusPrefix);
+        Game.Key("d");                // its fixed shop, the Lightning Elemental first
+        s.player.setTutorialState(46 + gameManager.statusPrefix);
+        Game.Run("drag shop:0 spec:5,0");
+        Assert.Equal(47 + gameManager.statusPrefix, s.player.tutorialState);
+        s.player.setTutorialState(48 + gameManager.statusPrefix);
+        Game.Run("drag spec:5,0 friendly:4,4");
+        Assert.Equal(49 + gameManager.statusPrefix, s.player.tutorialState);
+    }
+}

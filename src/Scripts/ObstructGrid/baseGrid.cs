@@ -146,6 +146,10 @@ public class baseGrid : MonoBehaviour
                 {
                     playermanager.narrativeStep();
                 }
+                if (playermanager.tutorialState == 48 + gameManager.statusPrefix && po is runic && ((runic)po).runicID == "Lightning Elemental")
+                {
+                    playermanager.narrativeStep();
+                }
                 if (playermanager.tutorialState == 60 + gameManager.statusPrefix && ((abstractKind)playermanager.kindsList["Ocean"]).kindLevel >= 1)
                 {
                     playermanager.narrativeStep();
