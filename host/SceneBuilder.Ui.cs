@@ -64,7 +64,8 @@ public partial class SceneBuilder
         ui.refreshPointer.SetActive(false);
         ui.xpPointer.SetActive(false);
         ui.craftPointer.SetActive(false);
-        ui.enemyInfoPanel = Ui("enemyInfoPanel", b);
+        ui.enemyInfoPanel = Object.Instantiate(textDisplayPrefab, b);
+        ui.enemyInfoPanel.name = "enemyInfoPanel";
         ui.enemyInfoPanel.SetActive(false);
         ui.runicDisplay = Object.Instantiate(runicsDisplayPrefab, b).GetComponent<runicDisplayManager>();
         ui.runicDisplay.gameObject.name = "runicDisplay";

@@ -122,6 +122,11 @@ public class UiTests
         Game.Key("w");
         Game.Key("i");
         Assert.False(ui.IGWSActivated || workshop.activeSelf || ui.enemyInfoPanel.activeSelf);
+        Game.Wait(8);                          // the first enemies are on the field
+        Game.Key("i");
+        Enemy e = (Enemy)Game.scene.gm.enemiesList[0];
+        Assert.Contains(((description)runicsAtlas.enemyTextAtlas[e.type.ToString()]).name + ": ", Game.Show());
+        Game.Key("i");
         Game.Run("press");                     // a click outside the UI closes the rest
         Game.Run("release");
         Assert.False(ui.bpActivated || knapsack.activeSelf || kinds.activeSelf || abilities.activeSelf);

@@ -8,7 +8,7 @@ using UnityEngine.UI;
 // Labels come from runicsAtlas.UITextAtlas (UItextCNS.json, uiString): 0 Cash, 1 Souls, 2 Level, 3 XP,
 // 4 Population, 5 Refresh, 6 Score, 8 Max DPS, 9 Spoils, 10 Crafts left, 11 Rune Energy, 12 Time Flask,
 // 13 Enemy Shards, 14 Difficulty, 15 Record Wave, 16 Next flask in, 17 Game Over, 19 Draw pile,
-// 20 Discard pile, 21 Hand, 22 Speed, 23 Mines, 24 Not enough cash, 25 No crafts left.
+// 20 Discard pile, 21 Hand, 22 Speed, 23 Mines, 24 Not enough cash, 25 No crafts left, 26 Enemies.
 public class uiManager : MonoBehaviour
 {
     public playerManager player;
@@ -305,9 +305,21 @@ public class uiManager : MonoBehaviour
         bpSwitch.isOn = bpActivated;
     }
 
+    // i: the kinds of enemy on the field, each with its description
     public void enemyPanelActivate()
     {
         enemyInfoPanel.SetActive(!enemyInfoPanel.activeSelf);
+        string text = "";
+        HashSet<int> shown = new HashSet<int>();
+        foreach (Enemy e in GetComponent<gameManager>().enemiesList)
+        {
+            if (shown.Add(e.type))
+            {
+                description d = (description)runicsAtlas.enemyTextAtlas[e.type.ToString()];
+                text += d.name + ": " + d.simple_description + "\n";
+            }
+        }
+        enemyInfoPanel.GetComponent<textDisplay>().updateDisplay(runicsAtlas.UITextAtlas[26], text);
     }
 
     // q, and runic.select / unselect: the panel of the selected runic opens, or closes when it is open or none is
