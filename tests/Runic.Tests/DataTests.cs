@@ -110,7 +110,7 @@ public class DataTests
         for (int i = 0; i < 18; i++) Assert.True(runicsAtlas.runeEntriesTextAtlas.ContainsKey(i.ToString()));
         for (int i = 0; i < enemyData.types.Length; i++) Assert.True(runicsAtlas.enemyTextAtlas.ContainsKey(i.ToString()));
         Assert.Equal(70, runicsAtlas.narrativeTextAtlas.Length);
-        Assert.Equal(26, runicsAtlas.UITextAtlas.Length);
+        Assert.Equal(27, runicsAtlas.UITextAtlas.Length);
         Assert.Empty(Engine.exceptions);
     }
 
