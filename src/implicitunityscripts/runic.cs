@@ -237,10 +237,16 @@ public class runic : placeableObject, creature
 
     // ---- fighting ----
 
+    // on the board, not on the bench, the shop or the crafting grids
+    bool onBoard()
+    {
+        return placedgrid != null && placedgrid.isValidGrid;
+    }
+
     // on a valid grid of a running battle, alive, and no power or skill holds it back
     bool canAttack()
     {
-        if (!gameManager.inBattle || isdead || placedgrid == null || !placedgrid.isValidGrid)
+        if (!gameManager.inBattle || isdead || !onBoard())
         {
             return false;
         }
@@ -437,7 +443,7 @@ public class runic : placeableObject, creature
 
     public void regenMana(float amount)
     {
-        if (isdead || amount <= 0)
+        if (isdead || amount <= 0 || !onBoard())
         {
             return;
         }
@@ -543,9 +549,12 @@ public class runic : placeableObject, creature
         {
             p.triggerEndOfSecond();
         }
-        foreach (skill s in getSkills())
+        if (onBoard())
         {
-            s.triggerEndOfSec();
+            foreach (skill s in getSkills())
+            {
+                s.triggerEndOfSec();
+            }
         }
         foreach (power p in powersToRemove)
         {

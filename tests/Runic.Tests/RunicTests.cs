@@ -181,3 +181,32 @@ public class RunicTests
         Assert.True(e.currentHealth < e.health);
     }
 }
+
+public class BenchTests
+{
+    [Fact]
+    public void ARunicOnTheBenchNeitherCastsNorTicksItsSkillOnlyOnTheBoard()
+    {
+        Game.Start();
+        Game.Run("toggle toggleTutorialActivation off");
+        Game.Button("onGameStart");
+        gameManager gm = Game.scene.gm;
+        playerManager p = Game.scene.player;
+        p.getCash(100);
+        gm.refreshShop(true, new System.Collections.Generic.List<runicData> { Game.scene.atlas.getRunicDataByID("Acolyte") });
+        Game.Wait(0.1f);
+        Game.Run("drag shop:0 spec:2,0");   // Blessing heals every runic each second
+        Game.Run("drag spec:0,0 friendly:4,2");
+        runic hunter = (runic)gm.friendlyGrids[4, 2].placedObject;
+        runic acolyte = (runic)gm.specGrids[2, 0].placedObject;
+        hunter.loseHealth(50, null);
+        acolyte.regenMana(1000);
+        float hurt = hunter.currentHealth;
+        Game.Wait(2);
+        Assert.Equal(hurt, hunter.currentHealth);
+        Assert.Equal(0, acolyte.currentMana);
+        Game.Run("drag spec:2,0 friendly:3,2");
+        Game.Wait(2);
+        Assert.True(hunter.currentHealth > hurt);
+    }
+}
