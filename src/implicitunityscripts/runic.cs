@@ -132,7 +132,7 @@ public class runic : placeableObject, creature
     }
 
     // its own skill and the one of its equipment
-    List<skill> getSkills()
+    public List<skill> getSkills()
     {
         List<skill> skills = new List<skill>();
         if (inherentSkill != null)

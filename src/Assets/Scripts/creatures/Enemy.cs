@@ -217,13 +217,9 @@ public class Enemy : MonoBehaviour, creature
         }
         if (told && p.source != null)
         {
-            if (p.source.inherentSkill != null)
+            foreach (skill s in p.source.getSkills())
             {
-                p.source.inherentSkill.onAppliedPowerTo(p, this);
-            }
-            if (p.source.equipped1 != null && p.source.equipped1.appliedSkill != null)
-            {
-                p.source.equipped1.appliedSkill.onAppliedPowerTo(p, this);
+                s.onAppliedPowerTo(p, this);
             }
         }
         foreach (power q in powers)
