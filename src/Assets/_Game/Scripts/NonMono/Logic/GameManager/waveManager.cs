@@ -10,9 +10,9 @@ public class waveManager : MonoBehaviour
     public Enemy enemy;
 
     // seconds of rest before each wave that follows on its own
-    public float breakTime = 5;
+    private float breakTime = 5;
 
-    public int difficulty;
+    private int difficulty;
 
     private gameManager gamemanager;
 
@@ -100,7 +100,7 @@ public class waveManager : MonoBehaviour
     }
 
     // more and stronger enemies as waves and difficulty rise; every tenth wave ends with the boss (the last type)
-    public waveSpecifier generateWave()
+    waveSpecifier generateWave()
     {
         int count = Mathf.Min(4 + waveNumber + difficulty, 30);
         bool boss = waveNumber % 10 == 0;
@@ -125,7 +125,7 @@ public class waveManager : MonoBehaviour
     }
 
     // an enemy enters at the right edge of the enemy grid, on its row
-    public void spawn(int type, int row, float pace, float strength)
+    void spawn(int type, int row, float pace, float strength)
     {
         baseGrid g = gamemanager.enemyGrids[gamemanager.enemyGrids.GetLength(0) - 1, row];
         Vector3 position = new Vector3(g.transform.position.x + g.gridWidght / 2, g.transform.position.y, -0.3f);
