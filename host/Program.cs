@@ -1,6 +1,6 @@
 // The start of Runic: builds the scene (SceneBuilder), runs 0.1 s of frames (Awake, Start, the save loads),
 // then runs the player's commands one a line from standard input or from FILE (see Commands.cs).
-// Frames run only when a command asks for them (wait, key, mouse...), so a session is repeatable.
+// Frames of 1/60 s (Unity's usual rate) run only when a command asks for them (wait, key, mouse...), so a session is repeatable.
 //   dotnet run --project host [-- FILE] [--home DIR] [--seed N]
 using System;
 using System.IO;

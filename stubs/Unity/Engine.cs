@@ -13,7 +13,7 @@ namespace UnityEngine
 {
     public static class Engine
     {
-        public const float step = 0.05f;
+        public const float step = 1f / 60;   // Unity's usual 60 frames a second
         public static bool quitRequested;
         public static readonly List<Exception> exceptions = new List<Exception>();
         internal static int frame;

@@ -49,6 +49,25 @@ public class RunicTests
     }
 
     [Fact]
+    public void RapidShotHitsItsEnemyOnceForFourTimesTheAttack()
+    {
+        gameManager gm = Battle(0);
+        Game.Run("drag spec:0,0 friendly:4,2");
+        runic hunter = At(gm.friendlyGrids[4, 2]);
+        Enemy e = Spawn(gm, 1000);
+        float lost = 0;
+        for (int i = 0; i < 15 * 60 && lost < 4 * hunter.attack; i++)   // frame by frame, until the skill's hit
+        {
+            float before = e.currentHealth;
+            Game.Wait(Engine.step);
+            lost = before - e.currentHealth;
+            Assert.True(lost == 0 || lost == hunter.attack || lost == 4 * hunter.attack, "a frame took " + lost);
+        }
+        Assert.Equal(4 * hunter.attack, lost);
+        Assert.Empty(Engine.exceptions);
+    }
+
+    [Fact]
     public void BuyingAThirdEqualRunicMergesThemIntoStarTwoWithTheirXP()
     {
         gameManager gm = Battle(1);
