@@ -776,6 +776,8 @@ public partial class SceneBuilder
         gm.popUpMenu = popUpMenu;
         gm.endGameSpoilsIndicator = endGameSpoilsPanel;
         battleFront.gm = gm;
+        string[] wsNodes = { "WSattack", "WSattackspeed", "WShealth", "WSarmor" };   // the workshop lines' nodes
+        for (int i = 0; i < wsNodes.Length; i++) workshop.upgradeItems[i].bonusNode = nodes[wsNodes[i]];
 
         player.gamemanager = gameManagerObject;
         player.gm = gm;

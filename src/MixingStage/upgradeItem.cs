@@ -8,6 +8,7 @@ public class upgradeItem : MonoBehaviour
     public float[] prices = new float[0];
     public int level;
     public TextMeshProUGUI info;
+    public abstractNode bonusNode;      // the tech tree's workshop node whose levels this line starts with
 
     public void setStat(float[] values)
     {
@@ -28,17 +29,18 @@ public class upgradeItem : MonoBehaviour
 
     public void onGameStart()
     {
-        level = 0;
+        level = bonusNode != null ? Mathf.Min(bonusNode.getBonusWSLevel(), stats.Length) : 0;
         showInfo();
     }
 
     public void upgrade()
     {
-        if (level < prices.Length && level < stats.Length
-            && GameObject.Find("implicitPlayer").GetComponent<playerManager>().useCash(prices[level]))
+        playerManager player = GameObject.Find("implicitPlayer").GetComponent<playerManager>();
+        if (level < prices.Length && level < stats.Length && player.useCash(prices[level]))
         {
             level++;
             showInfo();
+            player.updateRunicStats();
         }
     }
 

@@ -25,6 +25,20 @@ public static class Game
     public static void Button(string name) { commands.Button(name); }
     public static string Show() { return commands.Show(); }
 
+    // buys tech-tree nodes as the player does: the tree opened, each node clicked and upgraded, the tree closed
+    public static void Buy(params string[] nodes)
+    {
+        Button("enableTechTree");
+        foreach (string n in nodes)
+        {
+            Run("mouse " + n);
+            Run("press");
+            Run("release");
+            Button("upgradeSelectedNode");
+        }
+        Button("disableTechTree");
+    }
+
     // any command line, as the host reads it; returns what it printed
     public static string Run(string line)
     {

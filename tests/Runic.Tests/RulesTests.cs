@@ -102,6 +102,38 @@ public class WorkshopTests
         s.workshop.onGameStart();
         Assert.Equal(1f, s.workshop.getUpgradedAttack());
     }
+
+    [Fact]
+    public void ABoughtLevelChangesTheRunicsAtOnce()
+    {
+        SceneBuilder s = Game.Start();
+        Game.Run("toggle toggleTutorialActivation off");
+        Game.Button("onGameStart");
+        Game.Run("drag spec:0,0 friendly:2,2");
+        runic hunter = (runic)s.gm.friendlyGrids[2, 2].placedObject;
+        Game.Key("w");
+        Game.Button("Attack/upgrade");
+        Assert.Equal(11, hunter.attack, 3);
+        Game.Button("Attack/upgrade");
+        Assert.Equal(12, hunter.attack, 3);
+        Game.Button("Health/upgrade");
+        Assert.Equal(165, hunter.getMaxHealth(), 3);
+    }
+
+    [Fact]
+    public void TheTechTreesWorkshopNodeStartsItsLineAtItsLevel()
+    {
+        SceneBuilder s = Game.Start();
+        s.player.soul = 100;
+        s.player.mines[0] = 50;
+        Game.Buy("origin", "WSattack");
+        Game.Run("toggle toggleTutorialActivation off");
+        Game.Button("onGameStart");
+        Game.Key("w");
+        Assert.Contains("info: Attack +10%  $ 10", Game.Show());
+        Assert.Equal(11, ((runic)s.gm.specGrids[0, 0].placedObject).attack, 3);
+        Assert.Equal(0, s.workshop.upgradeItems[1].level);
+    }
 }
 
 public class TutorialTests
