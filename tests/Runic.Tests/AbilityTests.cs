@@ -48,7 +48,7 @@ public class AbilityTests
     }
 
     [Fact]
-    public void TwoOceanRunicsGiveTidalCallWhoseCastPushesTheEnemiesBackUntilTheyLeave()
+    public void TwoOceanRunicsGiveTidalCallWhoseCastPushesTheEnemiesBackAndWhoseIconCountsDown()
     {
         gameManager gm = Battle("TidalCaller", "Serpant");
         abstractAbility tidal = Ability("Tidal Call");
@@ -57,6 +57,7 @@ public class AbilityTests
         Assert.Contains("20 S", Game.Show());
         Game.Wait(5);
         Assert.InRange(tidal.currentCooldown, 14, 15);   // one a second of battle
+        Assert.Contains("ability1: Tidal Call " + tidal.currentCooldown + " S", Game.Show());   // its icon counts down
 
         float[][] seen = Cast(tidal, () => Enemies().SelectMany(e => new[] { e.transform.position.x, e.currentHealth }).ToArray());
         Assert.Equal(4, seen[1].Length);
@@ -65,6 +66,7 @@ public class AbilityTests
             Assert.Equal(seen[0][i] + 1.4f - 0.42f * 0.05f, seen[1][i], 2);   // 0.4 cells of 3.5 back, less a frame's walk
             Assert.Equal(seen[0][i + 1] - 30, seen[1][i + 1]);
         }
+        Assert.Contains("ability1: Tidal Call 20 S", Game.Show());   // and starts again after the cast
 
         Game.Run("drag friendly:0,1 spec:2,0");
         Assert.Equal(0, tidal.skillLevel);

@@ -44,6 +44,19 @@ public class UiTests
     }
 
     [Fact]
+    public void AnUnlockedFlasksTimeLeftIsRightFromTheFirstScreen()
+    {
+        Game.Start();
+        player.soul = 1000;
+        player.mines = new float[] { 100, 100, 0, 0, 0 };
+        Game.Buy("origin", "flow");
+        player.timeFlaskCollectedTime = System.DateTimeOffset.UtcNow.ToUnixTimeSeconds() - 3 * 1200 - 30;   // 3 flasks and 30 s ago
+        player.savePlayerData();
+        Game.Start(Game.home);
+        Assert.Matches("timeFlaskTimeText: Next flask in 19:(30|29)", Game.Show());
+    }
+
+    [Fact]
     public void ARefreshThePlayerCannotPayFlashesThePrice()
     {
         Game.Start();

@@ -141,7 +141,8 @@ public class uiManager : MonoBehaviour
     public void updateTimeFlaskInfo(playerManager p)
     {
         timeFlaskTimeText.gameObject.SetActive(p.unlockedTimeFlask);
-        int left = (int)(p.timeFlaskTicks - (p.currTime - p.timeFlaskCollectedTime));
+        long now = p.currTime >= 0 ? p.currTime : System.DateTimeOffset.UtcNow.ToUnixTimeSeconds();   // -1 until its first endOfSecond
+        int left = (int)(p.timeFlaskTicks - (p.timeFlaskCollectedTime > 0 ? (now - p.timeFlaskCollectedTime) % p.timeFlaskTicks : 0));
         timeFlaskTimeText.text = runicsAtlas.UITextAtlas[16] + " " + (left / 60).ToString() + ":" + (left % 60).ToString("00");
     }
 

@@ -70,6 +70,7 @@ public class abstractAbility : ScriptableObject
                 player.narrativeStep();
             }
         }
+        gamemanager.GetComponent<uiManager>().updateAbilityDisplayer(gamemanager.playermanager.ownedAbilities);
     }
 
     public virtual void cast()
