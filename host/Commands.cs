@@ -1,6 +1,6 @@
 // The player's commands (shared/DESIGN.md, "The host"): runs frames and feeds input to the scene that
 // SceneBuilder built. The host program and the tests share it.
-//   wait S | key K | hold K S | mouse T | press [N] | release [N] | drag T1 T2 | button NAME
+//   wait S | key K | hold K S | mouse T | scroll N | press [N] | release [N] | drag T1 T2 | button NAME
 //   toggle NAME on|off | ui NAME enter|exit|begindrag|drag|enddrag | show | quit    (# starts a comment)
 // A target T: a world point "x,y"; a grid "friendly:i,j", "spec:i,j", "enemy:i,j" (i column, j row, from 0),
 // "shop:i", "special:i" (from 0); a rune slot "slot:n" (its slotNumber, from 1); or an object's name
@@ -45,6 +45,7 @@ public class Commands
                 case "key": Need(a, 2); Key(a[1]); break;
                 case "hold": Need(a, 3); Hold(a[1], Num(a[2])); break;
                 case "mouse": Need(a, 2); Mouse(Rest(a, 1)); break;
+                case "scroll": Need(a, 2); Scroll(int.Parse(a[1])); break;
                 case "press": Press(a.Length > 1 ? int.Parse(a[1]) : 0); break;
                 case "release": Release(a.Length > 1 ? int.Parse(a[1]) : 0); break;
                 case "drag": Need(a, 3); Drag(a[1], a[2]); break;
@@ -124,6 +125,16 @@ public class Commands
         if (ui != null && hoveredUi != ui) EventTrigger.ExecuteUiEvent(ui, EventTriggerType.PointerEnter);
         hoveredUi = ui;
         EventSystem.pointerOverUI = ui != null;
+    }
+
+    // the wheel turned n notches (up, positive: zoom in), one a frame
+    public void Scroll(int n)
+    {
+        for (int i = 0; i < Math.Abs(n); i++)
+        {
+            Input.SetMouseWheel(Math.Sign(n) * 0.1f);
+            Engine.Step();
+        }
     }
 
     public void Press(int n)
@@ -247,9 +258,10 @@ public class Commands
         return g != null && g.GetComponent<RectTransform>() != null && g.transform.root == scene.canvasObject.transform ? g : null;
     }
 
+    // the screen point over a world point's x,y on the board's plane (z 0), where the mouse's messages look
     Vector3 Screen(Vector3 world)
     {
-        Vector3 s = scene.camera.WorldToScreenPoint(world);
+        Vector3 s = scene.camera.WorldToScreenPoint(new Vector3(world.x, world.y, 0));
         return new Vector3(s.x, s.y, 0);
     }
 

@@ -342,8 +342,7 @@ public partial class SceneBuilder
         cameraObject.tag = "MainCamera";
         cameraObject.transform.position = new Vector3(0, 0, -22);   // cameraManager.resetPosition's place
         camera = cameraObject.GetComponent<Camera>();
-        camera.fieldOfView = 80;
-        camera.orthographicSize = 17;   // the whole board (x -28..16, y -16..13) on the 1920x1080 screen
+        camera.fieldOfView = 80;   // with z -22: the whole board (x -28..16, y -16..13) on the 1920x1080 screen
         cameraManager = cameraObject.GetComponent<cameraManager>();
 
         eventSystemObject = Obj("EventSystem", null, typeof(EventSystem));

@@ -11,14 +11,13 @@ namespace UnityEngine
         public static int height { get { return 1080; } }
     }
 
-    // Orthographic mapping around the camera's position on the 1920x1080 screen:
-    // world = camera + (screen - (960, 540)) * 2 * orthographicSize / 1080; z: world z = camera z + screen z.
+    // A perspective camera looking along +z from its position, on the 1920x1080 screen; fieldOfView is the vertical
+    // angle, as in Unity. A screen point's z is its depth from the camera (a world point's: its z minus the camera's):
+    // world = camera + (screen - (960, 540)) * depth * tan(fieldOfView / 2) / 540; world z = camera z + depth.
     public class Camera : Behaviour
     {
         [SerializeField] float m_FieldOfView = 60f;
-        [SerializeField] float m_OrthographicSize = 5.4f;
         public float fieldOfView { get { return m_FieldOfView; } set { m_FieldOfView = value; } }
-        public float orthographicSize { get { return m_OrthographicSize; } set { m_OrthographicSize = value; } }
 
         // The camera of the first active scene object tagged "MainCamera".
         internal static Camera cached;
@@ -38,18 +37,20 @@ namespace UnityEngine
         }
         static bool IsMain(Camera c) { return c != null && c.tag == "MainCamera" && c.gameObject.activeInHierarchy && !c.gameObject.isAsset; }
 
-        float unitsPerPixel { get { return 2f * m_OrthographicSize / Screen.height; } }
+        float UnitsPerPixel(float depth) { return depth * (float)Math.Tan(m_FieldOfView * Math.PI / 360) / (Screen.height / 2f); }
 
         public Vector3 ScreenToWorldPoint(Vector3 position)
         {
             var c = transform.position;
-            return new Vector3(c.x + (position.x - Screen.width / 2f) * unitsPerPixel, c.y + (position.y - Screen.height / 2f) * unitsPerPixel, c.z + position.z);
+            float u = UnitsPerPixel(position.z);
+            return new Vector3(c.x + (position.x - Screen.width / 2f) * u, c.y + (position.y - Screen.height / 2f) * u, c.z + position.z);
         }
 
         public Vector3 WorldToScreenPoint(Vector3 position)
         {
             var c = transform.position;
-            return new Vector3((position.x - c.x) / unitsPerPixel + Screen.width / 2f, (position.y - c.y) / unitsPerPixel + Screen.height / 2f, position.z - c.z);
+            float u = UnitsPerPixel(position.z - c.z);
+            return new Vector3((position.x - c.x) / u + Screen.width / 2f, (position.y - c.y) / u + Screen.height / 2f, position.z - c.z);
         }
     }
 

@@ -226,13 +226,15 @@ namespace UnityEngine
                         if (c is Collider) yield return (Collider)c;
         }
 
-        // The collider under the mouse: the one nearest the camera (smallest z), the latest created on a tie.
+        // The collider under the mouse's point on the board's plane (z 0): the one nearest the camera (smallest z),
+        // the latest created on a tie.
         static Collider UnderMouse()
         {
             if (UnityEngine.EventSystems.EventSystem.pointerOverUI) return null;
             var cam = Camera.main;
             if (cam == null) return null;
-            var p = cam.ScreenToWorldPoint(Input.mousePosition);
+            var m = Input.mousePosition;
+            var p = cam.ScreenToWorldPoint(new Vector3(m.x, m.y, -cam.transform.position.z));
             Collider best = null;
             foreach (var c in ActiveColliders())
             {

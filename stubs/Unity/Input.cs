@@ -1,5 +1,5 @@
 // Stand-in for Unity: Input (state set by the host through the setters below), KeyCode, Random.
-// GetKeyUp/GetMouseButtonDown/Up are true during exactly one Engine.Step after the setter call.
+// GetKeyUp/GetMouseButtonDown/Up and the wheel's axis hold during exactly one Engine.Step after the setter call.
 using System;
 using System.Collections.Generic;
 
@@ -16,6 +16,7 @@ namespace UnityEngine
         static readonly HashSet<string> held = new HashSet<string>(), ups = new HashSet<string>();
         static readonly bool[] buttons = new bool[3], buttonDowns = new bool[3], buttonUps = new bool[3];
         static Vector3 mouse;
+        static float wheel;
 
         // Unity's name of a key code: Escape -> "escape", UpArrow -> "up", LeftShift -> "left shift".
         static string KeyName(KeyCode key)
@@ -54,10 +55,12 @@ namespace UnityEngine
             if (down) buttonDowns[button] = true; else buttonUps[button] = true;
         }
         public static void SetMousePosition(Vector3 screen) { mouse = screen; }
+        public static void SetMouseWheel(float delta) { wheel = delta; }
 
         internal static void EndFrame()
         {
             ups.Clear();
+            wheel = 0;
             for (int i = 0; i < 3; i++) buttonDowns[i] = buttonUps[i] = false;
         }
         internal static void Reset()
@@ -75,8 +78,8 @@ namespace UnityEngine
         public static bool GetKeyUp(KeyCode key) { return ups.Contains(KeyName(key)); }
         public static bool GetMouseButtonDown(int button) { return buttonDowns[button]; }
         public static bool GetMouseButtonUp(int button) { return buttonUps[button]; }
-        // The host has no scroll wheel: the axis stays at rest.
-        public static float GetAxis(string axisName) { return 0f; }
+        // The only axis the game reads is "Mouse ScrollWheel".
+        public static float GetAxis(string axisName) { return wheel; }
     }
 
     // Random as Unity: int Range excludes max, float Range includes it; seeded by InitState.

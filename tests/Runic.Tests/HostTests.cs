@@ -57,6 +57,29 @@ public class HostTests
     }
 
     [Fact]
+    public void TurningTheWheelChangesWhatAScreenPointShowsOnTheBoard()
+    {
+        Game.Start();
+        Game.Run("toggle toggleTutorialActivation off");
+        Game.Button("onGameStart");
+        Game.Run("drag spec:0,0 friendly:0,0");   // the Hunter
+        Game.Run("drag spec:1,0 friendly:1,0");   // the Vanguard
+        Game.Run("mouse friendly:0,0");
+        Game.Run("scroll 6");                     // fieldOfView 68: the same screen point is over the Vanguard
+        Game.Run("press 1");                      // a right click selects what is under it
+        Game.Run("release 1");
+        Assert.Contains("runicName: Vanguard", Game.Show());
+        Game.Run("scroll -6");                    // back at 80: over the Hunter again
+        Game.Run("press 1");
+        Game.Run("release 1");
+        Assert.Contains("runicName: Hunter", Game.Show());
+        Game.Run("scroll 50");
+        Assert.Equal(30, Game.scene.camera.fieldOfView);
+        Game.Run("scroll -50");
+        Assert.Equal(90, Game.scene.camera.fieldOfView);
+    }
+
+    [Fact]
     public void CommandsReportWhatTheyCannotDo()
     {
         Game.Start();

@@ -61,11 +61,11 @@ public static class utils
         return (a - b).magnitude;
     }
 
+    // the mouse's point on the board's plane, z 0
     public static Vector3 mouse2World(Camera camera, Vector3 mousePosition)
     {
-        Vector3 world = camera.ScreenToWorldPoint(mousePosition);
-        world.z = 0;
-        return world;
+        mousePosition.z = -camera.transform.position.z;
+        return camera.ScreenToWorldPoint(mousePosition);
     }
 
     // Unity objects are cloned; anything else is copied with its own lists and arrays, so the copy shares none
