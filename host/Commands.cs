@@ -229,9 +229,17 @@ public class Commands
 
     // ---- targets ----
 
-    // an object by name, or by the end of its path ("Chest/onPurchased(0)"); active ones first
+    // an object by name, or by the end of its path ("Chest/onPurchased(0)"), active ones first;
+    // or by its place among the objects so named ("purchase:2", a button in a copy of a prefab)
     public GameObject Find(string name)
     {
+        Match m = Regex.Match(name, @"^(.+):(\d+)$");
+        if (m.Success)
+        {
+            int n = int.Parse(m.Groups[2].Value);
+            foreach (GameObject g in Engine.sceneObjects) if (g.name == m.Groups[1].Value && --n == 0) return g;
+            return null;
+        }
         GameObject inactive = null;
         foreach (GameObject g in Engine.sceneObjects)
         {
@@ -240,6 +248,18 @@ public class Commands
             if (inactive == null) inactive = g;
         }
         return inactive;
+    }
+
+    // the place of an object among those so named (from 1, in the order they were made)
+    static int Place(GameObject g)
+    {
+        int n = 0;
+        foreach (GameObject o in Engine.sceneObjects)
+        {
+            if (o.name == g.name) n++;
+            if (o == g) break;
+        }
+        return n;
     }
 
     static bool Matches(GameObject g, string path)
@@ -310,6 +330,12 @@ public class Commands
         foreach (GameObject g in Engine.sceneObjects)
         {
             if (!g.activeInHierarchy || g.transform.root != scene.canvasObject.transform) continue;
+            shopSlot slot = g.GetComponentInParent<shopSlot>();   // a slot of the older shop panel: one line, by its place
+            if (slot != null)
+            {
+                if (slot.gameObject == g) s.AppendLine("slot " + Place(g) + ": " + slot.itemName.text + "  " + slot.itemPrice.text + "  " + Icon(slot.iconholder.icon.GetComponent<iconManager>()));
+                continue;
+            }
             starPanelManager stars = g.GetComponent<starPanelManager>();   // images, not text: counted
             if (stars != null) s.AppendLine(g.name + ": stars " + Array.FindAll(stars.stars, i => i != null && i.sprite != null && i.sprite == stars.fullStar).Length + "/" + stars.stars.Length);
             iconManager icon = g.GetComponent<iconManager>();
@@ -328,11 +354,13 @@ public class Commands
         {
             Button b = g.GetComponent<Button>();
             Toggle t = g.GetComponent<Toggle>();
-            string name = shown.FindAll(o => o.name == g.name).Count > 1 ? g.transform.parent.name + "/" + g.name : g.name;   // as `button` finds it
+            string name = g.transform.parent.name.EndsWith("(Clone)") ? g.name + ":" + Place(g)   // as `button` finds it
+                : shown.FindAll(o => o.name == g.name).Count > 1 ? g.transform.parent.name + "/" + g.name : g.name;
             if (b != null) buttons.Add(name + (b.interactable ? "" : " (off)"));
             if (t != null) buttons.Add(name + (t.isOn ? " [on]" : " [off]"));
         }
         s.AppendLine("buttons: " + string.Join(", ", buttons));
+        if (scene.player == null) return s.ToString();   // the text tester: a canvas only
         if (scene.techTreeObject.activeInHierarchy) ShowTechTree(s);
         if (scene.ui.runeUI.activeInHierarchy) ShowRunePage(s);
         if (gameManager.inBattle) ShowBoard(s);

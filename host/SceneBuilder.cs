@@ -13,6 +13,8 @@
 //   4. BuildAbilities()      host/SceneBuilder.Abilities.cs (abilities helper, issue 8)
 //   5. BuildUi()             host/SceneBuilder.Ui.cs        (ui helper, issue 3)
 //   6. Activate()            activates the scene's root objects (see there for the order).
+// With `--scene NAME` (host/SceneBuilder.Scenes.cs, issue 15) BuildOtherScene() adds that scene's objects before
+// Activate (the texttester builds nothing of steps 1-5), and StartOtherScene() fills the card after it.
 // Who builds what: this file builds every object of shared/SCENE.md except: the runic, equipment, bullet,
 // hit-box, floating-text and health-bar prefabs and "skillsPrefab/<X>" (runic part: it wires runicPrefab into
 // gm.runic, player.startRunics, every itemPanels[i].placableobject/.equipment, knapsack.placableobject,
@@ -22,8 +24,8 @@
 // menuPanel, battlePanel, techTreePanel, runePagePanel, shopPanel, endGamePanel, workshopObject, knapsackObject,
 // narrator, nodeDisplay, callButton, playerXPBar, and ItemPanel(...) for more item panels; reparent or toggle them
 // as uiManager needs). This file builds the rune prefab (itemPanel.rune) and the item prefabs of the item panels.
-// Not built: the scene-only classes that no code reaches and no job needs (shopManager/shopSlot, an older shop
-// that "d" would refresh beside the grid shop; runicsInfo; the empty battleUIManager; the text tester runner).
+// The scene-only classes made for other scenes (shopManager/shopSlot, runicsInfo, the text tester runner) are
+// built by host/SceneBuilder.Scenes.cs only for `--scene NAME`. Not built: the empty battleUIManager.
 // Each partial part may rely on everything of step 1 existing (the public fields below are set and their
 // components wired), and on the parts before it. Nothing has had Awake yet when a part runs: every scene
 // object is still inactive, so the parts can add components and set fields freely; prefabs never Awake.
@@ -136,8 +138,9 @@ public partial class SceneBuilder
         return Build(home, Environment.TickCount);
     }
 
-    // seed: Random's state from the start (the atlas and the grids draw from it)
-    public static SceneBuilder Build(string home, int seed)
+    // seed: Random's state from the start (the atlas and the grids draw from it);
+    // sceneName: one of the other scenes (host/SceneBuilder.Scenes.cs), null for the battle scene
+    public static SceneBuilder Build(string home, int seed, string sceneName = null)
     {
         Engine.Reset();
         ResetGameStatics();
@@ -145,12 +148,18 @@ public partial class SceneBuilder
         CopyData(home);
         Application.dataPath = Path.GetFullPath(home);
         SceneBuilder b = new SceneBuilder();
-        b.BuildScene();
-        b.BuildRunicPrefabs();
-        b.BuildEnemies();
-        b.BuildAbilities();
-        b.BuildUi();
+        b.sceneName = sceneName;
+        if (sceneName != "texttester")
+        {
+            b.BuildScene();
+            b.BuildRunicPrefabs();
+            b.BuildEnemies();
+            b.BuildAbilities();
+            b.BuildUi();
+        }
+        b.BuildOtherScene();
         b.Activate();
+        b.StartOtherScene();
         return b;
     }
 

@@ -9,12 +9,13 @@ public static class Game
     public static Commands commands;
     public static string home;
 
-    // a fresh home (or the given one, to start again from its save), 0.1 s of frames as the host runs them
-    public static SceneBuilder Start(string inHome = null, int seed = 1)
+    // a fresh home (or the given one, to start again from its save), 0.1 s of frames as the host runs them;
+    // sceneName as the host's --scene (null: the battle scene)
+    public static SceneBuilder Start(string inHome = null, int seed = 1, string sceneName = null)
     {
         if (home != null && home != inHome && Directory.Exists(home)) Directory.Delete(home, true);   // the last test's
         home = inHome ?? Path.Combine(Path.GetTempPath(), "runic-test-" + Guid.NewGuid().ToString("N"));
-        scene = SceneBuilder.Build(home, seed);
+        scene = SceneBuilder.Build(home, seed, sceneName);
         commands = new Commands(scene, new StringWriter());
         commands.Wait(0.1f);
         return scene;
