@@ -22,11 +22,7 @@ public class HostTests
         Game.Start();
         Game.scene.player.soul = 100;
         Game.scene.player.mines[0] = 50;
-        Game.Button("enableTechTree");
-        Game.Run("mouse origin");
-        Game.Run("press");
-        Game.Run("release");
-        Game.Button("upgradeSelectedNode");   // buys the node and saves
+        Game.Buy("origin");   // buys the node and saves
         Game.Start(Game.home);
         Assert.Equal(1, Game.scene.nodes["origin"].level);
         Assert.Equal(40, Game.scene.player.soul);
