@@ -102,6 +102,7 @@ public class runicsAtlas : MonoBehaviour
                     }
                     race = new List<string>();
                     classes = new List<string>();
+                    skillName = "";
                 }
             }
         

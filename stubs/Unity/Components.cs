@@ -123,6 +123,7 @@ namespace UnityEngine
         static string path = defaultDataPath;
         public static string dataPath { get { return path; } set { path = value; } }
         public static string streamingAssetsPath { get { return path + "/StreamingAssets"; } }
+        public static string persistentDataPath { get { return path; } }   // the host's home: saves go beside the data
         public static void Quit() { Engine.quitRequested = true; }
         internal static void Reset() { path = defaultDataPath; }
     }

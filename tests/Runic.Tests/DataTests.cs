@@ -132,7 +132,8 @@ public class DataTests
         p.runeEnergy = 5; p.timeFlask = 1; p.enemyShards = 9;
         p.receiveRune(new runeData(2000));
         p.savePlayerData();
-        string written = utils.ReadJsonData("playerData.json");
+        string written = File.ReadAllText(Path.Combine(Application.persistentDataPath, "playerData.json"));
+        Assert.Equal(shipped, utils.ReadJsonData("playerData.json"));   // the shipped save (read-only in a build) stays
         p.soul = 0; p.mines = new float[5]; p.crystals = new int[5]; p.maxWaves = new int[6]; p.stars = new int[6];
         p.runeEnergy = 0; p.timeFlask = 0; p.enemyShards = 0; p.ownedRunes = new List<runeData>();
         p.loadPlyaerData();
@@ -145,6 +146,6 @@ public class DataTests
         Assert.Single(p.ownedRunes);
         Assert.Equal(s.techTree.allNodes.Count, JsonUtility.FromJson<playerData>(written).techtree.Length);
         p.savePlayerData();
-        Assert.Equal(written, utils.ReadJsonData("playerData.json"));
+        Assert.Equal(written, File.ReadAllText(Path.Combine(Application.persistentDataPath, "playerData.json")));
     }
 }

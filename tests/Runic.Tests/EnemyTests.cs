@@ -141,7 +141,7 @@ public class EnemyTests
         Assert.Equal(2, waveManager.waveNumber);
         Assert.Equal(cash + 5, p.cash);
         Assert.Equal(7, p.soul);
-        string save = System.IO.File.ReadAllText(System.IO.Path.Combine(Game.home, "StreamingAssets", "playerData.json"));
+        string save = System.IO.File.ReadAllText(System.IO.Path.Combine(Game.home, "playerData.json"));
         Assert.Equal(7, JsonUtility.FromJson<playerData>(save).souls);
         Assert.Empty(Engine.exceptions);
     }

@@ -162,6 +162,39 @@ public class RunicTests
     }
 
     [Fact]
+    public void AnAbsorbStackCapsOneLargeHitAndTheSkillsLessenTheDamageByTheirLevel()
+    {
+        gameManager gm = Battle(1);
+        Game.Run("drag spec:0,0 friendly:4,2");
+        runic hunter = At(gm.friendlyGrids[4, 2]);
+        power absorb = ScriptableObject.CreateInstance<absorb>();   // Astral Body's, one stack
+        hunter.applyPower(absorb);
+        hunter.loseHealth(100, null);          // capped at a tenth of the health
+        hunter.loseHealth(100, null);          // the stack is spent
+        Assert.Equal(hunter.health - (hunter.health / 10 + 100) * 100 / (100 + hunter.armor), hunter.currentHealth, 3);
+
+        Game.scene.player.getCash(100);
+        gm.refreshShop(true, new System.Collections.Generic.List<runicData> { Game.scene.atlas.getRunicDataByID("Tortoise") });
+        Game.Wait(0.1f);
+        Game.Run("drag shop:0 spec:2,0");
+        runic tortoise = At(gm.specGrids[2, 0]);
+        tortoise.inherentSkill.setLevel(2);   // Shell: below half health 60 % less damage at level 2
+        tortoise.currentHealth = tortoise.health / 4;
+        Assert.Equal(40, tortoise.inherentSkill.calculateDamageTaken(100), 3);
+    }
+
+    [Fact]
+    public void ASkillsLevelScalesItsBonusFromItsBaseHoweverOftenItIsSet()
+    {
+        Game.Start();
+        skill befall = UnityEngine.Object.Instantiate(Resources.Load<skill>("skillsPrefab/Befall"));   // Star Sniper's: +1 bounce a level
+        befall.skillID = "Befall";
+        befall.setLevel(2);
+        befall.setLevel(3);                    // a merge, or a stacked equipment
+        Assert.Equal(3, befall.getAttackGranteeBonus()[3]);
+    }
+
+    [Fact]
     public void DamageAndTakeDownsGiveXPThatRaisesTheLevelAndTheStats()
     {
         gameManager gm = Battle(0);

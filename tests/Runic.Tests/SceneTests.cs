@@ -41,6 +41,29 @@ public class SceneTests
     }
 
     [Fact]
+    public void AThirdEqualRunicBoughtAtTheShopPanelMergesWithTheOneOnTheBoard()
+    {
+        Game.Start(sceneName: "shop");
+        Game.Run("toggle toggleTutorialActivation off");
+        Game.Button("onGameStart");
+        Game.Wait(0.1f);
+        var slots = Game.scene.shop.slots;
+        runicData hunter = Game.scene.atlas.getRunicDataByID("Hunter");
+        slots[0].setItem(hunter);
+        slots[1].setItem(hunter);
+        Game.Button("purchase:1");              // a second Hunter, beside the first on the bench
+        Game.Run("drag spec:2,0 friendly:2,2");
+        Assert.Contains("population 1/", Game.Show());
+        Game.Button("purchase:2");              // the third: both go, a Hunter of two stars comes
+        Game.Wait(0.1f);
+        string screen = Game.Show();
+        Assert.Contains("population 0/", screen);
+        Assert.Contains("Hunter *2", screen);
+        Assert.Null(Game.scene.gm.friendlyGrids[2, 2].placedObject);
+        Assert.Empty(Engine.exceptions);
+    }
+
+    [Fact]
     public void TheCardShowsTheNamedRunicsTextsKindsAndSkill()
     {
         Game.Start(sceneName: "card:Hunter");

@@ -79,7 +79,7 @@ public class runeData: visible
     // calculate level based on remaining energy
     public void calcLevel()
     {
-        if (this.energy < 1000) { this.level = 0; }
+        if (this.energy < 1000) { this.level = 0; return; }
         this.level = (int)Mathf.Log(this.energy, playerManager.runeLevelBase) - 2;
     }
 

@@ -17,7 +17,7 @@ public class Shell : skill
     }
     public override float calculateDamageTaken(float damage)
     {
-        if (this.Owner.currentHealth < this.Owner.health / 2f) { return (damage * xAmount[level - 1] / 100f); }
+        if (this.Owner.currentHealth < this.Owner.health / 2f) { return (damage * (100f - xAmount[level - 1]) / 100f); }
         return damage;
     }
 }

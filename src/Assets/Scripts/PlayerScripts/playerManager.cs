@@ -501,7 +501,11 @@ public class playerManager : MonoBehaviour
 
     public bool purchase(float soul, float[] mines, float timeFlask = 0, float enemyShard = 0)
     {
-        if (this.soul < soul) { return false; }
+        if (this.soul < soul || this.timeFlask < timeFlask || enemyShards < enemyShard) { return false; }
+        for (int i = 0; i < this.mines.Length; i++)
+        {
+            if (this.mines[i] < mines[i]) { return false; }
+        }
         this.soul -= soul;
         ui.updateSoulInfo(this.soul);
 
@@ -1187,7 +1191,7 @@ public class playerManager : MonoBehaviour
 
                     Destroy(target.gameObject);
                     ownedRunics.Remove(r2);
-                    r2.placedgrid.loseObject(target);
+                    r2.placedgrid.loseObject(r2);
 
                     Destroy(r2.gameObject);
 
@@ -1218,7 +1222,8 @@ public class playerManager : MonoBehaviour
 
     public void loadPlyaerData()
     {
-        playerData playerdata = JsonUtility.FromJson<playerData>(utils.ReadJsonData("playerData.json"));
+        string saved = Application.persistentDataPath + "/" + "playerData.json";   // the player's save; else the shipped new player's
+        playerData playerdata = JsonUtility.FromJson<playerData>(File.Exists(saved) ? File.ReadAllText(saved) : utils.ReadJsonData("playerData.json"));
         this.mines = playerdata.mines;
         this.soul = playerdata.souls;
         miningAbility = playerdata.miningAbility;
@@ -1257,7 +1262,7 @@ public class playerManager : MonoBehaviour
             stars = this.stars
         });
 
-        using (StreamWriter writer = new StreamWriter(Application.streamingAssetsPath + "/" + "playerData.json"))
+        using (StreamWriter writer = new StreamWriter(Application.persistentDataPath + "/" + "playerData.json"))
         {
             writer.WriteLine(json);
             writer.Close();

@@ -174,6 +174,7 @@ public class puppet : MonoBehaviour, creature
             powers.Remove(p);
             Destroy(p);
         }
+        powersToRemove.Clear();
     }
 
     public void takeDamage(float amount)
@@ -184,7 +185,7 @@ public class puppet : MonoBehaviour, creature
     // calculate damage with source and take damage
     public void takeDamage(Enemy source, float amount)
     {
-        amount = this.calculateDamageTaken(amount);
+        amount = this.calculateDamageTaken(amount, source);
         this.loseHealth(Mathf.Max(amount, 0), null);
     }
 

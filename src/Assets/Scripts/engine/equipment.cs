@@ -151,7 +151,7 @@ public class abstractEquipment : placeableObject,visible
             }
             currentMana += amount;
 
-            if (currentMana > maxMana)
+            if (currentMana >= maxMana)
             {
                 currentMana = maxMana;
                 useSkill();

@@ -35,11 +35,11 @@ public class absorb : power
     // absorb caps each attack at 10% of max health
     public override float calculateDamageTaken(float amount, creature source = null)
     {
-        if (amount < owner.getMaxHealth() * 0.1f) { return amount; }
+        if (amount < owner.getMaxHealth() * 0.1f || this.stacks <= 0) { return amount; }
 
         amount = owner.getMaxHealth() * 0.1f;
         this.stacks--;
-        if (this.stacks < 0) this.removePower();
+        if (this.stacks <= 0) this.removePower();
 
         return amount;
     }

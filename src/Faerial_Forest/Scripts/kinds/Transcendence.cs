@@ -13,7 +13,7 @@ public class Transcendence : abstractKind
     }
     public override float getStatsMult(int statIndex)
     {
-        if (kindLevel == 2 || kindLevel==3 && relatedKindNode.getYAmount() == 0)
+        if (kindLevel == 0 || kindLevel == 2 || kindLevel==3 && relatedKindNode.getYAmount() == 0)
         {
             return 1;
         }

@@ -18,6 +18,7 @@ public class skill : MonoBehaviour, visible
     protected float[] statsBonus = new float[6];
     protected float[] statsMult = new float[6] { 1, 1, 1, 1, 1, 1 };
     protected float[] specialAttackGrantee = new float[6];
+    protected float[] baseStatsBonus, baseAttackGrantee;   // the level 1 values that setLevel scales
     protected float specialBulletSpeed = 10;
     public float mineReq = 100;
     public string skillID = "";
@@ -166,41 +167,38 @@ public class skill : MonoBehaviour, visible
         
         if (level > 4)
         {
-            this.level = 4;
-            return;
+            level = 4;
         }
         else if (level <= 0)
         {
-            this.level = 1;
-            return;
+            level = 1;
         }
-        else
-        {
-            this.level = level;
-        }
+        this.level = level;
 
         if (hasStatsBonus)
         {
+            baseStatsBonus = baseStatsBonus ?? statsBonus;
             statsBonus = new float[] { 
-                statsBonus[0] * Mathf.Pow(2, level - 1), 
-                statsBonus[1] * Mathf.Pow(2, level - 1), 
-                statsBonus[2] * Mathf.Pow(2, level - 1),
-                statsBonus[3] * (level - 0),
-                statsBonus[4] * (level - 0),
-                statsBonus[5] * (level - 0)
+                baseStatsBonus[0] * Mathf.Pow(2, level - 1), 
+                baseStatsBonus[1] * Mathf.Pow(2, level - 1), 
+                baseStatsBonus[2] * Mathf.Pow(2, level - 1),
+                baseStatsBonus[3] * (level - 0),
+                baseStatsBonus[4] * (level - 0),
+                baseStatsBonus[5] * (level - 0)
             };
         }
 
         if (hasAttackGrantees)
         {
+            baseAttackGrantee = baseAttackGrantee ?? specialAttackGrantee;
             specialAttackGrantee = new float[] 
             { 
-                specialAttackGrantee[0], 
-                specialAttackGrantee[1], 
-                specialAttackGrantee[2]==0f?0:specialAttackGrantee[2] + level - 1, 
-                specialAttackGrantee[3] == 0f ? 0 :specialAttackGrantee[3] + level - 1,
-                specialAttackGrantee[4],
-                specialAttackGrantee[5]
+                baseAttackGrantee[0], 
+                baseAttackGrantee[1], 
+                baseAttackGrantee[2]==0f?0:baseAttackGrantee[2] + level - 1, 
+                baseAttackGrantee[3] == 0f ? 0 :baseAttackGrantee[3] + level - 1,
+                baseAttackGrantee[4],
+                baseAttackGrantee[5]
             };
      
         }
@@ -338,6 +336,7 @@ public class skill : MonoBehaviour, visible
 
     public void parseDescription()
     {
+        if (!runicsAtlas.skillsTextAtlas.ContainsKey(skillID)) { return; }
         skillDescription = ((description)runicsAtlas.skillsTextAtlas[skillID]).full_description;
 
         if (skillDescription.Contains("!X!"))
