@@ -23,7 +23,7 @@ public class equipmentItem: backpackItem
         itemInfo = item;
         resetItemInfo();
     }
-    void resetItemInfo()
+    public override void resetItemInfo()
     {
         holder.generateIcon(itemInfo);
     }

@@ -9,7 +9,7 @@ using UnityEngine;
 public class runic : placeableObject, creature
 {
     // the five quality colours (tiers, mines, crystals) and their rich-text strings
-    public static Color[] qualityColors = new Color[] { Color.green, Color.red, Color.blue, Color.yellow, new Color(255, 127, 0) };
+    public static Color[] qualityColors = new Color[] { Color.green, Color.red, Color.blue, Color.yellow, new Color32(255, 127, 0, 255) };
     public static string[] qualityColorStrings = new string[] { "#00FF00", "#FF0000", "#0000FF", "#FFEB04", "#FF7F00" };
     public string runicID;
     public string runicName;

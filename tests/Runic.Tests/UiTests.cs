@@ -158,6 +158,41 @@ public class UiTests
     }
 
     [Fact]
+    public void ATierFiveRunicsFrameIsOrange()
+    {
+        StartBattle();
+        Game.scene.gm.refreshShop(true, new System.Collections.Generic.List<runicData> { Game.scene.atlas.getRunicDataByID("Ancient Dragon") });
+        Game.Wait(0.1f);
+        Game.Run("mouse shop:0");
+        Game.Run("press 1");
+        Game.Run("release 1");
+        Assert.Equal("Ancient Dragon", ui.runicDisplay.runicName.text);
+        Assert.Equal((Color)new Color32(255, 127, 0, 255), ui.runicDisplay.frame.color);
+    }
+
+    [Fact]
+    public void AnEquipmentDraggedBackOntoTheKnapsackStaysThereToBeDraggedAgain()
+    {
+        StartBattle();
+        player.getRandomEquipmentInBP();
+        Game.Key("b");
+        UnityEngine.UI.Image item = Game.scene.knapsack.contentPanel.contents.GetComponentInChildren<equipmentItem>().GetComponent<UnityEngine.UI.Image>();
+        Game.Run("ui equipmentItem(Clone) begindrag");
+        Game.commands.UiEvent("ScrollGroup/Scroll View", "enter");   // back over the knapsack
+        Game.Run("ui equipmentItem(Clone) enddrag");
+        foreach (GameObject g in Engine.sceneObjects)   // the click that drops it (no mouse messages under UI here)
+        {
+            abstractEquipment e = g.GetComponent<abstractEquipment>();
+            if (e != null && e.forceDragging) { e.endDragging(); break; }
+        }
+        Game.Wait(0.1f);
+        Assert.True(item != null);
+        Assert.Equal(Color.white, item.color);
+        Assert.True(item.raycastTarget);
+        Assert.Empty(Engine.exceptions);
+    }
+
+    [Fact]
     public void TheEndPanelShowsScoreAndSpoilsAndLeadsBackToTheMenu()
     {
         StartBattle();

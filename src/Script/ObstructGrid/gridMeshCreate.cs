@@ -77,7 +77,7 @@ public class gridMeshCreate : MonoBehaviour
     {
        
         
-        gridPre.GetComponent<baseGrid>().isValidGrid=isValid;
+        g.GetComponent<baseGrid>().isValidGrid=isValid;
         GameObject grid = Instantiate(g, parentTran);
         baseGrid gridScript = grid.GetComponent<baseGrid>();
         var x = startPos.x + gridScript.gridWidght * row;
@@ -90,7 +90,7 @@ public class gridMeshCreate : MonoBehaviour
     {
 
 
-        gridPre.GetComponent<baseGrid>().isValidGrid = isValid;
+        g.GetComponent<baseGrid>().isValidGrid = isValid;
         GameObject grid = Instantiate(g, parentTran);
          baseGrid gridScript = grid.GetComponent<baseGrid>();
        
@@ -105,8 +105,8 @@ public class gridMeshCreate : MonoBehaviour
 
         foreach (var element in m_grids)
         {
-            if (element.gameObject != null)
-                Destroy(element);
+            if (element != null)
+                Destroy(element.gameObject);
         }
 
         Array.Clear(m_grids, 0, m_grids.Length);

@@ -53,6 +53,10 @@ public static class utils
         {
             value = roundUp ? (float)Math.Ceiling(value) : (float)Math.Round(value);
         }
+        else if (roundUp)
+        {
+            value = (float)(Math.Ceiling(Math.Round(value * 100.0, 2)) / 100);   // "0.##" would round to nearest
+        }
         return value.ToString(unit > 0 || !round ? "0.##" : "0", CultureInfo.InvariantCulture) + units[unit];
     }
 

@@ -55,7 +55,7 @@ public class itemPanel : MonoBehaviour
 
     public GameObject getItem(runeData rd, bool dragable = false, bool destruct = false)
     {
-        increaseItemCount();
+        if (!destruct) increaseItemCount();
 
         GameObject b = Instantiate(runesItem, contents.transform);
 

@@ -10,7 +10,7 @@ public class healthBarManager : MonoBehaviour
     public Image healthBarBG;
     public Color healthBarBaseColor;
     public Color BGBaseColor;
-    private Color[] colorStacks = new Color[] { Color.green, new Color(255,0,211,128), new Color(0,255,14,128), Color.yellow, new Color(1f, 0.49803922f, 0f, 128f) };
+    private Color[] colorStacks = new Color[] { Color.green, new Color32(255,0,211,128), new Color32(0,255,14,128), Color.yellow, new Color(1f, 0.49803922f, 0f, 128f / 255f) };
     public GameObject powersIndicator;
     public GameObject powersIndicateImage;
     public List<GameObject> allPowerIndicateImages = new List<GameObject>();

@@ -172,6 +172,7 @@ public class DragGameCommand
                 if (instance != null)
                 {
                     instance.GetComponent<Image>().color = new Color(1, 1, 1, 1);
+                    instance.GetComponent<Image>().raycastTarget = true;
                 }
 
                 if (dragGame != null)

@@ -183,6 +183,7 @@ public class DragCardCommand
                     {
                         item.color = new Color(1f, 1f, 1f, 1f);
                     }
+                    instance.GetComponent<Image>().raycastTarget = true;
                 }
 
                 if (dragGame != null)

@@ -32,6 +32,7 @@ public class runeDisplayManager : displayManager
     public void updateDisplay(rune r)
     {
         selectedRune = r;
+        selectedRuneData = null;
         runeSprite.sprite = r.runedata.getRuneSprite();
         runeSprite.color = r.runedata.getRuneColor();
         title.text = ((description)runicsAtlas.spoilsTextAtlas[r.runedata.runeSpoilID]).name;
@@ -56,6 +57,7 @@ public class runeDisplayManager : displayManager
     public void updateDisplay(runeData r)
     {
         selectedRuneData = r;
+        selectedRune = null;
         runeSprite.sprite = r.getRuneSprite();
         runeSprite.color = r.getRuneColor();
         title.text = ((description)runicsAtlas.spoilsTextAtlas[r.runeSpoilID]).name;

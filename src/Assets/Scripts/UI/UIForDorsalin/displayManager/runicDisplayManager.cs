@@ -48,6 +48,7 @@ public class runicDisplayManager : displayManager
 
     public override void updateDisplay(runicData r)
     {
+        selectedRunic = null;
         icon.sprite = r.image;
         attack.text = r.baseAttack.ToString();
         armor.text = r.baseArmor.ToString();
