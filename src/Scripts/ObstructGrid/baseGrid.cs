@@ -23,7 +23,7 @@ public class baseGrid : MonoBehaviour
     public Sprite mineImage;
     public GameObject mineOnGrid;
     public GameObject maintainedMineOnGrid;
-    private Color[] qualityColors = new Color[] { Color.green, Color.red, Color.blue, Color.yellow, new Color(255, 127, 0) };
+    private Color[] qualityColors = new Color[] { Color.green, Color.red, Color.blue, Color.yellow, new Color32(255, 127, 0, 255) };
     public float[] statsBonus = new float[] { 1, 1, 1, 1, 1, 1};
     public bool canPlace = true;
     public bool isShopGrid = false;
