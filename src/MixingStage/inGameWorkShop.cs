@@ -82,29 +82,29 @@ public class inGameWorkShop: MonoBehaviour
             return;
         }
         initialized = true;
-        foreach (List<string> temp in utils.loadData("upgrades.xlsx"))
+        foreach (List<string> row in utils.loadData("upgrades.xlsx"))
         {
-            if(temp.Count > 0 && temp[0] == "Attack")
+            if(row.Count > 0 && row[0] == "Attack")
             {
                 dumpingItem = upgradeItems[0];
                 dumpmode = "";
             }
-            else if (temp.Count > 0 && temp[0] == "Attack Speed")
+            else if (row.Count > 0 && row[0] == "Attack Speed")
             {
                 dumpingItem = upgradeItems[1];
                 dumpmode = "";
             }
-            else if (temp.Count > 0 && temp[0] == "Health")
+            else if (row.Count > 0 && row[0] == "Health")
             {
                 dumpingItem = upgradeItems[2];
                 dumpmode = "";
             }
-            else if (temp.Count > 0 && temp[0] == "Armor")
+            else if (row.Count > 0 && row[0] == "Armor")
             {
                 dumpingItem = upgradeItems[3];
                 dumpmode = "";
             }
-            else if (temp.Count > 0 && (temp[0] == "Stat" || temp[0] == "Price"))
+            else if (row.Count > 0 && (row[0] == "Stat" || row[0] == "Price"))
             {
                 if(dumpingItem == null)
                 {
@@ -112,7 +112,7 @@ public class inGameWorkShop: MonoBehaviour
                 }
                 else
                 {
-                    dumpmode = temp[0];
+                    dumpmode = row[0];
                 }
             }
             else
@@ -120,11 +120,11 @@ public class inGameWorkShop: MonoBehaviour
                 dumpmode = "";
             }
 
-            for (int i = 1; i < temp.Count; i++)
+            for (int i = 1; i < row.Count; i++)
             {
                 if(dumpmode != "")
                 {
-                    dumpArray.Add(float.Parse(temp[i]));
+                    dumpArray.Add(float.Parse(row[i]));
                 }
             }
             if(dumpArray.Count != 0)
