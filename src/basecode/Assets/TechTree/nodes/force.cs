@@ -28,9 +28,9 @@ public class force:abstractNode{
         base.increaseLevel();
         buffAmount += 0.04f;
     }
-    public override float[] calcStatsMult(float[] bonusStats){
-        bonusStats[0] += buffAmount;
-        return bonusStats;
+    public override float[] calcStatsMult(float[] statsMult){
+        statsMult[0] += buffAmount;
+        return statsMult;
     }
 
 }

@@ -28,10 +28,10 @@ public class growth:abstractNode{
         base.increaseLevel();
         buffAmount += 0.04f;
     }
-    public override float[] calcStatsMult(float[] bonusStats){
+    public override float[] calcStatsMult(float[] statsMult){
         
-        bonusStats[2] += buffAmount;
-        return bonusStats;
+        statsMult[2] += buffAmount;
+        return statsMult;
     }
 
 }

@@ -44,9 +44,9 @@ public class robust:abstractNode{
         base.increaseLevel();
    
     }
-    public override float[] calcStatsMult(float[] bonusStats){
-        bonusStats[0] += buffAmount;
-        return bonusStats;
+    public override float[] calcStatsMult(float[] statsMult){
+        statsMult[0] += buffAmount;
+        return statsMult;
     }
 
 }

@@ -27,9 +27,9 @@ public class explore : abstractNode
         buffAmount += 0.05f;
     }
 
-    public override float[] calcStatsMult(float[] bonusStats)
+    public override float[] calcStatsMult(float[] statsMult)
     {
-        bonusStats[0] += buffAmount;
-        return bonusStats;
+        statsMult[0] += buffAmount;
+        return statsMult;
     }
 }
