@@ -176,12 +176,11 @@ public class techtreeManager : MonoBehaviour
     }
     public int calcRuneLevelBase(int b)
     {
-        int a = b;
         foreach (abstractNode node in allNodes)
         {
-            a = node.calcRuneLevelBase(a);
+            b = node.calcRuneLevelBase(b);
         }
-        return a;
+        return b;
     }
     public float calcTickspeed(float speed)
     {
