@@ -174,13 +174,13 @@ public class techtreeManager : MonoBehaviour
         }
         return spec;
     }
-    public int calcRuneLevelBase(int b)
+    public int calcRuneLevelBase(int runeLevelBase)
     {
         foreach (abstractNode node in allNodes)
         {
-            b = node.calcRuneLevelBase(b);
+            runeLevelBase = node.calcRuneLevelBase(runeLevelBase);
         }
-        return b;
+        return runeLevelBase;
     }
     public float calcTickspeed(float speed)
     {

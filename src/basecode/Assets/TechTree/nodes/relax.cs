@@ -34,8 +34,8 @@ public class relax:abstractNode{
 
         base.increaseLevel();
     }
-    public override int calcRuneLevelBase(int basen){
-        return basen-(int)buffAmount;
+    public override int calcRuneLevelBase(int runeLevelBase){
+        return runeLevelBase-(int)buffAmount;
     }
     
 }

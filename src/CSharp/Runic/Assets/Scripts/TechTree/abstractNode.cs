@@ -354,9 +354,9 @@ public class abstractNode : MonoBehaviour
         return 0;
     }
 
-    public virtual int calcRuneLevelBase(int b)
+    public virtual int calcRuneLevelBase(int runeLevelBase)
     {
-        return b;
+        return runeLevelBase;
     }
 
     public virtual float calcTickSpeed(float speed)
