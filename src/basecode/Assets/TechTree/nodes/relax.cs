@@ -26,9 +26,9 @@ public class relax:abstractNode{
     }
     public override void increaseLevel(){
         buffAmount ++;
-        var myP = techtreemanager.player;
-        myP.reInitializePlayer(false);
-        foreach (runeData rune in myP.ownedRunes){
+        var player = techtreemanager.player;
+        player.reInitializePlayer(false);
+        foreach (runeData rune in player.ownedRunes){
             rune.calcLevel();
         }
 
