@@ -61,14 +61,14 @@ public class subRootNode : abstractNode
         {
             return 0;
         }
-        int trav = 0;
-        int multTrav = 1;
+        int packedLevel = 0;
+        int placeValue = 1;
         foreach (abstractNode child in descendantNodes)
         {
-            trav += child.getLevel(false) * multTrav;
-            multTrav *= maskMult;
+            packedLevel += child.getLevel(false) * placeValue;
+            placeValue *= maskMult;
         }
-        return trav;
+        return packedLevel;
     }
     public override void increaseLevelTo(int level)
     {
