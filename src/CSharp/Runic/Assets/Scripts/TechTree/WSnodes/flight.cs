@@ -48,6 +48,6 @@ public class flight : abstractNode
 
     public override float calcTickSpeed(float speed)
     {
-        return speed-(int)buffAmount;
+        return speed-buffAmount;
     }
 }
