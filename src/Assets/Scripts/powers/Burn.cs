@@ -22,7 +22,7 @@ public class burn : power
     {
         if(this.owner != null)
         {
-            this.owner.delayLoseHealth((float)this.stacks, 0.01f, this.source, false);
+            this.owner.delayLoseHealth(this.stacks, 0.01f, this.source, false);
         }
         this.stacks = this.stacks / 2;
         if (this.stacks <= 0) this.removePower();

@@ -90,7 +90,7 @@ public class power : ScriptableObject
     //creates a copy of the power
     public power makecopy()
     {
-        return (power)utils.DeepCopy(this);
+        return utils.DeepCopy(this);
     }
 
     //changes movement effectiveness

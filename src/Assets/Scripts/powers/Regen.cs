@@ -23,7 +23,7 @@ public class regen : power
     {
         if (this.owner != null)
         {
-            this.owner.heal((float)this.stacks);
+            this.owner.heal(this.stacks);
         }
         this.stacks = this.stacks / 2;
         if (this.stacks <= 0) this.removePower();

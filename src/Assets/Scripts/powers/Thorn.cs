@@ -32,7 +32,7 @@ public class thorns : power
     {
         if(source != null)
         {
-            source.takeDamage((float)this.stacks);
+            source.takeDamage(this.stacks);
             this.stacks /= 2;
             if (this.stacks == 0) this.removePower();
         }

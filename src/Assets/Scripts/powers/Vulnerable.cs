@@ -35,7 +35,7 @@ public class vulnerable : power
     // vulnerable multiplies incoming damage by 1.5 plus one percent per stack
     public override float calculateDamageTaken(float amount, creature source = null)
     {
-        float newdamage = (float)amount * (1.5f + ((float)this.stacks / 100));
+        float newdamage = amount * (1.5f + ((float)this.stacks / 100));
         this.stacks--;
         if (this.stacks < 0) this.removePower();
         return newdamage;
