@@ -86,7 +86,7 @@ public class cameraManager : MonoBehaviour
                 c.fieldOfView += 10*slideSpeed * 0.01f;
                 if (c.fieldOfView >= maxView)
                 {
-                    c.fieldOfView = (float)maxView;
+                    c.fieldOfView = maxView;
                 }
             }
         }
@@ -99,7 +99,7 @@ public class cameraManager : MonoBehaviour
                 c.fieldOfView -= 10*slideSpeed * 0.01f;
                 if (c.fieldOfView <= minView)
                 {
-                    c.fieldOfView = (float)minView;
+                    c.fieldOfView = minView;
                 }
             }
         }
