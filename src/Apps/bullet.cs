@@ -271,9 +271,9 @@ public class bullet: abstractBullet
             modifier.bounceOnBurntTarget--;
             haveBounceBack = findBounceTarget();
         } 
-        else if (modifier != null && modifier.specialAttackGrantee[2] > 0)
+        else if (modifier != null && modifier.specialAttackGrantee[(int)attackGrantees.chain] > 0)
         {
-            modifier.specialAttackGrantee[2]--;
+            modifier.specialAttackGrantee[(int)attackGrantees.chain]--;
             haveBounceBack = findBounceTarget();
         }
         // applies a multiplier to monster gold drop
