@@ -244,7 +244,7 @@ public class abstractEquipment : placeableObject,visible
         }
 
         float minDistance = 100000;
-        baseGrid closetGrid = null;
+        baseGrid closestGrid = null;
         if (gamemanager.friendlyGrids != null)
         {
             for (int i = 0; i < gamemanager.friendlyGrids.GetLength(0); i++)
@@ -256,7 +256,7 @@ public class abstractEquipment : placeableObject,visible
                         && gamemanager.friendlyGrids[i, j].isOnGrid(mousePosition))
                     {
                         minDistance = currentDistance;
-                        closetGrid = gamemanager.friendlyGrids[i, j];
+                        closestGrid = gamemanager.friendlyGrids[i, j];
                     }
                 }
             }
@@ -273,7 +273,7 @@ public class abstractEquipment : placeableObject,visible
                         && gamemanager.specGrids[i, j].isOnGrid(mousePosition))
                     {
                         minDistance = currentDistance;
-                        closetGrid = gamemanager.specGrids[i, j];
+                        closestGrid = gamemanager.specGrids[i, j];
                     }
                 }
             }
@@ -283,7 +283,7 @@ public class abstractEquipment : placeableObject,visible
 
        
         runic r;
-        if (closetGrid != null && closetGrid.placedObject.TryGetComponent<runic>(out r))
+        if (closestGrid != null && closestGrid.placedObject.TryGetComponent<runic>(out r))
         {
 
             if (r.equip(this))
