@@ -102,8 +102,6 @@ public class abstractEquipment : placeableObject,visible
     public void shiftHoveredFrame()
     {
         Vector3 mousePosition = Input.mousePosition;
-        RectTransform sc2 = hoveredFrame.transform.GetComponent<RectTransform>();
-        RectTransform sc1 = transform.GetComponent<RectTransform>();
         if (mousePosition.x > Screen.width / 2)
         {
             hoveredFrame.transform.DOLocalMoveX(-6, 0).SetUpdate(true);
