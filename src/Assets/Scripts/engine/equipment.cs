@@ -47,10 +47,10 @@ public class abstractEquipment : placeableObject,visible
             }
         }
 
-        skill l = Resources.Load<skill>("skillsPrefab/" + appliedSkillID);
-        if (l != null)
+        skill s = Resources.Load<skill>("skillsPrefab/" + appliedSkillID);
+        if (s != null)
         { 
-            appliedSkill = Instantiate(l, transform.position, Quaternion.identity,transform);
+            appliedSkill = Instantiate(s, transform.position, Quaternion.identity,transform);
             appliedSkill.skillID = appliedSkillID;
             appliedSkill.setLevel(level);
         }
