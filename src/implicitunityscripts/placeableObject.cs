@@ -202,36 +202,36 @@ public class placeableObject : MonoBehaviour
             }
         }
 
-        baseGrid[,] special_grids = gamemanager.specGrids;
+        baseGrid[,] spec_grids = gamemanager.specGrids;
 
-        if(special_grids != null){
-            for (int i = 0; i < special_grids.GetLength(0); i++)
+        if(spec_grids != null){
+            for (int i = 0; i < spec_grids.GetLength(0); i++)
             {
-                for (int j = 0; j< special_grids.GetLength(1); j++)
+                for (int j = 0; j< spec_grids.GetLength(1); j++)
                 {
-                    float dist = special_grids[i,j].distanceFrom(this.transform.position);
+                    float dist = spec_grids[i,j].distanceFrom(this.transform.position);
                     if(dist < minDist){
                         
-                        if(special_grids[i,j].placedObject == null || (dragged && special_grids[i,j].isOnGrid(mouse_pos))){
+                        if(spec_grids[i,j].placedObject == null || (dragged && spec_grids[i,j].isOnGrid(mouse_pos))){
                             minDist = dist;
-                            grabGrid = special_grids[i,j];
+                            grabGrid = spec_grids[i,j];
                         }
                     }
                 }
             }
         }
 
-        List<baseGrid> special_grids_2 = gamemanager.specialGrids;
+        List<baseGrid> special_grids = gamemanager.specialGrids;
 
-        if(special_grids_2 != null){
-            for (int i = 0; i < special_grids_2.Count; i++)
+        if(special_grids != null){
+            for (int i = 0; i < special_grids.Count; i++)
             {
-                if(special_grids_2[i] != null && special_grids_2[i].canPlace){
-                    float dist = special_grids_2[i].distanceFrom(this.transform.position);
+                if(special_grids[i] != null && special_grids[i].canPlace){
+                    float dist = special_grids[i].distanceFrom(this.transform.position);
                     if(dist < minDist){
-                        if(special_grids_2[i].isOnGrid(mouse_pos)){
+                        if(special_grids[i].isOnGrid(mouse_pos)){
                             minDist = dist;
-                            grabGrid = special_grids_2[i];
+                            grabGrid = special_grids[i];
                         }
                     }
                 }
