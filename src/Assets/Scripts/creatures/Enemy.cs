@@ -42,7 +42,7 @@ public class Enemy : MonoBehaviour, creature
     // the floating number shown for each hit
     public GameObject damageText;
 
-    private float attacked;
+    private float nextAttack;
 
     private float spawnX;
 
@@ -149,9 +149,9 @@ public class Enemy : MonoBehaviour, creature
 
     private bool attackReady()
     {
-        if (attacked < Time.time)
+        if (nextAttack < Time.time)
         {
-            attacked = Time.time + 1 / attackSpeed;
+            nextAttack = Time.time + 1 / attackSpeed;
             return true;
         }
         return false;

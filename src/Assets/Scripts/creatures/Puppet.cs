@@ -22,7 +22,7 @@ public class puppet : MonoBehaviour, creature
 
     public float tauntDistance = 5.25f;
 
-    private float attacked;
+    private float nextAttack;
 
     public Enemy attacking;
 
@@ -263,9 +263,9 @@ public class puppet : MonoBehaviour, creature
         if (this.getAvalibility())
         {
             //set the next attack time based on the puppet's attack speed and time
-            if (this.attacked < Time.time)
+            if (this.nextAttack < Time.time)
             {
-                this.attacked = Time.time + (1 / this.attackSpeed);
+                this.nextAttack = Time.time + (1 / this.attackSpeed);
                 float damage = this.calculateDamageDealt(this.attack);
                 e.takeDamage(damage, this.Owner, false, false);
                 e.taunted(this);
