@@ -244,10 +244,10 @@ public class bullet: abstractBullet
         
         if (bulleteffect != null && bulleteffect.effectImage != null)
         {
-            GameObject spritePrefab = Instantiate(bulletEffectImage, e.gameObject.transform.position, Quaternion.identity);
-            spritePrefab.GetComponentInChildren<SpriteRenderer>().sprite = bulleteffect.effectImage;
-            spritePrefab.GetComponentInChildren<SpriteRenderer>().color = bulleteffect.trailColor;
-            Destroy(spritePrefab, 1);
+            GameObject effectObject = Instantiate(bulletEffectImage, e.gameObject.transform.position, Quaternion.identity);
+            effectObject.GetComponentInChildren<SpriteRenderer>().sprite = bulleteffect.effectImage;
+            effectObject.GetComponentInChildren<SpriteRenderer>().color = bulleteffect.trailColor;
+            Destroy(effectObject, 1);
         }
         
         
