@@ -4,8 +4,7 @@ public class Befall : skill
 {
     void Awake()
     {
-        float[] tmp = {0,0,0,1,0,0};
-        specialAttackGrantee = tmp;
+        specialAttackGrantee = new float[]{0,0,0,1,0,0};
         xAmount = new float[]{1,2,3,4};
         specialBulletSpeed = 10;
         Start();

@@ -5,11 +5,9 @@ public class Blessing : skill
     void Start()
     {
         type = SkillTriggerType.passive;
-        float[] tmp = {2,4,8,16};
-        healAmount = tmp;
-        xAmount = tmp;
-        float[] tmp2 = {0.01f,0.01f,0.01f,0.01f};
-        healBonus = tmp2;
+        healAmount = new float[]{2,4,8,16};
+        xAmount = healAmount;
+        healBonus = new float[]{0.01f,0.01f,0.01f,0.01f};
         base.Start();
     }
 

@@ -4,10 +4,8 @@ public class Deft : skill
 {
     void Awake()
     {
-        float[] xVal = { 6f, 12f, 24f, 48f };
-        xAmount = xVal;
-        float[] yVal = { 0.3f, 0.4f, 0.5f, 0.6f };
-        yAmount = yVal;
+        xAmount = new float[] { 6f, 12f, 24f, 48f };
+        yAmount = new float[] { 0.3f, 0.4f, 0.5f, 0.6f };
         type = SkillTriggerType.passive;
         hasStatsBonus = true;
         Start();

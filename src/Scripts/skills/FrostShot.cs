@@ -5,8 +5,7 @@ public class FrostShot : skill
 {
     private void Start()
     {
-        float[] xVal = { 15f, 20f, 25f, 30f };
-        xAmount = xVal;
+        xAmount = new float[] { 15f, 20f, 25f, 30f };
         base.Start();
     }
 

@@ -4,8 +4,7 @@ public class Grace : skill
 {
     void Start()
     {
-        float[] atkVal = { 2f, 3f, 4f, 5f };
-        damageBonus = atkVal;
+        damageBonus = new float[] { 2f, 3f, 4f, 5f };
         specialBulletSpeed = 10f;
         base.Start();
     }

@@ -4,8 +4,7 @@ public class Invoke : skill
 {
     private void Start()
     {
-        float[] val = { 1f, 2f, 3f, 4f};
-        xAmount = val;
+        xAmount = new float[] { 1f, 2f, 3f, 4f};
         base.Start();
     }
 

@@ -5,8 +5,7 @@ public class KingsBane : skill
     
     private void Start()
     {
-        float[] damage = { 30f, 60f, 120f, 240f};
-        damageBonus = damage;
+        damageBonus = new float[] { 30f, 60f, 120f, 240f};
         base.Start();
     }
 

@@ -4,10 +4,8 @@ public class MeteorShower : skill
 {
     private void Start()
     {
-        float[] atkVal = { 5f, 6f, 7f, 8f };
-        damageBonus = atkVal;
-        float[] groupVal = { 5f, 7f, 9f, 11f };
-        xAmount = groupVal;
+        damageBonus = new float[] { 5f, 6f, 7f, 8f };
+        xAmount = new float[] { 5f, 7f, 9f, 11f };
         specialBulletSpeed = 20f;
         base.Start();
     }

@@ -4,8 +4,7 @@ public class Quietus : skill
 {
     private void Start()
     {
-        float[] percentVal = { 25f, 50f, 75f, 100f };
-        xAmount = percentVal;
+        xAmount = new float[] { 25f, 50f, 75f, 100f };
         specialBulletSpeed = 20f;
         base.Start();
     }

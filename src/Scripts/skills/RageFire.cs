@@ -5,8 +5,7 @@ public class RageFire : skill
 {
     private void Start()
     {
-        float[] atkBonus = { 1f, 1.5f, 2f, 2.5f };
-        damageBonus = atkBonus;
+        damageBonus = new float[] { 1f, 1.5f, 2f, 2.5f };
         base.Start();
     }
 

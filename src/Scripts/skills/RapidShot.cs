@@ -4,8 +4,7 @@ public class RapidShot : skill
 {
     void Start()
     {
-        float[] atk = { 4f, 5f, 6f, 7f};
-        damageBonus = atk;
+        damageBonus = new float[] { 4f, 5f, 6f, 7f};
         specialBulletSpeed = 30f;
         base.Start();
     }

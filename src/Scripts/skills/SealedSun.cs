@@ -4,8 +4,7 @@ public class SealedSun : skill
 {
     private void Start()
     {
-        float[] burnBonus = { 2f, 3f, 4f, 5f };
-        damageBonus = burnBonus;
+        damageBonus = new float[] { 2f, 3f, 4f, 5f };
         xAmount = new float[] { 5f, 5f, 5f, 5f };
         specialBulletSpeed = 30f;
         base.Start();

@@ -5,8 +5,7 @@ public class Shell : skill
     // Start is called before the first frame update
     void Start()
     {
-        float[] armor = { 50f, 60f, 70f, 80f };
-        xAmount = armor;
+        xAmount = new float[] { 50f, 60f, 70f, 80f };
         base.Start();
     }
 

@@ -4,8 +4,7 @@ public class ShimmerDust : skill
 {
     private void Start()
     {
-        float[] damage = { 0.2f, 0.3f, 0.4f, 0.5f };
-        damageBonus = damage;
+        damageBonus = new float[] { 0.2f, 0.3f, 0.4f, 0.5f };
         specialBulletSpeed = 20f;
         base.Start();
     }

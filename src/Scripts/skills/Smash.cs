@@ -4,10 +4,8 @@ public class Smash : skill
 {
     private void Start()
     {
-        float[] atkVal = { 4f, 5f, 6f, 7f };
-        damageBonus = atkVal;
-        float[] stunVal = { 3f, 4f, 5f, 6f };
-        xAmount = stunVal;
+        damageBonus = new float[] { 4f, 5f, 6f, 7f };
+        xAmount = new float[] { 3f, 4f, 5f, 6f };
         specialBulletSpeed = 30f;
         base.Start();
     }

@@ -4,8 +4,7 @@ public class SpiritForge : skill
 {
     private void Start()
     {
-        float[] amount = { 30f, 35f, 40f, 45f };
-        xAmount = amount;
+        xAmount = new float[] { 30f, 35f, 40f, 45f };
         gridEffects = new int[,] { { 1, 0 }, { -1, 0 } };
         base.Start();
     }

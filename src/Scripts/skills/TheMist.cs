@@ -4,8 +4,7 @@ public class TheMist : skill
 {
     private void Start()
     {
-        float[] vitalVal = { 10f, 20f, 30f, 40f };
-        xAmount = vitalVal;
+        xAmount = new float[] { 10f, 20f, 30f, 40f };
         base.Start();
     }
 

@@ -4,12 +4,9 @@ public class WebBuilding : skill
 {
     void Start()
     {
-        float[] atk = { 3f, 4f, 5f, 6f};
-        damageBonus = atk;
-        float[] powers = { 3, 6, 9, 12};
-        xAmount = powers;
-        float[] chances = { 25f, 30f, 35f, 40f };
-        yAmount = chances;
+        damageBonus = new float[] { 3f, 4f, 5f, 6f};
+        xAmount = new float[] { 3, 6, 9, 12};
+        yAmount = new float[] { 25f, 30f, 35f, 40f };
         base.Start();
     }
 

@@ -7,8 +7,7 @@ public class BreathOfDestruction : skill
     {
         Start();  
         hasAttackGrantees = true;
-        float[] attackGrantee = { 0f,0f,0f,0f,1.5f,0f};
-        specialAttackGrantee = attackGrantee;
+        specialAttackGrantee = new float[] { 0f,0f,0f,0f,1.5f,0f};
         specialBulletSpeed = 8f;
     }
     private void Update()

@@ -5,8 +5,7 @@ public class BrilliantLight : skill
 {
     private void Start()
     {
-        float[] xVal = { 2f, 3f, 4f, 5f };
-        xAmount = xVal;
+        xAmount = new float[] { 2f, 3f, 4f, 5f };
         base.Start();
     }
 

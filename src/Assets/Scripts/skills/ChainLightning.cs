@@ -6,10 +6,8 @@ public class ChainLightning : skill
     private void Awake()
     {
         hasAttackGrantees = true;
-        float[] attackGrantee = { 0f, 0f, 0f, 0f, 0f, 0f};
-        specialAttackGrantee = attackGrantee;
-        float[] chainAmount = { 1f, 2f, 3f, 4f};
-        xAmount = chainAmount;
+        specialAttackGrantee = new float[] { 0f, 0f, 0f, 0f, 0f, 0f};
+        xAmount = new float[] { 1f, 2f, 3f, 4f};
         specialBulletSpeed = 50f;
 
         Start();

@@ -4,10 +4,8 @@ public class Claw : skill
 {
     private void Start()
     {
-        float[] atkVal = { 3f, 4f, 5f, 6f };
-        damageBonus = atkVal;
-        float[] groupVal = { 3f, 4f, 5f, 6f };
-        xAmount = groupVal;
+        damageBonus = new float[] { 3f, 4f, 5f, 6f };
+        xAmount = new float[] { 3f, 4f, 5f, 6f };
         specialBulletSpeed = 20f;
         base.Start();
     }

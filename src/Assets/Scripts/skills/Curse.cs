@@ -4,8 +4,7 @@ public class Curse : skill
 {
     void Start()
     {
-        float[] atkVal = { 1f, 1f, 1f, 1f };
-        damageBonus = atkVal;
+        damageBonus = new float[] { 1f, 1f, 1f, 1f };
         xAmount = new float[] { 3f, 4f, 5f, 6f };
         base.Start();
     }

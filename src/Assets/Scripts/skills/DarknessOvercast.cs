@@ -5,8 +5,7 @@ public class DarknessOvercast : skill
 {
     private void Start()
     {
-        float[] xVal = { 1f, 4f, 9f, 16f };
-        xAmount = xVal;
+        xAmount = new float[] { 1f, 4f, 9f, 16f };
         base.Start();
     }
 

@@ -5,8 +5,7 @@ public class DeathCurse : skill
 {
     private void Start()
     {
-        float[] xVal = { 10f, 15f, 20f, 25f };
-        xAmount = xVal;
+        xAmount = new float[] { 10f, 15f, 20f, 25f };
         base.Start();
     }
 

@@ -4,8 +4,7 @@ public class ElementalConvergence : skill
 {
     private void Start()
     {
-        float[] mpVal = { 0.5f, 1f, 1.5f, 2f };
-        xAmount = mpVal;
+        xAmount = new float[] { 0.5f, 1f, 1.5f, 2f };
         base.Start();
     }
 

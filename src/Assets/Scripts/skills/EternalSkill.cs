@@ -4,8 +4,7 @@ public class EternalSkill : skill
 {
     private void Start()
     {
-        float[] xVal = { 8f, 9f, 10f, 11f };
-        xAmount = xVal;
+        xAmount = new float[] { 8f, 9f, 10f, 11f };
         base.Start();
     }
 

@@ -4,10 +4,8 @@ public class FireBreathe : skill
 {
     private void Start()
     {
-        float[] atkVal = { 4f, 5, 6, 7f };
-        damageBonus = atkVal;
-        float[] burnValue = { 15f, 20f, 25f, 30f };
-        xAmount = burnValue;
+        damageBonus = new float[] { 4f, 5, 6, 7f };
+        xAmount = new float[] { 15f, 20f, 25f, 30f };
         specialBulletSpeed = 10f;
         base.Start();
     }

@@ -4,8 +4,7 @@ public class Howl : skill
 {
     private void Start()
     {
-        float[] attackVal = { 3f, 4f, 5f, 6f };
-        xAmount = attackVal;
+        xAmount = new float[] { 3f, 4f, 5f, 6f };
         gridEffects = new int[,] { { 1, 0 }, { -1, 0 },{1,1 },{-1,-1 },{0,1 },{0,-1 },{1,-1},{-1,1 },{0,0 } };
         base.Start();
     }

@@ -5,8 +5,7 @@ public class LightChisel : skill
     
     private void Awake()
     {
-        float[] mp = { 50f, 100f, 150f, 200f};
-        xAmount = mp;
+        xAmount = new float[] { 50f, 100f, 150f, 200f};
         minePower = xAmount[level];
         Start();
     }

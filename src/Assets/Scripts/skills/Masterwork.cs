@@ -4,8 +4,7 @@ public class Masterwork : skill
 {
     private void Awake()
     {
-        float[] mp = { 100f, 200f, 300f, 400f };
-        xAmount = mp;
+        xAmount = new float[] { 100f, 200f, 300f, 400f };
         minePower = xAmount[level];
         Start();
     }

@@ -5,12 +5,9 @@ public class SummonSkeleton : skill
     public GameObject puppet;
     private void Start()
     {
-        float[] atkVal = { 1f, 1.2f, 1.4f, 1.6f };
-        damageBonus = atkVal;
-        float[] hpVal = { 1f, 2f, 3f, 4f };
-        healBonus = hpVal;
-        float[] amountVal = { 1f, 2f, 3f, 4f };
-        xAmount = amountVal;
+        damageBonus = new float[] { 1f, 1.2f, 1.4f, 1.6f };
+        healBonus = new float[] { 1f, 2f, 3f, 4f };
+        xAmount = new float[] { 1f, 2f, 3f, 4f };
         base.Start();
     }
 

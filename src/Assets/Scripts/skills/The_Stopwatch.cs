@@ -5,8 +5,7 @@ public class TheStopwatch : skill
     void Awake()
     {
         skillID = "TheStopwatch";
-        float[] vitalityVal = { 1f, 2f, 3f, 4f };
-        xAmount = vitalityVal;
+        xAmount = new float[] { 1f, 2f, 3f, 4f };
         type = SkillTriggerType.passive;
         Start();
     }
