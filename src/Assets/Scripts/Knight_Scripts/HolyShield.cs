@@ -13,14 +13,14 @@ public class HolyShield : skill
 
     public override  float getHealthMult()
     {
-        return statsMult[2] + (float)xAmount[level-1]/ 100.0f;
+        return statsMult[2] + xAmount[level-1]/ 100.0f;
     }
 
 
     public override  float getArmorMult()
     {
         
-        return statsMult[1] + (float)yAmount[level - 1] / 100.0f;
+        return statsMult[1] + yAmount[level - 1] / 100.0f;
     }
 
 

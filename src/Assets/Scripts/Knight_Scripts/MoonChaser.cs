@@ -13,7 +13,7 @@ public class MoonChaser : skill
 
     public override  float getAttackMult()
     {
-        return statsMult[0] + (float)xAmount[level-1]/ 100.0f;
+        return statsMult[0] + xAmount[level-1]/ 100.0f;
     }
     public override  float getRangeBonus()
     {
