@@ -13,14 +13,14 @@ public class HolyShield : skill
 
     public override  float getHealthMult()
     {
-        return statsMult[2] + xAmount[level-1]/ 100.0f;
+        return statsMult[(int)sbm.health] + xAmount[level-1]/ 100.0f;
     }
 
 
     public override  float getArmorMult()
     {
         
-        return statsMult[1] + yAmount[level - 1] / 100.0f;
+        return statsMult[(int)sbm.armor] + yAmount[level - 1] / 100.0f;
     }
 
 

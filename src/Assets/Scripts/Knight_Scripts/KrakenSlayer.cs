@@ -12,7 +12,7 @@ public class KrakenSlayer : skill
 
     public override  float getAttackMult()
     {
-        return statsMult[0] + xAmount[level-1]/ 100.0f;
+        return statsMult[(int)sbm.atk] + xAmount[level-1]/ 100.0f;
     }
 
     int count;

@@ -13,11 +13,11 @@ public class MoonChaser : skill
 
     public override  float getAttackMult()
     {
-        return statsMult[0] + xAmount[level-1]/ 100.0f;
+        return statsMult[(int)sbm.atk] + xAmount[level-1]/ 100.0f;
     }
     public override  float getRangeBonus()
     {
-        return statsBonus[3] + yAmount[level - 1];
+        return statsBonus[(int)sbm.range] + yAmount[level - 1];
     }
 
 

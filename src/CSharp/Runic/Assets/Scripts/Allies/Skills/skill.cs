@@ -104,52 +104,52 @@ public class skill : MonoBehaviour, visible
 
     public virtual float getAttackBonus()
     {
-        return statsBonus[0];
+        return statsBonus[(int)sbm.atk];
     }
 
     public virtual float getAttackMult()
     {
-        return statsMult[0];
+        return statsMult[(int)sbm.atk];
     }
 
     public virtual float getArmorBonus()
     {
-        return statsBonus[1];
+        return statsBonus[(int)sbm.armor];
     }
 
     public virtual float getArmorMult()
     {
-        return statsMult[1];
+        return statsMult[(int)sbm.armor];
     }
 
     public virtual float getHealthBonus()
     {
-        return statsBonus[2];
+        return statsBonus[(int)sbm.health];
     }
 
     public virtual float getHealthMult()
     {
-        return statsMult[2];
+        return statsMult[(int)sbm.health];
     }
 
     public virtual float getRangeBonus()
     {
-        return statsBonus[3];
+        return statsBonus[(int)sbm.range];
     }
 
     public virtual float getRangeMult()
     {
-        return statsMult[3];
+        return statsMult[(int)sbm.range];
     }
 
     public virtual float getAttackSpeedBonus()
     {
-        return statsBonus[4];
+        return statsBonus[(int)sbm.attackSpeed];
     }
 
     public virtual float getAttackSpeedMult()
     {
-        return statsMult[4];
+        return statsMult[(int)sbm.attackSpeed];
     }
 
     public virtual float[] getAttackGranteeBonus()
