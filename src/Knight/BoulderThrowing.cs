@@ -13,12 +13,12 @@ public class BoulderThrowing : skill
     }
 
     public override attackmodifier editModifier(attackmodifier modifier){
-        float k = yAmount[level-1];
-        float b = Owner.getSkillBoost();
-        if (b > Elemental.vitalityBuffThresholds[0]){k+=1;}
-        if (b > Elemental.vitalityBuffThresholds[1]){k+=1;}
-        if (b > Elemental.vitalityBuffThresholds[2]){k=10;}
-        modifier.specialAttackGrantee[5] += Mathf.Min(k,9.99f);
+        float knockback = yAmount[level-1];
+        float bonus = Owner.getSkillBoost();
+        if (bonus > Elemental.vitalityBuffThresholds[0]){knockback+=1;}
+        if (bonus > Elemental.vitalityBuffThresholds[1]){knockback+=1;}
+        if (bonus > Elemental.vitalityBuffThresholds[2]){knockback=10;}
+        modifier.specialAttackGrantee[5] += Mathf.Min(knockback,9.99f);
         return modifier;
     }
 
@@ -30,9 +30,9 @@ public class BoulderThrowing : skill
     public override void activate()
     {
         float amount = 20;
-        abstractKind e = (abstractKind)playermanager.kindsList["Elemental"];
-        if (e != null){
-            amount *= e.xAmount[e.kindLevel];
+        abstractKind elemental = (abstractKind)playermanager.kindsList["Elemental"];
+        if (elemental != null){
+            amount *= elemental.xAmount[elemental.kindLevel];
         }
         playermanager.setElementVitality(amount + playermanager.elementVitality);
     }
