@@ -36,12 +36,12 @@ public class abstractKind : ScriptableObject, visible, IComparable<abstractKind>
 
     public virtual GameObject getIcon(Vector3 targetPosition, Transform parent)
     {
-        GameObject checker = Instantiate(Resources.Load("UIResources/icon") as GameObject, parent);
-        checker.transform.localScale = new Vector3(checker.transform.localScale.x * 8, checker.transform.localScale.y * 8, checker.transform.localScale.z);
-        checker.transform.localScale = new Vector3(checker.transform.localScale.x / 7.5f, checker.transform.localScale.y / 7.5f, 1);
-        checker.GetComponent<iconManager>().setIconInfo(this);
+        GameObject kindIcon = Instantiate(Resources.Load("UIResources/icon") as GameObject, parent);
+        kindIcon.transform.localScale = new Vector3(kindIcon.transform.localScale.x * 8, kindIcon.transform.localScale.y * 8, kindIcon.transform.localScale.z);
+        kindIcon.transform.localScale = new Vector3(kindIcon.transform.localScale.x / 7.5f, kindIcon.transform.localScale.y / 7.5f, 1);
+        kindIcon.GetComponent<iconManager>().setIconInfo(this);
 
-        return checker;
+        return kindIcon;
     }
 
     protected void Awake()
@@ -59,9 +59,9 @@ public class abstractKind : ScriptableObject, visible, IComparable<abstractKind>
         }
 
         //　获取kind的中文信息
-        description tempDiscription = (description)atlas.kindsTextAtlas[kindID];
-        kindName = tempDiscription.name;
-        simpleDescription = tempDiscription.simple_description;
+        description kindDescription = (description)atlas.kindsTextAtlas[kindID];
+        kindName = kindDescription.name;
+        simpleDescription = kindDescription.simple_description;
 
         if (kindtype == kindType.classKind)
         {
