@@ -20,13 +20,13 @@ public class Priest : abstractKind
 
     }
 
-    public override float calculateOverhealAmount(float multipler)
+    public override float calculateOverhealAmount(float multiplier)
     {
         if(kindLevel == 0)
         {
-            return multipler;
+            return multiplier;
         }
-        return multipler * xAmount[kindLevel - 1];
+        return multiplier * xAmount[kindLevel - 1];
 
     }
 }

@@ -92,9 +92,9 @@ public class abstractKind : ScriptableObject, visible, IComparable<abstractKind>
         return utils.DeepCopy(this);
     }
 
-    public virtual float calculateOverhealAmount(float multipler)
+    public virtual float calculateOverhealAmount(float multiplier)
     {
-        return multipler;
+        return multiplier;
     }
 
     public virtual float getStatsBonus(int statIndex) // statIndex 0 is representing strength, 1 represents dexterity, 2 represents intelligence.
@@ -112,9 +112,9 @@ public class abstractKind : ScriptableObject, visible, IComparable<abstractKind>
         return specialAttackChance;
     }
 
-    public virtual float[] calcSpecialAttackFactor(float[] calcSpecialAttackFactor)   
+    public virtual float[] calcSpecialAttackFactor(float[] specialAttackFactor)   
     {
-        return calcSpecialAttackFactor;
+        return specialAttackFactor;
     }
 
     public virtual void calculateKindLevel()
