@@ -36,14 +36,14 @@ public class Craftman : abstractKind
         {
             playermanager = GameObject.Find("implicitPlayer").GetComponent<playerManager>();
         }
-        bool flag = true;
-        while(flag)
+        bool merged = true;
+        while(merged)
         {
-            flag = false;
+            merged = false;
             foreach(runic r in playermanager.ownedRunics)
             {
-                flag |= playermanager.findEquivalents(r);
-                if(flag)
+                merged |= playermanager.findEquivalents(r);
+                if(merged)
                 {
                     break;
                 }
