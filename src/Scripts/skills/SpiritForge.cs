@@ -19,13 +19,13 @@ public class SpiritForge : skill
     {
         if (x == 1)
         {
-            float[] def = { 0f, xAmount[level - 1] / 100f, 0f, 0f, 0f, 0f };
-            g.editStatsBonus(def, magnitude);
+            float[] bonus = { 0f, xAmount[level - 1] / 100f, 0f, 0f, 0f, 0f };
+            g.editStatsBonus(bonus, magnitude);
         }
         else if (x == -1)
         {
-            float[] def = { xAmount[level - 1] / 100f, 0f, 0f, xAmount[level-1]/100f, 0f, 0f };
-            g.editStatsBonus(def, magnitude);
+            float[] bonus = { xAmount[level - 1] / 100f, 0f, 0f, xAmount[level-1]/100f, 0f, 0f };
+            g.editStatsBonus(bonus, magnitude);
         }
     }
 }
