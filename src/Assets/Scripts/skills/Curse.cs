@@ -48,10 +48,10 @@ public class Curse : skill
         if (c is Enemy && p.isDebuff)
         {
             int index = Random.Range(0, runicsAtlas.negativePowers.Count);
-            power find = runicsAtlas.negativePowers[index].makecopy();
-            find.stacks = find.defaultStacks(this.Owner.attack);
-            find.source = this.Owner;
-            ((Enemy)c).applyPower(find, false);
+            power debuff = runicsAtlas.negativePowers[index].makecopy();
+            debuff.stacks = debuff.defaultStacks(this.Owner.attack);
+            debuff.source = this.Owner;
+            ((Enemy)c).applyPower(debuff, false);
         }
     }
 }
