@@ -136,7 +136,7 @@ public class DataTests
         Assert.Equal(shipped, utils.ReadJsonData("playerData.json"));   // the shipped save (read-only in a build) stays
         p.soul = 0; p.mines = new float[5]; p.crystals = new int[5]; p.maxWaves = new int[6]; p.stars = new int[6];
         p.runeEnergy = 0; p.timeFlask = 0; p.enemyShards = 0; p.ownedRunes = new List<runeData>();
-        p.loadPlyaerData();
+        p.loadPlayerData();
         Assert.Equal(42, p.soul);
         Assert.Equal(new float[] { 0, 3, 0, 0, 0 }, p.mines);
         Assert.Equal(new[] { 0, 0, 0, 0, 2 }, p.crystals);

@@ -146,7 +146,7 @@ public class playerManager : MonoBehaviour
     IEnumerator loadPlayerDataAfterDelay(float time)
     {
         yield return new WaitForSeconds(time);
-        loadPlyaerData();
+        loadPlayerData();
         ownedTechTree.gameObject.SetActive(false);
         reInitializePlayer();
         if (!gm.hasRunePageInitialized)
@@ -1220,7 +1220,7 @@ public class playerManager : MonoBehaviour
 
     }
 
-    public void loadPlyaerData()
+    public void loadPlayerData()
     {
         string saved = Application.persistentDataPath + "/" + "playerData.json";   // the player's save; else the shipped new player's
         playerData playerdata = JsonUtility.FromJson<playerData>(File.Exists(saved) ? File.ReadAllText(saved) : utils.ReadJsonData("playerData.json"));
