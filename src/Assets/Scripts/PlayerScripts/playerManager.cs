@@ -358,11 +358,11 @@ public class playerManager : MonoBehaviour
                 }
                 else
                 {
-                    int returnerFlaskForms = (int)((currTime - timeFlaskCollectedTime) / timeFlaskTicks);
-                    if (returnerFlaskForms != 0)
+                    int flasksFormed = (int)((currTime - timeFlaskCollectedTime) / timeFlaskTicks);
+                    if (flasksFormed != 0)
                     {
-                        getTimeFlask(returnerFlaskForms);
-                        timeFlaskCollectedTime += (long)(returnerFlaskForms * timeFlaskTicks);
+                        getTimeFlask(flasksFormed);
+                        timeFlaskCollectedTime += (long)(flasksFormed * timeFlaskTicks);
                         savePlayerData();
                     }
 
