@@ -1339,15 +1339,13 @@ public class playerManager : MonoBehaviour
     }
     public void getRandomRunicInBP()
     {
-        var tocountlength = theAtlas.library.Count;
-        var randomIndex = UnityEngine.Random.Range(0, tocountlength);
+        var randomIndex = UnityEngine.Random.Range(0, theAtlas.library.Count);
         runicData itemToGet = theAtlas.library[randomIndex];
         this.knapsackpanel.getItem(itemToGet);
     }
     public void getRandomEquipmentInBP()
     {
-        var tocountlength = theAtlas.allEquipmentsLibrary.Count;
-        var randomIndex = UnityEngine.Random.Range(0, tocountlength);
+        var randomIndex = UnityEngine.Random.Range(0, theAtlas.allEquipmentsLibrary.Count);
         equipmentData itemToGet = theAtlas.allEquipmentsLibrary[randomIndex];
         this.knapsackpanel.getItem(itemToGet);
     }
@@ -1480,19 +1478,13 @@ public class playerManager : MonoBehaviour
 
     public void addAllPotentialAbilities()
     {
-        abstractAbility myability1 = ScriptableObject.CreateInstance<tidalCall>();
-        ownedAbilities.Add(myability1);
-        abstractAbility myability2 = ScriptableObject.CreateInstance<battleFrontAbility>();
-        ownedAbilities.Add(myability2);
-        abstractAbility myability3 = ScriptableObject.CreateInstance<goldenFinger>();
-        ownedAbilities.Add(myability3);
-        abstractAbility myability4 = ScriptableObject.CreateInstance<flashingOrbAbility>();
-        ownedAbilities.Add(myability4);
-        abstractAbility myability5 = ScriptableObject.CreateInstance<goldenBoard>();
-        ownedAbilities.Add(myability5);
+        ownedAbilities.Add(ScriptableObject.CreateInstance<tidalCall>());
+        ownedAbilities.Add(ScriptableObject.CreateInstance<battleFrontAbility>());
+        ownedAbilities.Add(ScriptableObject.CreateInstance<goldenFinger>());
+        ownedAbilities.Add(ScriptableObject.CreateInstance<flashingOrbAbility>());
+        ownedAbilities.Add(ScriptableObject.CreateInstance<goldenBoard>());
 
-        abstractAbility myability6 = ScriptableObject.CreateInstance<SpacialCurse>();
-        ownedAbilities.Add(myability6);
+        ownedAbilities.Add(ScriptableObject.CreateInstance<SpacialCurse>());
     }
 
     public void refreshOwnedAbilities(Hashtable ht)
