@@ -43,8 +43,7 @@ public class runicsAtlas : MonoBehaviour
         loadKindsAtlas();
         loadUIText();
         List<List<string>> list = utils.loadData("runics.xlsx");
-        List<List<string>> list2 = utils.loadData("levels.xlsx");
-        initializeLevelData(list2);
+        initializeLevelData(utils.loadData("levels.xlsx"));
 
         int iterator = 0;
         string ID = "";
