@@ -161,10 +161,6 @@ public class runicsAtlas : MonoBehaviour
     public void initializeLevelData(List<List<string>> s){
         for (int i = 0; i < s.Count; i++)
         {
-            string ss = "";
-            for (int j = 0; j < s[i].Count; j++){
-                ss+= s[i][j] + " ";
-            }
             float xpToNext = float.Parse(s[i][1]);
             float[] chance = new float[5];
             for (int j = 2; j < 7; j++){
