@@ -39,10 +39,8 @@ public class shopSlot : MonoBehaviour
     }
 
     public void refreshSlot(){
-        int runicCount = theAtlas.library.Count;
-        int randomInt = Random.Range(0,runicCount);
-        runicData RI = theAtlas.library[randomInt];
-        setItem(RI);
+        int randomInt = Random.Range(0,theAtlas.library.Count);
+        setItem(theAtlas.library[randomInt]);
     }
 
     public void purchase(){
