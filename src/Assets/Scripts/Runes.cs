@@ -192,7 +192,7 @@ public class runeData: visible
         this.level++;
         if (this.ownerItem != null)
         {
-            ((backpackItem)this.ownerItem).resetItemInfo();
+            this.ownerItem.resetItemInfo();
         }
         this.playermanager.savePlayerData(false);
     }
