@@ -24,7 +24,7 @@ public class runicData : ScriptableObject, visible, System.IComparable<runicData
     }
 
     public void setRunicByInfo(string runicID, float[] runicStats, 
-                            string[] c, string[] r, string skillName)
+                            string[] classes, string[] races, string skillName)
     {
         Icon = Resources.Load("UIResources/icon") as GameObject;
         this.runicID = runicID;
@@ -41,8 +41,8 @@ public class runicData : ScriptableObject, visible, System.IComparable<runicData
         tier = (int)runicStats[6];
         image = Resources.Load("runicResources/"+runicID, typeof(Sprite)) as Sprite;
         
-        runicClass = c;
-        runicRace = r;
+        runicClass = classes;
+        runicRace = races;
         this.skillName = skillName;
     }
 
