@@ -19,7 +19,7 @@ public class DragGameCommand
     {
         this.instance = image;
         this.game = _game;
-        scrollView = (GameObject)image.transform.parent.parent.parent.gameObject;
+        scrollView = image.transform.parent.parent.parent.gameObject;
         if (addListener)
         {
             AddListener();
