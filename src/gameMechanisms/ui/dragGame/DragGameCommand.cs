@@ -52,11 +52,10 @@ public class DragGameCommand
             image.color = new Color(1, 1, 1, 0.5f);
 
 
-            string name = game.name;
             dragGame = GameObject.Instantiate(game);
             dragGame.GetComponent<placeableObject>().inShopOrLibrary = false;
             dragGame.GetComponent<placeableObject>().forceDragging = true;
-            dragGame.name = name;
+            dragGame.name = game.name;
 
             ObjFollowMouse(dragGame);
 

@@ -63,12 +63,11 @@ public class DragCardCommand
             {
                 item.color = new Color(1f, 1f, 1f, 0.5f);
             }
-            string name = game.name;
             dragGame = GameObject.Instantiate<GameObject>(game);
             dragGame.GetComponent<placeableObject>().inShopOrLibrary = false;
             dragGame.GetComponent<placeableObject>().forceDragging = true;
 
-            dragGame.name = name;
+            dragGame.name = game.name;
             ObjFollowMouse(dragGame);
             runic _runic = dragGame.GetComponent<runic>();
             if (_runic != null)
