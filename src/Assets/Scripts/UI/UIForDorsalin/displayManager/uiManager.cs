@@ -229,9 +229,9 @@ public class uiManager : MonoBehaviour
         }
     }
 
-    public void onFLongHold(float p1, float longPressSecs)
+    public void onFLongHold(float heldSecs, float longPressSecs)
     {
-        fLongHoldImage.fillAmount = p1 / longPressSecs;
+        fLongHoldImage.fillAmount = heldSecs / longPressSecs;
     }
 
     public void onGameStart(playerManager p)
@@ -288,9 +288,9 @@ public class uiManager : MonoBehaviour
         newStarPanel.updateStars(index);
     }
 
-    public void activateCall(bool p1)
+    public void activateCall(bool active)
     {
-        callButton.gameObject.SetActive(p1);
+        callButton.gameObject.SetActive(active);
     }
 
     // the workshop panel follows wsSwitch, the knapsack bpSwitch, the kinds and abilities panels their switches
