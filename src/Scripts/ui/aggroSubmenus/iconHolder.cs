@@ -31,8 +31,8 @@ public class iconHolder : MonoBehaviour
         {
             Destroy(icon);
         }
-        GameObject icon2 = Resources.Load("UIResources/icon") as GameObject;
-        icon = Instantiate(icon2, transform.position, Quaternion.identity);
+        GameObject iconPrefab = Resources.Load("UIResources/icon") as GameObject;
+        icon = Instantiate(iconPrefab, transform.position, Quaternion.identity);
         icon.transform.SetParent(gameObject.transform, false);
         icon.GetComponent<iconManager>().icon.sprite = s;
     }
