@@ -200,21 +200,21 @@ public class iconManager : MonoBehaviour, IPointerEnterHandler, IPointerExitHand
         initialized = true;
         if(k != null)
         {
-            GameObject tem = Resources.Load("UIResources/icon") as GameObject;
-            List<runicData> lr = runicsAtlas.getAllRunicsOfAKind(k.kindID);
+            GameObject iconPrefab = Resources.Load("UIResources/icon") as GameObject;
+            List<runicData> kindRunics = runicsAtlas.getAllRunicsOfAKind(k.kindID);
             GameObject display = hoveredFrame.gameObject.transform.Find("Holder").gameObject;
-            foreach(runicData r in lr)
+            foreach(runicData r in kindRunics)
             {
-                GameObject s = Instantiate(tem, hoveredFrame.transform.position, Quaternion.identity);
-                s.GetComponent<iconManager>().k = null;
-                s.GetComponent<iconManager>().interactable = false;
-                s.transform.SetParent(display.transform);
-                s.transform.localScale = new Vector3(s.transform.localScale.x * 0.3f, s.transform.localScale.y * 0.3f, s.transform.localScale.z);
-                s.GetComponent<iconManager>().setIconInfo(r);
-                s.GetComponent<iconManager>().title.gameObject.SetActive(false);
+                GameObject runicIcon = Instantiate(iconPrefab, hoveredFrame.transform.position, Quaternion.identity);
+                runicIcon.GetComponent<iconManager>().k = null;
+                runicIcon.GetComponent<iconManager>().interactable = false;
+                runicIcon.transform.SetParent(display.transform);
+                runicIcon.transform.localScale = new Vector3(runicIcon.transform.localScale.x * 0.3f, runicIcon.transform.localScale.y * 0.3f, runicIcon.transform.localScale.z);
+                runicIcon.GetComponent<iconManager>().setIconInfo(r);
+                runicIcon.GetComponent<iconManager>().title.gameObject.SetActive(false);
                 if(k.uniqueRunicIDs.Contains(r.runicID))
                 {
-                    s.GetComponent<iconManager>().icon.color = Color.blue;
+                    runicIcon.GetComponent<iconManager>().icon.color = Color.blue;
                 }
             }
         }
