@@ -49,47 +49,47 @@ public class itemPanel : MonoBehaviour
     {
         increaseItemCount();
 
-        GameObject a = Instantiate(spoilsItem, contents.transform);
-        a.GetComponent<spoilItem>().setItem(sd);
+        GameObject item = Instantiate(spoilsItem, contents.transform);
+        item.GetComponent<spoilItem>().setItem(sd);
     }
 
     public GameObject getItem(runeData rd, bool dragable = false, bool destruct = false)
     {
         if (!destruct) increaseItemCount();
 
-        GameObject b = Instantiate(runesItem, contents.transform);
+        GameObject item = Instantiate(runesItem, contents.transform);
 
         if (dragable)
         {
-            new DragGameCommand(b, rune, 0, () => { });
+            new DragGameCommand(item, rune, 0, () => { });
         }
 
-        b.GetComponent<runeItem>().setItem(rd);
+        item.GetComponent<runeItem>().setItem(rd);
 
         if (destruct)
         {
-            GameObject.Destroy(b.gameObject);
+            GameObject.Destroy(item.gameObject);
             return rune;
         }
 
-        return b;
+        return item;
     }
 
     public void getItem(runicData rd)
     {
         increaseItemCount();
-        GameObject a = Instantiate(runicitem, contents.transform);
-        new DragGameCommand(a, placableobject, 0, () => { });
-        a.GetComponent<runicItem>().setItem(rd);
+        GameObject item = Instantiate(runicitem, contents.transform);
+        new DragGameCommand(item, placableobject, 0, () => { });
+        item.GetComponent<runicItem>().setItem(rd);
     }
 
     public void getItem(equipmentData ed)
     {
         increaseItemCount();
 
-        GameObject a = Instantiate(equipmentItem, contents.transform);
-        new DragGameCommand(a, equipment, 0, () => { });
-        a.GetComponent<equipmentItem>().setItem(ed);
+        GameObject item = Instantiate(equipmentItem, contents.transform);
+        new DragGameCommand(item, equipment, 0, () => { });
+        item.GetComponent<equipmentItem>().setItem(ed);
     }
 
     public void increaseItemCount()
