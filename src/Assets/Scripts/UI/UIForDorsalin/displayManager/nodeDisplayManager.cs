@@ -31,8 +31,8 @@ public class nodeDisplayManager : displayManager
 
     public override void updateDisplay(abstractNode n)
     {
-        foreach(GameObject priceIndicator in extraPriceIndicators){
-            GameObject.Destroy(priceIndicator.gameObject);
+        foreach(GameObject indicator in extraPriceIndicators){
+            GameObject.Destroy(indicator.gameObject);
         }
         extraPriceIndicators.Clear();
         selectedNode = n;
