@@ -64,8 +64,8 @@ public class shopGrid : baseGrid
                 Debug.LogError("error: has tier > 5");
                 return;
             }
-            int tieredRunicPool = theAtlas.runicLibraryByTier[tierSelected - 1].Count;
-            int runicIndexChosen = UnityEngine.Random.Range(0, tieredRunicPool);
+            int tieredRunicCount = theAtlas.runicLibraryByTier[tierSelected - 1].Count;
+            int runicIndexChosen = UnityEngine.Random.Range(0, tieredRunicCount);
             runicData r1 = theAtlas.runicLibraryByTier[tierSelected - 1][runicIndexChosen];
             setItem(r1);
             return;
