@@ -21,7 +21,7 @@ public class iconManager : MonoBehaviour, IPointerEnterHandler, IPointerExitHand
     public bool hovered = false;
 
     [SerializeField]
-    public abstractKind k;
+    public abstractKind kind;
 
     // Start is called before the first frame update
     void Start()
@@ -64,7 +64,7 @@ public class iconManager : MonoBehaviour, IPointerEnterHandler, IPointerExitHand
     }
     public void setIconInfo(runicData r)
     {
-        k = null;
+        kind = null;
         targetHoveredFrame = Resources.Load("UIResources/displays/RunicsDisplay") as GameObject;
         hoveredFrame = Instantiate(targetHoveredFrame, transform.position, Quaternion.identity);
         hoveredFrame.transform.SetParent(transform, true);
@@ -105,7 +105,7 @@ public class iconManager : MonoBehaviour, IPointerEnterHandler, IPointerExitHand
     public void setIconInfo(abstractKind k)
     {
         k.addBonusToXY();
-        this.k = k;
+        this.kind = k;
         targetHoveredFrame = Resources.Load("UIResources/displays/TextDisplay") as GameObject;
         hoveredFrame = Instantiate(targetHoveredFrame, transform.position, Quaternion.identity);
         hoveredFrame.transform.SetParent(transform, true);
@@ -198,21 +198,21 @@ public class iconManager : MonoBehaviour, IPointerEnterHandler, IPointerExitHand
     {
         hoveredFrame.transform.localScale = new Vector3(hoveredFrame.transform.localScale.x * Screen.width / 1700, hoveredFrame.transform.localScale.y * Screen.width / 1700, hoveredFrame.transform.localScale.z);
         initialized = true;
-        if(k != null)
+        if(kind != null)
         {
             GameObject iconPrefab = Resources.Load("UIResources/icon") as GameObject;
-            List<runicData> kindRunics = runicsAtlas.getAllRunicsOfAKind(k.kindID);
+            List<runicData> kindRunics = runicsAtlas.getAllRunicsOfAKind(kind.kindID);
             GameObject display = hoveredFrame.gameObject.transform.Find("Holder").gameObject;
             foreach(runicData r in kindRunics)
             {
                 GameObject runicIcon = Instantiate(iconPrefab, hoveredFrame.transform.position, Quaternion.identity);
-                runicIcon.GetComponent<iconManager>().k = null;
+                runicIcon.GetComponent<iconManager>().kind = null;
                 runicIcon.GetComponent<iconManager>().interactable = false;
                 runicIcon.transform.SetParent(display.transform);
                 runicIcon.transform.localScale = new Vector3(runicIcon.transform.localScale.x * 0.3f, runicIcon.transform.localScale.y * 0.3f, runicIcon.transform.localScale.z);
                 runicIcon.GetComponent<iconManager>().setIconInfo(r);
                 runicIcon.GetComponent<iconManager>().title.gameObject.SetActive(false);
-                if(k.uniqueRunicIDs.Contains(r.runicID))
+                if(kind.uniqueRunicIDs.Contains(r.runicID))
                 {
                     runicIcon.GetComponent<iconManager>().icon.color = Color.blue;
                 }
