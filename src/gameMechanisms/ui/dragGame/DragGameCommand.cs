@@ -162,10 +162,10 @@ public class DragGameCommand
 
     private System.Collections.IEnumerator OnMouse(int index, bool returning = false)
     {
-        placeableObject game = dragGame.GetComponent<placeableObject>();
+        placeableObject placeable = dragGame.GetComponent<placeableObject>();
         while (true)
         {
-            if (!game.forceDragging && scrollView.activeInHierarchy == true)
+            if (!placeable.forceDragging && scrollView.activeInHierarchy == true)
             {
                 usedItem = false;
                 if (instance != null)

@@ -139,11 +139,11 @@ public class DragCardCommand
         {
             if (dragGame != null)
             {
-                var game = dragGame.GetComponent<placeableObject>();
-                if (game.isdragging || game.forceDragging)
+                var placeable = dragGame.GetComponent<placeableObject>();
+                if (placeable.isdragging || placeable.forceDragging)
                 {
                     usedItem = false;
-                    coroutine = IEnumeratorManager.instance.StartCoroutine(OnMouse(index, game.forceDragging));
+                    coroutine = IEnumeratorManager.instance.StartCoroutine(OnMouse(index, placeable.forceDragging));
                 }
             }
         });
@@ -171,10 +171,10 @@ public class DragCardCommand
     /// <param name="returning">是否为放回的物体 (放回时不再把 rune 加回面板)</param>
     private IEnumerator OnMouse(int index, bool returning = false)
     {
-        var game = dragGame.GetComponent<placeableObject>();
+        var placeable = dragGame.GetComponent<placeableObject>();
         while (true)
         {
-            if (!game.forceDragging && scrollView.gameObject.activeInHierarchy)
+            if (!placeable.forceDragging && scrollView.gameObject.activeInHierarchy)
             {
                 usedItem = false;
                 if (instance != null){
