@@ -21,7 +21,7 @@ public class Awaken : skill
         return damage;
     }
 
-    public override bool getAvalibility(){
+    public override bool getAvailability(){
         return Owner.hasPower("focus");
     }
 }

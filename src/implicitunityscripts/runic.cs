@@ -252,11 +252,11 @@ public class runic : placeableObject, creature
         }
         foreach (power p in powers)
         {
-            if (!p.getAvalibility()) return false;
+            if (!p.getAvailability()) return false;
         }
         foreach (skill s in getSkills())
         {
-            if (!s.getAvalibility()) return false;
+            if (!s.getAvailability()) return false;
         }
         return true;
     }
@@ -534,11 +534,11 @@ public class runic : placeableObject, creature
         }
         foreach (power p in powers)
         {
-            if (!p.getAccessability()) return false;
+            if (!p.getAccessibility()) return false;
         }
         foreach (skill s in getSkills())
         {
-            if (!s.getAccessability()) return false;
+            if (!s.getAccessibility()) return false;
         }
         return true;
     }

@@ -77,7 +77,7 @@ public class Enemy : MonoBehaviour, creature
     // walks left along its row, stopping to hit the battle front or the first runic in the way; a taunting puppet comes first
     void Update()
     {
-        if (!gameManager.inBattle || !getAvalibility())
+        if (!gameManager.inBattle || !getAvailability())
         {
             return;
         }
@@ -245,12 +245,12 @@ public class Enemy : MonoBehaviour, creature
         return false;
     }
 
-    public bool getAvalibility()
+    public bool getAvailability()
     {
         bool avalibility = true;
         foreach (power p in powers)
         {
-            avalibility = avalibility && p.getAvalibility();
+            avalibility = avalibility && p.getAvailability();
         }
         return avalibility;
     }

@@ -137,12 +137,12 @@ public class puppet : MonoBehaviour, creature
         StartCoroutine(loseHealthAfter(this.surviveTime * this.health / 1000, 0.1f));
     }
 
-    public bool getAvalibility()
+    public bool getAvailability()
     {
         bool avalibility = true;
         foreach(power p in this.powers)
         {
-            avalibility = avalibility && p.getAvalibility();
+            avalibility = avalibility && p.getAvailability();
         }
         return avalibility;
     }
@@ -260,7 +260,7 @@ public class puppet : MonoBehaviour, creature
 
     public void attackAttempt(Enemy e)
     {
-        if (this.getAvalibility())
+        if (this.getAvailability())
         {
             //set the next attack time based on the puppet's attack speed and time
             if (this.nextAttack < Time.time)
@@ -282,12 +282,12 @@ public class puppet : MonoBehaviour, creature
         }
     }
 
-    public bool getAccessability()
+    public bool getAccessibility()
     {
         bool accessability = true;
         foreach (power p in this.powers)
         {
-            accessability &= p.getAccessability();
+            accessability &= p.getAccessibility();
         }
         return accessability;
     }

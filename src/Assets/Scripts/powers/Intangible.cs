@@ -24,7 +24,7 @@ public class intangible : power
         return Color.grey;
     }
 
-    public override bool getAccessability()
+    public override bool getAccessibility()
     {
         return false;
     }

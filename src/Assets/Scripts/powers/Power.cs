@@ -38,7 +38,7 @@ public class power : ScriptableObject
     public virtual power mirror() { return null; }
 
     // does nothing by default, override only if needed
-    public virtual bool getAvalibility() { return true; }
+    public virtual bool getAvailability() { return true; }
 
     // remove Power from being applied in the next function
     public void removePower() {
@@ -118,7 +118,7 @@ public class power : ScriptableObject
     }
 
     // how this power interacts with tower attack/healing
-    public virtual bool getAccessability()
+    public virtual bool getAccessibility()
     {
         return true;
     }

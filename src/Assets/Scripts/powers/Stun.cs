@@ -25,7 +25,7 @@ public class stun: power
         if (this.stacks < 0) this.removePower();
     }
 
-    public override bool getAvalibility()
+    public override bool getAvailability()
     {
         return false;
     }

@@ -97,7 +97,7 @@ public class skill : MonoBehaviour, visible
 
     }
     
-    public virtual bool getAvalibility()
+    public virtual bool getAvailability()
     {
         return true;
     }
@@ -369,7 +369,7 @@ public class skill : MonoBehaviour, visible
         return amount;
     }
 
-    public virtual bool getAccessability()
+    public virtual bool getAccessibility()
     {
         return true;
     }
