@@ -696,7 +696,7 @@ public class playerManager : MonoBehaviour
         setLevel(1);
         setXP(0);
 
-        ui.updataPlayerXPandLevel(this);
+        ui.updatePlayerXPandLevel(this);
 
         setCurrentPopulation(0);
         setRefreshCost(1);
@@ -722,7 +722,7 @@ public class playerManager : MonoBehaviour
             ability.reset();
         }
 
-        ui.updateCraftAvaliable(this);
+        ui.updateCraftAvailable(this);
     }
 
 
@@ -1578,7 +1578,7 @@ public class playerManager : MonoBehaviour
             upgradePlayer();
 
         }
-        ui.updataPlayerXPandLevel(this);
+        ui.updatePlayerXPandLevel(this);
     }
 
     public void upgradePlayer()
@@ -1593,7 +1593,7 @@ public class playerManager : MonoBehaviour
         this.playerLevel = level;
         this.drawChance = atlas.allLevelDatas[level - 1].chance;
         this.xpUntilUpgrade = atlas.allLevelDatas[level - 1].xpToNext;
-        ui.updataPlayerXPandLevel(this);
+        ui.updatePlayerXPandLevel(this);
         ui.updatePopulationInfo(this);
         if (level == 3 && tutorialState == 29+gameManager.statusPrefix&&!doneTutorial) { narrativeStep(); }
     }
@@ -1762,7 +1762,7 @@ public class playerManager : MonoBehaviour
     public void craftDone()
     {
         craftingAvaliable -= 1;
-        ui.updateCraftAvaliable(this);
+        ui.updateCraftAvailable(this);
     }
 
 

@@ -91,10 +91,10 @@ public class uiManager : MonoBehaviour
         updateScoreInfo(p.score);
         updateMDPSInfo(playerManager.maxDPS);
         updateSpoilsInfo(p);
-        updataPlayerXPandLevel(p);
+        updatePlayerXPandLevel(p);
         updatePopulationInfo(p);
         updateRefreshPriceInfo(p);
-        updateCraftAvaliable(p);
+        updateCraftAvailable(p);
         updateCardGroupsCounts(p);
     }
 
@@ -166,7 +166,7 @@ public class uiManager : MonoBehaviour
         spoilsText.text = runicsAtlas.UITextAtlas[9] + " " + p.numSpoils.ToString();
     }
 
-    public void updataPlayerXPandLevel(playerManager p)
+    public void updatePlayerXPandLevel(playerManager p)
     {
         levelText.text = runicsAtlas.UITextAtlas[2] + " " + p.playerLevel.ToString();
         xpText.text = runicsAtlas.UITextAtlas[3] + " " + utils.floatToStr(p.playerXP, true, true, false) + "/" + utils.floatToStr(p.xpUntilUpgrade, true, true, false);
@@ -183,7 +183,7 @@ public class uiManager : MonoBehaviour
         refreshPriceText.text = runicsAtlas.UITextAtlas[5] + " " + p.refreshCost.ToString();
     }
 
-    public void updateCraftAvaliable(playerManager p)
+    public void updateCraftAvailable(playerManager p)
     {
         craftText.text = runicsAtlas.UITextAtlas[10] + " " + p.craftingAvaliable.ToString();
     }
