@@ -753,7 +753,7 @@ public class playerManager : MonoBehaviour
         {
             
             ability.skillLevel=0;
-            ability.onDisactivate();
+            ability.onDeactivate();
         }
 
         doneTutorial = PlayerPrefs.GetInt("tutorialState", 0) >= 999;
@@ -1505,7 +1505,7 @@ public class playerManager : MonoBehaviour
             else
             {
                 ability.skillLevel = 0;
-                ability.onDisactivate();
+                ability.onDeactivate();
             }
         }
 

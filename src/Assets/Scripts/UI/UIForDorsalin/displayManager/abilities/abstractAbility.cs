@@ -42,7 +42,7 @@ public class abstractAbility : ScriptableObject
         }
     }
 
-    public virtual void onDisactivate()
+    public virtual void onDeactivate()
     {
         switchedOn = false;
     }

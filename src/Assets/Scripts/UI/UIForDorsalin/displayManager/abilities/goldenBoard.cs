@@ -43,9 +43,9 @@ public class goldenBoard : abstractAbility
         return m;
     }
 
-    public override void onDisactivate()
+    public override void onDeactivate()
     {
-        base.onDisactivate();
+        base.onDeactivate();
         if (activated)
         {
             handler.StopCoroutine(activation);
