@@ -754,7 +754,7 @@ public class runic : placeableObject, creature
         e.equipToRunic(this);
         if (e.appliedSkill != null)
         {
-            e.appliedSkill.onApplyedToRunic();
+            e.appliedSkill.onAppliedToRunic();
         }
         resetAllStats();
         return true;

@@ -18,7 +18,7 @@ public class FlyingWatchtower : skill
     {
         
     }
-    public override void onApplyedToRunic()
+    public override void onAppliedToRunic()
     {
         power intang = ScriptableObject.CreateInstance("intangible") as power;
         this.Owner.applyPower(intang);

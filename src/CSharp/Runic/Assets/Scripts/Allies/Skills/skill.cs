@@ -406,7 +406,7 @@ public class skill : MonoBehaviour, visible
         
     }
 
-    public virtual void onApplyedToRunic()
+    public virtual void onAppliedToRunic()
     {
         
     }
