@@ -25,7 +25,7 @@ public class Elemental : abstractKind
     {
         return playermanager.elementVitality;
     }
-    public void increseVitality(float amount)
+    public void increaseVitality(float amount)
     {
         setVitality(amount + playermanager.elementVitality);
     }
