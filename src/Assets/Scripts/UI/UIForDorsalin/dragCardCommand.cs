@@ -88,9 +88,9 @@ public class DragCardCommand
             usedItem = true;
         });
 
-        EventTrigger.Entry fllowEntry = new EventTrigger.Entry();
-        fllowEntry.eventID = EventTriggerType.Drag;
-        fllowEntry.callback.AddListener((v) =>
+        EventTrigger.Entry followEntry = new EventTrigger.Entry();
+        followEntry.eventID = EventTriggerType.Drag;
+        followEntry.callback.AddListener((v) =>
         {
             ObjFollowMouse(dragGame);
         });
@@ -109,7 +109,7 @@ public class DragCardCommand
         });
 
         trigger.triggers.Add(downEntry);
-        trigger.triggers.Add(fllowEntry);
+        trigger.triggers.Add(followEntry);
         trigger.triggers.Add(upEntry);
     }
 
