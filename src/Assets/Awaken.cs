@@ -11,7 +11,7 @@ public class Awaken : skill
         Start();
     }
     public override float getAttackMult(){
-        return statsMult[(int)sbm.atk] + xAmount[level-1]/100;
+        return statsMult[(int)statSlot.atk] + xAmount[level-1]/100;
     }
     public override float calculateDamageTaken(float damage){
         power p = ScriptableObject.CreateInstance<focus>();

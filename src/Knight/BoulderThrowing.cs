@@ -23,7 +23,7 @@ public class BoulderThrowing : skill
     }
 
     public override float getAttackSpeedBonus(){
-        return statsBonus[(int)sbm.armor]+xAmount[level-1];
+        return statsBonus[(int)statSlot.armor]+xAmount[level-1];
     }
     public override bulletEffect getBulletEffect(){return new bulletEffect(new Color32(191,71,0,255),8);}
 

@@ -18,10 +18,10 @@ public class Deft : skill
     }
     public override float getAttackBonus()
     {
-        return this.statsBonus[(int)sbm.atk] + xAmount[level - 1];
+        return this.statsBonus[(int)statSlot.atk] + xAmount[level - 1];
     }
     public override float getAttackSpeedBonus()
     {
-        return this.statsBonus[(int)sbm.attackSpeed] + yAmount[level - 1];
+        return this.statsBonus[(int)statSlot.attackSpeed] + yAmount[level - 1];
     }
 }

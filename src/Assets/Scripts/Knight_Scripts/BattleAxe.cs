@@ -12,7 +12,7 @@ public class BattleAxe : skill
 
     public override  float getAttackMult()
     {
-        return statsMult[(int)sbm.atk] + xAmount[level - 1] / 100.0f;
+        return statsMult[(int)statSlot.atk] + xAmount[level - 1] / 100.0f;
     }
 
 

@@ -13,14 +13,14 @@ public class HolyShield : skill
 
     public override  float getHealthMult()
     {
-        return statsMult[(int)sbm.health] + xAmount[level-1]/ 100.0f;
+        return statsMult[(int)statSlot.health] + xAmount[level-1]/ 100.0f;
     }
 
 
     public override  float getArmorMult()
     {
         
-        return statsMult[(int)sbm.armor] + yAmount[level - 1] / 100.0f;
+        return statsMult[(int)statSlot.armor] + yAmount[level - 1] / 100.0f;
     }
 
 

@@ -13,11 +13,11 @@ public class MoonChaser : skill
 
     public override  float getAttackMult()
     {
-        return statsMult[(int)sbm.atk] + xAmount[level-1]/ 100.0f;
+        return statsMult[(int)statSlot.atk] + xAmount[level-1]/ 100.0f;
     }
     public override  float getRangeBonus()
     {
-        return statsBonus[(int)sbm.range] + yAmount[level - 1];
+        return statsBonus[(int)statSlot.range] + yAmount[level - 1];
     }
 
 

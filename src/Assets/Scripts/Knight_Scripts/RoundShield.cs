@@ -12,7 +12,7 @@ public class RoundShield : skill
 
     public override  float getHealthMult()
     {
-        return statsMult[(int)sbm.health] + xAmount[level - 1] / 100.0f;
+        return statsMult[(int)statSlot.health] + xAmount[level - 1] / 100.0f;
     }
 
 

@@ -104,52 +104,52 @@ public class skill : MonoBehaviour, visible
 
     public virtual float getAttackBonus()
     {
-        return statsBonus[(int)sbm.atk];
+        return statsBonus[(int)statSlot.atk];
     }
 
     public virtual float getAttackMult()
     {
-        return statsMult[(int)sbm.atk];
+        return statsMult[(int)statSlot.atk];
     }
 
     public virtual float getArmorBonus()
     {
-        return statsBonus[(int)sbm.armor];
+        return statsBonus[(int)statSlot.armor];
     }
 
     public virtual float getArmorMult()
     {
-        return statsMult[(int)sbm.armor];
+        return statsMult[(int)statSlot.armor];
     }
 
     public virtual float getHealthBonus()
     {
-        return statsBonus[(int)sbm.health];
+        return statsBonus[(int)statSlot.health];
     }
 
     public virtual float getHealthMult()
     {
-        return statsMult[(int)sbm.health];
+        return statsMult[(int)statSlot.health];
     }
 
     public virtual float getRangeBonus()
     {
-        return statsBonus[(int)sbm.range];
+        return statsBonus[(int)statSlot.range];
     }
 
     public virtual float getRangeMult()
     {
-        return statsMult[(int)sbm.range];
+        return statsMult[(int)statSlot.range];
     }
 
     public virtual float getAttackSpeedBonus()
     {
-        return statsBonus[(int)sbm.attackSpeed];
+        return statsBonus[(int)statSlot.attackSpeed];
     }
 
     public virtual float getAttackSpeedMult()
     {
-        return statsMult[(int)sbm.attackSpeed];
+        return statsMult[(int)statSlot.attackSpeed];
     }
 
     public virtual float[] getAttackGranteeBonus()

@@ -1,5 +1,5 @@
-// indices into skill.statsBonus
-public enum sbm
+// indices into skill.statsBonus and skill.statsMult
+public enum statSlot
 {
     atk = 0,
     armor = 1,
