@@ -42,12 +42,12 @@ public class runicsInfo : MonoBehaviour
         }
         foreach (var item in getRunicClass(r))
         {
-            generateSkillIcon(count,item);
+            generateKindIcon(count,item);
             count++;
         }
         foreach (var item in getRunicRace(r))
         {
-            generateSkillIcon(count,item);
+            generateKindIcon(count,item);
             count++;
         }
         skill s = Resources.Load<skill>("skillsPrefab/"+r.skillName);
@@ -64,7 +64,7 @@ public class runicsInfo : MonoBehaviour
         skillIconHolder.generateIcon(holdSkill);
     }
 
-    public void generateSkillIcon(int count, abstractKind kind){
+    public void generateKindIcon(int count, abstractKind kind){
         if (count > 2){return;}
         kindsIconHolder[count].gameObject.SetActive(true);
         kindsIconHolder[count].generateIcon(kind);

@@ -91,17 +91,17 @@ public class runicDisplayManager : displayManager
         }
         foreach (abstractKind kind in r.getRunicClass())
         {
-            generateSkillIcon(i, kind);
+            generateKindIcon(i, kind);
             i++;
         }
         foreach (abstractKind kind in r.getRunicRace())
         {
-            generateSkillIcon(i, kind);
+            generateKindIcon(i, kind);
             i++;
         }
     }
 
-    public void generateSkillIcon(int count, abstractKind kind)
+    public void generateKindIcon(int count, abstractKind kind)
     {
         if (count > 2)
         {
