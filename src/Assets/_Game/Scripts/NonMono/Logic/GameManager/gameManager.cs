@@ -688,8 +688,7 @@ public class gameManager : MonoBehaviour
 
     public List<Enemy> getRandomEnemies(int count)
     {
-        List<Enemy> ret = new List<Enemy>();
-        return ret;
+        return new List<Enemy>();
     }
 
     public static void authorizePrint(string s)
