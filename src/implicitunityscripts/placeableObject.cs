@@ -307,7 +307,7 @@ public class placeableObject : MonoBehaviour
     public virtual void acquiredByPlayer(){
 
     }
-    public virtual void applyGridAffects(int magnitude){
+    public virtual void applyGridEffects(int magnitude){
         
     }
     public virtual void resetBaseStats(){

@@ -208,7 +208,7 @@ public class runic : placeableObject, creature
         haste = playermanager.getHasteBonus(kinds);
     }
 
-    public override void applyGridAffects(int magnitude)
+    public override void applyGridEffects(int magnitude)
     {
         if (inherentSkill != null)
         {

@@ -137,7 +137,7 @@ public class baseGrid : MonoBehaviour
             playermanager.updateKindsList();
         if (isValidGrid)
         {
-            po.applyGridAffects(1);
+            po.applyGridEffects(1);
             po.resetBaseStats();
             playermanager.shiftCurrentPopulation(1);
             if (!playermanager.doneTutorial)
@@ -171,7 +171,7 @@ public class baseGrid : MonoBehaviour
         {
             if(isValidGrid)
             {
-                po.applyGridAffects(-1);
+                po.applyGridEffects(-1);
                 playermanager.shiftCurrentPopulation(-1);
             }
             placedObject = null;
