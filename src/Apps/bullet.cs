@@ -13,7 +13,7 @@ public class abstractBullet: MonoBehaviour
     public float damage = 1f;
     public float defaultSpeed = 15f;
     [SerializeField] public attackmodifier modifier;
-    [SerializeField] public HashSet<GameObject> piereced = new HashSet<GameObject>();
+    [SerializeField] public HashSet<GameObject> pierced = new HashSet<GameObject>();
     public bulletEffect bulleteffect;
     public bool canPierce; 
     public bool isCritical;
@@ -52,9 +52,9 @@ public class abstractBullet: MonoBehaviour
 
     protected virtual void OnTriggerEnter(Collider other)
     {
-        if (piereced.Contains(other.gameObject))
+        if (pierced.Contains(other.gameObject))
             return;
-        piereced.Add(other.gameObject);
+        pierced.Add(other.gameObject);
     }
 
     protected virtual void applyModifier(creature e)
@@ -630,9 +630,9 @@ public class targetlessBullet : abstractBullet
 
     protected override void OnTriggerEnter(Collider other)
     {
-        if (piereced.Contains(other.gameObject))
+        if (pierced.Contains(other.gameObject))
             return; // requires simpler dupe check for piercable bullets
-        piereced.Add(other.gameObject);
+        pierced.Add(other.gameObject);
 
         
         Enemy onHit = null;
