@@ -247,12 +247,12 @@ public class Enemy : MonoBehaviour, creature
 
     public bool getAvailability()
     {
-        bool avalibility = true;
+        bool availability = true;
         foreach (power p in powers)
         {
-            avalibility = avalibility && p.getAvailability();
+            availability = availability && p.getAvailability();
         }
-        return avalibility;
+        return availability;
     }
 
     // triggers every second: the powers tick and the expired ones go

@@ -139,12 +139,12 @@ public class puppet : MonoBehaviour, creature
 
     public bool getAvailability()
     {
-        bool avalibility = true;
+        bool availability = true;
         foreach(power p in this.powers)
         {
-            avalibility = avalibility && p.getAvailability();
+            availability = availability && p.getAvailability();
         }
-        return avalibility;
+        return availability;
     }
 
     public ArrayList getPower()
@@ -284,11 +284,11 @@ public class puppet : MonoBehaviour, creature
 
     public bool getAccessibility()
     {
-        bool accessability = true;
+        bool accessibility = true;
         foreach (power p in this.powers)
         {
-            accessability &= p.getAccessibility();
+            accessibility &= p.getAccessibility();
         }
-        return accessability;
+        return accessibility;
     }
 }
