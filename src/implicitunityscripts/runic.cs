@@ -622,15 +622,15 @@ public class runic : placeableObject, creature
         updateHealthBar();
     }
 
-    public void delayLoseHealth(float health, float seconds, runic source = null, bool isPercentage = false)
+    public void delayLoseHealth(float amount, float seconds, runic source = null, bool isPercentage = false)
     {
-        StartCoroutine(loseHealthAfter(health, seconds, isPercentage));
+        StartCoroutine(loseHealthAfter(amount, seconds, isPercentage));
     }
 
-    IEnumerator loseHealthAfter(float health, float seconds, bool isPercentage)
+    IEnumerator loseHealthAfter(float amount, float seconds, bool isPercentage)
     {
         yield return new WaitForSeconds(seconds);
-        loseHealth(isPercentage ? this.health * health / 100 : health, null);
+        loseHealth(isPercentage ? this.health * amount / 100 : amount, null);
     }
 
     public float getMaxHealth()

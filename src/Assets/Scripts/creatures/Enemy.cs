@@ -282,15 +282,15 @@ public class Enemy : MonoBehaviour, creature
         updateHealthBar();
     }
 
-    public void delayLoseHealth(float health, float seconds, runic source = null, bool isPercentage = false)
+    public void delayLoseHealth(float amount, float seconds, runic source = null, bool isPercentage = false)
     {
-        StartCoroutine(loseHealthAfter(health, seconds, source, isPercentage));
+        StartCoroutine(loseHealthAfter(amount, seconds, source, isPercentage));
     }
 
-    public IEnumerator loseHealthAfter(float health, float seconds, runic source, bool isPercentage)
+    public IEnumerator loseHealthAfter(float amount, float seconds, runic source, bool isPercentage)
     {
         yield return new WaitForSeconds(seconds);
-        loseHealth(isPercentage ? this.health * health / 100 : health, source, false);
+        loseHealth(isPercentage ? this.health * amount / 100 : amount, source, false);
     }
 
     public void takeDamage(float amount)

@@ -82,15 +82,15 @@ public class puppet : MonoBehaviour, creature
         }
     }
 
-    public void delayLoseHealth(float health, float seconds, runic source = null, bool isPercentage = false)
+    public void delayLoseHealth(float amount, float seconds, runic source = null, bool isPercentage = false)
     {
-        StartCoroutine(loseHealthAfter(health, seconds, source));
+        StartCoroutine(loseHealthAfter(amount, seconds, source));
     }
 
-    public IEnumerator loseHealthAfter(float health, float seconds, runic source = null)
+    public IEnumerator loseHealthAfter(float amount, float seconds, runic source = null)
     {
         yield return new WaitForSeconds(seconds);
-        this.loseHealth(health);
+        this.loseHealth(amount);
     }
 
     public void findFocusTarget()
@@ -189,9 +189,9 @@ public class puppet : MonoBehaviour, creature
         this.loseHealth(Mathf.Max(amount, 0), null);
     }
 
-    public void loseHealth(float health, runic source = null)
+    public void loseHealth(float amount, runic source = null)
     {
-        this.currentHealth -= health;
+        this.currentHealth -= amount;
         if (currentHealth <= 0)
         {
             currentHealth = 0;

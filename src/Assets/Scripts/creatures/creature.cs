@@ -3,7 +3,7 @@ public interface creature
 {
     void addPowerToRemove(power p);
     void applyPower(power p);
-    void delayLoseHealth(float health, float seconds, runic source = null, bool isPercentage = false);
+    void delayLoseHealth(float amount, float seconds, runic source = null, bool isPercentage = false);
     float getMaxHealth();
     bool hasPower(string pid);
     void heal(float amount);
