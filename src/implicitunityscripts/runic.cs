@@ -737,7 +737,7 @@ public class runic : placeableObject, creature
     // the same equipment stacks onto the one it holds, another replaces it
     public bool equip(abstractEquipment e)
     {
-        if (equipped1 != null && equipped1.canStack(e))
+        if (equipped1 != null && equipped1.tryStack(e))
         {
             resetAllStats();
             return true;

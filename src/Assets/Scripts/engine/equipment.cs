@@ -189,7 +189,7 @@ public class abstractEquipment : placeableObject,visible
         manaRing.fillAmount = currentMana / maxMana;
     }
 
-    public bool canStack(abstractEquipment e)
+    public bool tryStack(abstractEquipment e)
     {
         if (e.equipmentID == equipmentID && level<maxLevel)
         {
