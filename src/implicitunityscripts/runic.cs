@@ -154,18 +154,18 @@ public class runic : placeableObject, creature
         {
             return; // not started yet: Start computes them
         }
-        float[] b = getData().getRunicStatsInfo();
+        float[] baseStats = getData().getRunicStatsInfo();
         string[] kinds = getKindIDs();
         float grow = Mathf.Pow(starUpMult, star - 1) * (1 + (level - 1) / 10f);
         float healthShare = health > 0 ? currentHealth / health : 1;
         float[] stats = new float[]
         {
-            calcStat(b[0] * grow, kinds, playermanager.calcAttackBonus, playermanager.calcAttackMult, s => s.getAttackBonus(), s => s.getAttackMult(), v => placedgrid.calcAttackMult(v)),
-            calcStat(b[1] * grow, kinds, playermanager.calcArmorBonus, playermanager.calcArmorMult, s => s.getArmorBonus(), s => s.getArmorMult(), v => placedgrid.calcArmorMult(v)),
-            calcStat(b[2] * grow, kinds, playermanager.calcHealthBonus, playermanager.calcHealthMult, s => s.getHealthBonus(), s => s.getHealthMult(), v => placedgrid.calcHealthMult(v)),
-            calcStat(b[3], kinds, playermanager.calcRangeBonus, playermanager.calcRangeMult, s => s.getRangeBonus(), s => s.getRangeMult(), v => placedgrid.calcRangeMult(v)),
-            calcStat(b[4], kinds, playermanager.calcAttackSpeedBonus, playermanager.calcAttackSpeedMult, s => s.getAttackSpeedBonus(), s => s.getAttackSpeedMult(), v => placedgrid.calcAttackSpeedMult(v)),
-            playermanager.calcManaBonus(b[5], kinds)
+            calcStat(baseStats[0] * grow, kinds, playermanager.calcAttackBonus, playermanager.calcAttackMult, s => s.getAttackBonus(), s => s.getAttackMult(), v => placedgrid.calcAttackMult(v)),
+            calcStat(baseStats[1] * grow, kinds, playermanager.calcArmorBonus, playermanager.calcArmorMult, s => s.getArmorBonus(), s => s.getArmorMult(), v => placedgrid.calcArmorMult(v)),
+            calcStat(baseStats[2] * grow, kinds, playermanager.calcHealthBonus, playermanager.calcHealthMult, s => s.getHealthBonus(), s => s.getHealthMult(), v => placedgrid.calcHealthMult(v)),
+            calcStat(baseStats[3], kinds, playermanager.calcRangeBonus, playermanager.calcRangeMult, s => s.getRangeBonus(), s => s.getRangeMult(), v => placedgrid.calcRangeMult(v)),
+            calcStat(baseStats[4], kinds, playermanager.calcAttackSpeedBonus, playermanager.calcAttackSpeedMult, s => s.getAttackSpeedBonus(), s => s.getAttackSpeedMult(), v => placedgrid.calcAttackSpeedMult(v)),
+            playermanager.calcManaBonus(baseStats[5], kinds)
         };
         foreach (skill s in getSkills())
         {
