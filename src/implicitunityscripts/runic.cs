@@ -790,11 +790,11 @@ public class runic : placeableObject, creature
 
     public void generateAnimatedText(string prefix, string content, string postfix, Color color, float stayTime)
     {
-        GameObject t = Instantiate(animatedTextPrefab, transform.position + new Vector3(0, 1, -0.5f), Quaternion.identity);
-        TextMeshProUGUI text = t.GetComponent<TextMeshProUGUI>();
+        GameObject textObject = Instantiate(animatedTextPrefab, transform.position + new Vector3(0, 1, -0.5f), Quaternion.identity);
+        TextMeshProUGUI text = textObject.GetComponent<TextMeshProUGUI>();
         text.text = prefix + content + postfix;
         text.color = color;
-        Destroy(t, stayTime);
+        Destroy(textObject, stayTime);
     }
 
     public override void remove()

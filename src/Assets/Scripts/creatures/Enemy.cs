@@ -338,11 +338,11 @@ public class Enemy : MonoBehaviour, creature
 
     private void showNumber(float amount, bool isCritical)
     {
-        GameObject t = Instantiate(damageText, transform.position + new Vector3(0, 1, -0.5f), Quaternion.identity);
-        TextMeshProUGUI text = t.GetComponent<TextMeshProUGUI>();
+        GameObject numberObject = Instantiate(damageText, transform.position + new Vector3(0, 1, -0.5f), Quaternion.identity);
+        TextMeshProUGUI text = numberObject.GetComponent<TextMeshProUGUI>();
         text.text = utils.floatToStr(amount);
         text.color = isCritical ? Color.red : Color.white;
-        Destroy(t, 1);
+        Destroy(numberObject, 1);
     }
 
     private void updateHealthBar()
