@@ -3,7 +3,7 @@ using UnityEngine;
 public class cameraManager : MonoBehaviour
 {
 
-    Camera c;
+    Camera theCamera;
     int maxView = 90;
     int minView = 30;
     float mouseCenter;
@@ -18,13 +18,13 @@ public class cameraManager : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        c = GetComponent<Camera>();
+        theCamera = GetComponent<Camera>();
     }
 
     public void resetPosition()
     {
         this.transform.position = new Vector3(0, 0, -22);
-        c.fieldOfView = 80;
+        theCamera.fieldOfView = 80;
     }
 
     // Update is called once per frame
@@ -81,12 +81,12 @@ public class cameraManager : MonoBehaviour
         if (scroll < 0)
         {
             // zoom out
-            if (c.fieldOfView <= maxView)
+            if (theCamera.fieldOfView <= maxView)
             {
-                c.fieldOfView += 10*slideSpeed * 0.01f;
-                if (c.fieldOfView >= maxView)
+                theCamera.fieldOfView += 10*slideSpeed * 0.01f;
+                if (theCamera.fieldOfView >= maxView)
                 {
-                    c.fieldOfView = maxView;
+                    theCamera.fieldOfView = maxView;
                 }
             }
         }
@@ -94,12 +94,12 @@ public class cameraManager : MonoBehaviour
         else if (scroll > 0)
         {
             // zoom in
-            if (c.fieldOfView >= minView)
+            if (theCamera.fieldOfView >= minView)
             {
-                c.fieldOfView -= 10*slideSpeed * 0.01f;
-                if (c.fieldOfView <= minView)
+                theCamera.fieldOfView -= 10*slideSpeed * 0.01f;
+                if (theCamera.fieldOfView <= minView)
                 {
-                    c.fieldOfView = minView;
+                    theCamera.fieldOfView = minView;
                 }
             }
         }
