@@ -70,8 +70,7 @@ public class abstractBullet: MonoBehaviour
         {
             foreach (power i in modifier.powerApplied)
             {
-                power p = i.makecopy();
-                e.applyPower(p);
+                e.applyPower(i.makecopy());
             }
         }
     }
@@ -373,8 +372,7 @@ public class bullet: abstractBullet
                 }
                 else
                 {
-                    power p = i.makecopy();
-                    r.applyPower(p);
+                    r.applyPower(i.makecopy());
                 }
             }
         }
@@ -562,8 +560,7 @@ public class healBullet : abstractBullet
                 }
                 else
                 {
-                    power p = i.makecopy();
-                    r.applyPower(p);
+                    r.applyPower(i.makecopy());
                 }
             }
         }
