@@ -68,9 +68,9 @@ public class abstractBullet: MonoBehaviour
 
         if (modifier != null)
         {
-            foreach (power i in modifier.powerApplied)
+            foreach (power p in modifier.powerApplied)
             {
-                e.applyPower(i.makecopy());
+                e.applyPower(p.makecopy());
             }
         }
     }
@@ -360,11 +360,11 @@ public class bullet: abstractBullet
 
         if (modifier != null)
         {
-            foreach (power i in modifier.powerApplied)
+            foreach (power p in modifier.powerApplied)
             {
-                if (!i.isDebuff)
+                if (!p.isDebuff)
                 {
-                    power mirroredPower = i.mirror();
+                    power mirroredPower = p.mirror();
                     if (mirroredPower != null)
                     {
                         r.applyPower(mirroredPower);
@@ -372,7 +372,7 @@ public class bullet: abstractBullet
                 }
                 else
                 {
-                    r.applyPower(i.makecopy());
+                    r.applyPower(p.makecopy());
                 }
             }
         }
@@ -548,11 +548,11 @@ public class healBullet : abstractBullet
 
         if (modifier != null)
         {
-            foreach (power i in modifier.powerApplied)
+            foreach (power p in modifier.powerApplied)
             {
-                if (i.isDebuff)
+                if (p.isDebuff)
                 {
-                    power mirroredPower = i.mirror();
+                    power mirroredPower = p.mirror();
                     if (mirroredPower != null)
                     {
                         r.applyPower(mirroredPower);
@@ -560,7 +560,7 @@ public class healBullet : abstractBullet
                 }
                 else
                 {
-                    r.applyPower(i.makecopy());
+                    r.applyPower(p.makecopy());
                 }
             }
         }
