@@ -132,10 +132,10 @@ public class DragCardCommand
         // 往 viewport 中添加 EventTrigger 组件
         EventTrigger trigger = viewport.gameObject.AddComponent<EventTrigger>();
         // EventTrigger.Entry 类表示各个事件的类型
-        EventTrigger.Entry windowDownEntry = new EventTrigger.Entry();
-        windowDownEntry.eventID = EventTriggerType.PointerEnter;
-        windowDownEntry.callback.RemoveAllListeners();
-        windowDownEntry.callback.AddListener((v) =>
+        EventTrigger.Entry enterEntry = new EventTrigger.Entry();
+        enterEntry.eventID = EventTriggerType.PointerEnter;
+        enterEntry.callback.RemoveAllListeners();
+        enterEntry.callback.AddListener((v) =>
         {
             if (dragGame != null)
             {
@@ -148,10 +148,10 @@ public class DragCardCommand
             }
         });
 
-        EventTrigger.Entry upEntry = new EventTrigger.Entry();
-        upEntry.eventID = EventTriggerType.PointerExit;
-        upEntry.callback.RemoveAllListeners();
-        upEntry.callback.AddListener((v) =>
+        EventTrigger.Entry exitEntry = new EventTrigger.Entry();
+        exitEntry.eventID = EventTriggerType.PointerExit;
+        exitEntry.callback.RemoveAllListeners();
+        exitEntry.callback.AddListener((v) =>
         {
             usedItem = true;
             if (coroutine != null)
@@ -161,8 +161,8 @@ public class DragCardCommand
         });
 
         // 绑定监听
-        trigger.triggers.Add(windowDownEntry);
-        trigger.triggers.Add(upEntry);
+        trigger.triggers.Add(enterEntry);
+        trigger.triggers.Add(exitEntry);
     }
 
     /// <summary>
@@ -212,10 +212,10 @@ public class DragCardCommand
         // 往 viewport 中添加 EventTrigger 组件
         EventTrigger trigger = viewport.gameObject.AddComponent<EventTrigger>();
         // EventTrigger.Entry 类表示各个事件的类型
-        EventTrigger.Entry windowDownEntry = new EventTrigger.Entry();
-        windowDownEntry.eventID = EventTriggerType.PointerEnter;
-        windowDownEntry.callback.RemoveAllListeners();
-        windowDownEntry.callback.AddListener((v) =>
+        EventTrigger.Entry enterEntry = new EventTrigger.Entry();
+        enterEntry.eventID = EventTriggerType.PointerEnter;
+        enterEntry.callback.RemoveAllListeners();
+        enterEntry.callback.AddListener((v) =>
         {
             if (dragGame != null && dragGame.GetComponent<placeableObject>().forceDragging)
             {
@@ -224,10 +224,10 @@ public class DragCardCommand
             }
         });
 
-        EventTrigger.Entry upEntry = new EventTrigger.Entry();
-        upEntry.eventID = EventTriggerType.PointerExit;
-        upEntry.callback.RemoveAllListeners();
-        upEntry.callback.AddListener((v) =>
+        EventTrigger.Entry exitEntry = new EventTrigger.Entry();
+        exitEntry.eventID = EventTriggerType.PointerExit;
+        exitEntry.callback.RemoveAllListeners();
+        exitEntry.callback.AddListener((v) =>
         {
             usedItem = true;
             if (coroutine != null)
@@ -236,8 +236,8 @@ public class DragCardCommand
             }
         });
         // 绑定监听
-        trigger.triggers.Add(windowDownEntry);
-        trigger.triggers.Add(upEntry);
+        trigger.triggers.Add(enterEntry);
+        trigger.triggers.Add(exitEntry);
     }
 
 }
