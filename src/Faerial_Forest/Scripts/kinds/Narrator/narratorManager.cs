@@ -39,7 +39,7 @@ public class narratorManager : MonoBehaviour
             this.gameObject.SetActive(true);
             canSetFalse = false;
             narrativeText.text = text;
-            StartCoroutine(setFalse(waitTime));
+            StartCoroutine(allowSetFalseAfter(waitTime));
         }
         else
         {
@@ -57,7 +57,7 @@ public class narratorManager : MonoBehaviour
     }
 
 
-    IEnumerator setFalse(float waitTime)
+    IEnumerator allowSetFalseAfter(float waitTime)
     {
         if (waitTime!=-1)
         {
