@@ -54,14 +54,14 @@ public class gridMeshCreate : MonoBehaviour
 
        
     }
-    public void CreateMesh(GameObject grid, Vector3 desiredStartPos, int height,int widght, bool isValid)
+    public void CreateMesh(GameObject grid, Vector3 desiredStartPos, int height,int width, bool isValid)
     {
         startPos = desiredStartPos;
 
-        if (widght == 0 || height == 0)
+        if (width == 0 || height == 0)
             return;
-        m_grids = new baseGrid[widght, height];
-        for (int i = 0; i < widght; i++)
+        m_grids = new baseGrid[width, height];
+        for (int i = 0; i < width; i++)
         {
             for (int j = 0; j < height; j++)
             {
