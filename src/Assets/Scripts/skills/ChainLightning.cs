@@ -19,12 +19,12 @@ public class ChainLightning : skill
 
     public override attackmodifier editModifier(attackmodifier modifier)
     {
-        int mult = (int)xAmount[level - 1];
+        int chains = (int)xAmount[level - 1];
         float bonus = this.Owner.getSkillBoost();
-        if (bonus > Elemental.vitalityBuffThresholds[0]) mult += 1;
-        if (bonus > Elemental.vitalityBuffThresholds[1]) mult += 1;
-        if (bonus > Elemental.vitalityBuffThresholds[2]) mult += 2;
-        modifier.specialAttackGrantee[(int)attackGrantees.chain] += mult;
+        if (bonus > Elemental.vitalityBuffThresholds[0]) chains += 1;
+        if (bonus > Elemental.vitalityBuffThresholds[1]) chains += 1;
+        if (bonus > Elemental.vitalityBuffThresholds[2]) chains += 2;
+        modifier.specialAttackGrantee[(int)attackGrantees.chain] += chains;
         return modifier;
     }
     public override bulletEffect getBulletEffect()
