@@ -66,8 +66,7 @@ public class shopGrid : baseGrid
             }
             int tieredRunicCount = theAtlas.runicLibraryByTier[tierSelected - 1].Count;
             int runicIndexChosen = UnityEngine.Random.Range(0, tieredRunicCount);
-            runicData r1 = theAtlas.runicLibraryByTier[tierSelected - 1][runicIndexChosen];
-            setItem(r1);
+            setItem(theAtlas.runicLibraryByTier[tierSelected - 1][runicIndexChosen]);
             return;
         }
         setItem(r);
