@@ -341,26 +341,22 @@ public class skill : MonoBehaviour, visible
 
         if (skillDescription.Contains("!X!"))
         {
-            string Xdes = parseArray(xAmount, level);
-            skillDescription = skillDescription.Replace("!X!", Xdes);
+            skillDescription = skillDescription.Replace("!X!", parseArray(xAmount, level));
         }
 
         if (skillDescription.Contains("!Y!"))
         {
-            string Ydes = parseArray(yAmount, level);
-            skillDescription = skillDescription.Replace("!Y!", Ydes);
+            skillDescription = skillDescription.Replace("!Y!", parseArray(yAmount, level));
         }
 
         if (skillDescription.Contains("!D!"))
         {
-            string Ddes = parseArray(damageBonus, level, 100);
-            skillDescription = skillDescription.Replace("!D!", Ddes);
+            skillDescription = skillDescription.Replace("!D!", parseArray(damageBonus, level, 100));
         }
 
         if (skillDescription.Contains("!H!"))
         {
-            string Hdes = parseArray(healBonus, level, 100);
-            skillDescription = skillDescription.Replace("!H!", Hdes);
+            skillDescription = skillDescription.Replace("!H!", parseArray(healBonus, level, 100));
         }
     }
 
