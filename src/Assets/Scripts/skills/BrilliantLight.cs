@@ -26,10 +26,10 @@ public class BrilliantLight : skill
         baseP.source = this.Owner;
         p.Add(baseP);
 
-        power invertP = ScriptableObject.CreateInstance("blindImmune") as power;
-        invertP.stacks = 1;
-        invertP.source = this.Owner;
-        p.Add(invertP);
+        power immuneP = ScriptableObject.CreateInstance("blindImmune") as power;
+        immuneP.stacks = 1;
+        immuneP.source = this.Owner;
+        p.Add(immuneP);
         return p;
     }
     public override bulletEffect getBulletEffect()
