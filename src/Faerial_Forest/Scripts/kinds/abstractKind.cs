@@ -145,14 +145,14 @@ public class abstractKind : ScriptableObject, visible, IComparable<abstractKind>
         {
             yAmount[i] = baseYAmount[i] * 1;
 
-            float yMultBonus = 0;
+            float yBonus = 0;
 
             if (relatedKindNode != null)
             {
-                yMultBonus += relatedKindNode.getYAmount();
+                yBonus += relatedKindNode.getYAmount();
             }
 
-            yAmount[i] += yMultBonus;
+            yAmount[i] += yBonus;
         }
     }
 
