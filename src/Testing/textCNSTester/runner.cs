@@ -35,12 +35,12 @@ public class runner : MonoBehaviour
     }
 
     public string ReadData(){
-        string r;
+        string json;
         using (StreamReader reader = File.OpenText(Application.streamingAssetsPath+"/textCNS.json")){
-            r = reader.ReadToEnd();
+            json = reader.ReadToEnd();
             reader.Close();
         }
-        print(r);
-        return r;
+        print(json);
+        return json;
     }
 }
