@@ -12,8 +12,7 @@ public class WarlockDec1 : abstractNode
         base.Start();
         maxLevel = 10;
         soulPrice = 300;
-        float[] arr = { 100,0,0,0,0 };
-        minesPrice = arr;
+        minesPrice = new float[] { 100,0,0,0,0 };
         buffAmount = 0;
         enemyShardPrice = 25;
         isPercentage = true;

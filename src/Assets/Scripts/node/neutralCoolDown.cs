@@ -10,8 +10,7 @@ public class neutralCoolDown : abstractNode
         base.Start();
         maxLevel = 5;
         soulPrice = 300;
-        float[] arr = { 100,0,0,0,0 };
-        minesPrice = arr;
+        minesPrice = new float[] { 100,0,0,0,0 };
         buffAmount = 0;
         enemyShardPrice = 25;
         levelUpMult = 1.4f;

@@ -12,10 +12,9 @@ public class world : abstractNode
         base.Start();
         maxLevel = 11;
         soulPrice = 1000;
-        float[] arr = { 100,100,100,0,0 };
 
         levelUpMult = 10;
-        minesPrice = arr;
+        minesPrice = new float[] { 100,100,100,0,0 };
         buffAmount = 0;
     }
     private void Update()

@@ -11,8 +11,7 @@ public class force:abstractNode{
         base.Start();
         maxLevel = 2;
         soulPrice = 2000;
-        float[] newMinesPrice = {1000,1000,1000,1000,1000};
-        minesPrice = newMinesPrice;
+        minesPrice = new float[] {1000,1000,1000,1000,1000};
         buffAmount = 0;
         isPercentage = true;
         levelUpMult = 2;

@@ -11,9 +11,8 @@ public class ghost:abstractNode{
         base.Start();
         maxLevel = 5;
         soulPrice = 800;
-        float[] newMinesPrice = { 400,200,100,0,0} ;
         levelUpMult = 1.5f;
-        minesPrice = newMinesPrice;
+        minesPrice = new float[] { 400,200,100,0,0};
         buffAmount = 0;
     }
 

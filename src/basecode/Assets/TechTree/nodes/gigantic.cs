@@ -11,8 +11,7 @@ public class gigantic:abstractNode{
         base.Start();
         maxLevel = 2;
         soulPrice = 1200;
-        float[] newMinesPrice = { 500,500,500,500,0} ;
-        minesPrice = newMinesPrice;
+        minesPrice = new float[] { 500,500,500,500,0};
         buffAmount = 0;
     }
 

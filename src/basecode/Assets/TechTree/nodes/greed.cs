@@ -11,9 +11,8 @@ public class greed:abstractNode{
         base.Start();
         maxLevel = 3;
         soulPrice = 800;
-        float[] newMinesPrice = { 500,300,0,0,0} ;
         levelUpMult = 1.5f;
-        minesPrice = newMinesPrice;
+        minesPrice = new float[] { 500,300,0,0,0};
         buffAmount = 0;
     }
 

@@ -11,8 +11,7 @@ public class growth:abstractNode{
         base.Start();
         maxLevel = 3;
         soulPrice = 500;
-        float[] newMinesPrice = { 200,200,0,0,0} ;
-        minesPrice = newMinesPrice;
+        minesPrice = new float[] { 200,200,0,0,0};
         buffAmount = 0;
         isPercentage = true;
         levelUpMult = 2;

@@ -12,8 +12,7 @@ public class hidden:abstractNode{
         base.Start();
         maxLevel = 1;
         soulPrice = 1;
-        float[] newMinesPrice = {0,0,0,0,0} ;
-        minesPrice = newMinesPrice;
+        minesPrice = new float[] {0,0,0,0,0};
         buffAmount = 0;
     }
 

@@ -11,8 +11,7 @@ public class infrastructure:abstractNode{
         base.Start();
         maxLevel = 10;
         soulPrice = 500;
-        float[] newMinesPrice = { 200,200,0,0,0} ;
-        minesPrice = newMinesPrice;
+        minesPrice = new float[] { 200,200,0,0,0};
         buffAmount = 0;
         isPercentage = true;
     }

@@ -11,8 +11,7 @@ public class infrastructureII:abstractNode{
         base.Start();
         maxLevel = 10;
         soulPrice = 750;
-        float[] newMinesPrice = { 300,300,300,0,0} ;
-        minesPrice = newMinesPrice;
+        minesPrice = new float[] { 300,300,300,0,0};
         buffAmount = 0;
         isPercentage = true;
     }

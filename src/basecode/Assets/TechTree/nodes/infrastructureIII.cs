@@ -11,8 +11,7 @@ public class infrastructureIII:abstractNode{
         base.Start();
         maxLevel = 10;
         soulPrice = 800;
-        float[] newMinesPrice = { 400,400,400,400,0} ;
-        minesPrice = newMinesPrice;
+        minesPrice = new float[] { 400,400,400,400,0};
         buffAmount = 0;
         isPercentage = true;
     }

@@ -11,9 +11,8 @@ public class knowledge:abstractNode{
         base.Start();
         maxLevel = 2;
         soulPrice = 500;
-        float[] newMinesPrice = { 100,100,100,0,0} ;
         levelUpMult = 2f;
-        minesPrice = newMinesPrice;
+        minesPrice = new float[] { 100,100,100,0,0};
         buffAmount = 1;
         buffSign = "x ";
     }

@@ -11,8 +11,7 @@ public class light:abstractNode{
         base.Start();
         maxLevel = 1;
         soulPrice = 500;
-        float[] newMinesPrice = { 100,0,0,0,0} ;
-        minesPrice = newMinesPrice;
+        minesPrice = new float[] { 100,0,0,0,0};
         buffAmount = 0;
         isBoolean = true;
     }

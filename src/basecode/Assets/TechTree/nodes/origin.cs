@@ -10,8 +10,7 @@ public class origin:abstractNode{
         base.Start();
         maxLevel = 5;
         soulPrice = 60;
-        float[] newMinesPrice = {20,0,0,0,0};
-        minesPrice = newMinesPrice;
+        minesPrice = new float[] {20,0,0,0,0};
         
         
         buffAmount = 0;

@@ -11,9 +11,8 @@ public class recycle:abstractNode{
         base.Start();
         maxLevel = 5;
         soulPrice = 600;
-        float[] newMinesPrice = { 300,150,0,0,0} ;
         levelUpMult = 2;
-        minesPrice = newMinesPrice;
+        minesPrice = new float[] { 300,150,0,0,0};
         buffAmount = 0;
     }
 

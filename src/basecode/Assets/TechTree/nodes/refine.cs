@@ -11,12 +11,11 @@ public class refine:abstractNode{
         base.Start();
         maxLevel = 99;
         soulPrice = 50;
-        float[] newMinesPrice = {20,0,0,0,0};
         timeFlaskPrice = 1;
         levelUpFlaskAdder = 1;
         levelUpMult = 1.1f;
         levelUpFlaskMult = 1.1f;
-        minesPrice = newMinesPrice;
+        minesPrice = new float[] {20,0,0,0,0};
         buffAmount = 0;
         isPercentage = true;
     }

@@ -11,9 +11,8 @@ public class relax:abstractNode{
         base.Start();
         maxLevel = 1;
         soulPrice = 5000;
-        float[] newMinesPrice = { 1000,1000,1000,0,0} ;
         levelUpMult = 2;
-        minesPrice = newMinesPrice;
+        minesPrice = new float[] { 1000,1000,1000,0,0};
         buffAmount = 0;
         buffSign = "- ";
     }

@@ -11,8 +11,7 @@ public class responsibility:abstractNode{
         base.Start();
         maxLevel = 1;
         soulPrice = 300;
-        float[] newMinesPrice = { 100,0,0,0,0} ;
-        minesPrice = newMinesPrice;
+        minesPrice = new float[] { 100,0,0,0,0};
         buffAmount = 0;
     }
 

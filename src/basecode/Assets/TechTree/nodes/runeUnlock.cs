@@ -10,8 +10,7 @@ public class runeUnlock:abstractNode{
         base.Start();
         maxLevel = 1;
         soulPrice = 1000;
-        float[] newMinesPrice = { 100,100,100,0,0} ;
-        minesPrice = newMinesPrice;
+        minesPrice = new float[] { 100,100,100,0,0};
         buffAmount = 0;
         isBoolean = true;
     }

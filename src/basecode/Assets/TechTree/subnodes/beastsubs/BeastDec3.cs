@@ -11,8 +11,7 @@ public class BeastDec3:abstractNode{
         base.Start();
         maxLevel = 2;
         soulPrice = 300;
-        float[] newMinesPrice = { 100,100,100,0,0} ;
-        minesPrice = newMinesPrice;
+        minesPrice = new float[] { 100,100,100,0,0};
         buffAmount = 0;
         enemyShardPrice = 25;
         levelUpMult = 10;

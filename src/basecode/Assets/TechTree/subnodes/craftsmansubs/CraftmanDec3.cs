@@ -11,8 +11,7 @@ public class CraftmanDec3:abstractNode{
         base.Start();
         maxLevel = 5;
         soulPrice = 300;
-        float[] newMinesPrice = { 100,0,0,0,0} ;
-        minesPrice = newMinesPrice;
+        minesPrice = new float[] { 100,0,0,0,0};
         buffAmount = 0;
         enemyShardPrice = 25;
         levelUpMult = 1.4f;

@@ -11,8 +11,7 @@ public class KnightDec2:abstractNode{
         base.Start();
         maxLevel = 10;
         soulPrice = 300;
-        float[] newMinesPrice = { 100,0,0,0,0} ;
-        minesPrice = newMinesPrice;
+        minesPrice = new float[] { 100,0,0,0,0};
         buffAmount = 0;
         isPercentage = true;
         enemyShardPrice = 25;

@@ -11,8 +11,7 @@ public class MageDec2:abstractNode{
         base.Start();
         maxLevel = 3;
         soulPrice = 300;
-        float[] newMinesPrice = { 100,0,0,0,0} ;
-        minesPrice = newMinesPrice;
+        minesPrice = new float[] { 100,0,0,0,0};
         buffAmount = 0;
         enemyShardPrice = 25;
         buffSign = "-";
