@@ -98,7 +98,7 @@ public class gameManager : MonoBehaviour
         ui.activateCall(false);
     }
 
-    private float longPressSecs = 3f, longPressSecsAlready = 3f;
+    private float longPressSecs = 3f, longPressSecsLeft = 3f;
 
     /// <summary>
     /// Update is called every frame, if the MonoBehaviour is enabled.
@@ -215,7 +215,7 @@ public class gameManager : MonoBehaviour
         if(Input.GetKeyUp("f") && inBattle)
         {
             playermanager.buyXP(4);
-            longPressSecsAlready = longPressSecs;
+            longPressSecsLeft = longPressSecs;
             ui.onFLongHold(0, longPressSecs);
         }
 
@@ -235,13 +235,13 @@ public class gameManager : MonoBehaviour
 
         if(Input.GetKey("f") && inBattle)
         {
-            longPressSecsAlready -= Time.deltaTime;
-            if((longPressSecs - longPressSecsAlready) > 0.5f)
+            longPressSecsLeft -= Time.deltaTime;
+            if((longPressSecs - longPressSecsLeft) > 0.5f)
             {
-                ui.onFLongHold(longPressSecs - longPressSecsAlready, longPressSecs);
+                ui.onFLongHold(longPressSecs - longPressSecsLeft, longPressSecs);
             }
-            if(longPressSecsAlready < 0)
-                playermanager.buyXP(longPressSecs - longPressSecsAlready);
+            if(longPressSecsLeft < 0)
+                playermanager.buyXP(longPressSecs - longPressSecsLeft);
         }
 
         if(Input.GetKeyUp(KeyCode.Escape))
