@@ -595,7 +595,7 @@ public class gameManager : MonoBehaviour
             spoilLevel = calcSpoilByDifficulty();
         }
         
-        if(canVariate && ((int) toAcquire.spoilKind) >= 1 && ((int) toAcquire.spoilKind) <= 5 && UnityEngine.Random.Range(0, 100) < 10 + spoilLevel/10)
+        if(canVariate && toAcquire.spoilKind >= spoilKind.mine1 && toAcquire.spoilKind <= spoilKind.mine5 && UnityEngine.Random.Range(0, 100) < 10 + spoilLevel/10)
         {
             toAcquire = toAcquire.variation();
         }
