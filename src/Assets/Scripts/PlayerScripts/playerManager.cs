@@ -1663,7 +1663,7 @@ public class playerManager : MonoBehaviour
         }
         else if (spoil.spoilKind <= spoilKind.gem)
         {
-            getMines((int)spoil.spoilKind - 1, spoil.quantity, false);
+            getMines((int)spoil.spoilKind - (int)spoilKind.mine1, spoil.quantity, false);
         }
         else if (spoil.spoilKind == spoilKind.runeEnergy)
         {
@@ -1681,7 +1681,7 @@ public class playerManager : MonoBehaviour
         {
             if (spoil.spoilKind >= spoilKind.flameCrystal && spoil.spoilKind <= spoilKind.rockCrystal)
             {
-                this.getCrystal(1, (int)spoil.spoilKind - 10);
+                this.getCrystal(1, (int)spoil.spoilKind - (int)spoilKind.flameCrystal);
             }
         }
 
