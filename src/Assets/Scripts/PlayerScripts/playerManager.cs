@@ -807,9 +807,9 @@ public class playerManager : MonoBehaviour
 
         if (starupAcquired)
         {
-            int c = 2;
-            while (findEquivalents(runicID, c)) { c += 1; }
-            newrunic.star = c;
+            int star = 2;
+            while (findEquivalents(runicID, star)) { star += 1; }
+            newrunic.star = star;
             starupAcquired = false;
         }
         acceptByProperGrid(newrunic);
