@@ -1487,15 +1487,15 @@ public class playerManager : MonoBehaviour
         ownedAbilities.Add(ScriptableObject.CreateInstance<SpacialCurse>());
     }
 
-    public void refreshOwnedAbilities(Hashtable ht)
+    public void refreshOwnedAbilities(Hashtable abilityMappingInfo)
     {
         foreach (abstractAbility ability in ownedAbilities)
         {
 
-            if (ht.ContainsKey(ability.abilityID))
+            if (abilityMappingInfo.ContainsKey(ability.abilityID))
             {
 
-                AbilityBonusData abilityData = (AbilityBonusData)ht[ability.abilityID];
+                AbilityBonusData abilityData = (AbilityBonusData)abilityMappingInfo[ability.abilityID];
                
                 ability.setAbilityData(abilityData);
 
