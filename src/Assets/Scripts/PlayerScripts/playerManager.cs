@@ -1732,9 +1732,9 @@ public class playerManager : MonoBehaviour
             if (drawPile.Count > 0)
             {
                 carddata card = drawPile.selectRandom(true);
-                GameObject card_ = cardPanel.generateCard(card);
+                GameObject cardObject = cardPanel.generateCard(card);
                 hand.Add(card);
-                handCardEntities.Add(card_.GetComponent<cardManager>());
+                handCardEntities.Add(cardObject.GetComponent<cardManager>());
             }
             
         }
