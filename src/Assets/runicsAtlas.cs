@@ -158,13 +158,13 @@ public class runicsAtlas : MonoBehaviour
         negativePowers.Add(ScriptableObject.CreateInstance<weak>());
     }
 
-    public void initializeLevelData(List<List<string>> s){
-        for (int i = 0; i < s.Count; i++)
+    public void initializeLevelData(List<List<string>> rows){
+        for (int i = 0; i < rows.Count; i++)
         {
-            float xpToNext = float.Parse(s[i][1]);
+            float xpToNext = float.Parse(rows[i][1]);
             float[] chance = new float[5];
             for (int j = 2; j < 7; j++){
-                chance[j-2] = float.Parse(s[i][j]);
+                chance[j-2] = float.Parse(rows[i][j]);
             }
             allLevelDatas.Add(new levelData(chance,xpToNext));
         }
