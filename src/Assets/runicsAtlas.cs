@@ -249,7 +249,7 @@ public class runicsAtlas : MonoBehaviour
         kindsAtlas.Add("Undead",ScriptableObject.CreateInstance<Undead>());
     }
 
-    public static List<runicData> getAllRunicsOfAKind(string str){
-        return (List<runicData>) runicLibraryByKind[str];
+    public static List<runicData> getAllRunicsOfAKind(string kindID){
+        return (List<runicData>) runicLibraryByKind[kindID];
     }
 }
