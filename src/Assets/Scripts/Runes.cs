@@ -57,9 +57,9 @@ public class runeData: visible
                 buffEnd = 17;
                 runeSpoilID = "rune3";
             }
-            int rand = UnityEngine.Random.Range(buffStart, buffEnd);
-            gameManager.authorizePrint(buffStart.ToString() + " " + buffEnd.ToString() + " " + rand.ToString());
-            this.buff[rand] += 6/this.numEntries * runePageBuffs.buffCoefficient[rand];
+            int buffIndex = UnityEngine.Random.Range(buffStart, buffEnd);
+            gameManager.authorizePrint(buffStart.ToString() + " " + buffEnd.ToString() + " " + buffIndex.ToString());
+            this.buff[buffIndex] += 6/this.numEntries * runePageBuffs.buffCoefficient[buffIndex];
         }
     }
 
