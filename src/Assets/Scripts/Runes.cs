@@ -70,9 +70,9 @@ public class runeData: visible
     }
 
     // set energy and calculate rune level
-    public void setEnergy(float score)
+    public void setEnergy(float energy)
     {
-        this.energy = score;
+        this.energy = energy;
         this.calcLevel();
     }
 
