@@ -59,9 +59,9 @@ public class spoilData : ScriptableObject, visible
 
     public GameObject getIcon(Vector3 targetPosition, Transform parent)
     {
-        GameObject Icon = Resources.Load("UIResources/icon") as GameObject;
+        GameObject iconPrefab = Resources.Load("UIResources/icon") as GameObject;
 
-        GameObject spoilIcon = Instantiate(Icon, targetPosition, Quaternion.identity, parent);
+        GameObject spoilIcon = Instantiate(iconPrefab, targetPosition, Quaternion.identity, parent);
 
         
         spoilIcon.GetComponent<iconManager>().setIconInfo(this);
