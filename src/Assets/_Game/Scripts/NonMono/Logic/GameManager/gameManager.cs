@@ -873,8 +873,8 @@ public class gameManager : MonoBehaviour
 
     public bool decideIfHasSpoil()
     {
-        float cha = UnityEngine.Random.Range(0f, 100f);
-        if(playermanager.spoilsDropRate > cha)
+        float roll = UnityEngine.Random.Range(0f, 100f);
+        if(playermanager.spoilsDropRate > roll)
             return true;
         return false;
     }
