@@ -329,9 +329,9 @@ public class gameManager : MonoBehaviour
                     e.endOfSecond();
                 }
 
-                foreach(puppet e in puppetsList)
+                foreach(puppet p in puppetsList)
                 {
-                    e.endOfSecond();
+                    p.endOfSecond();
                 }
 
                 if(gameStartSeconds % 10 == 0)
@@ -497,14 +497,14 @@ public class gameManager : MonoBehaviour
             Destroy(e.gameObject);
         }
         enemiesList = new ArrayList();
-        foreach(puppet e in puppetsList)
+        foreach(puppet p in puppetsList)
         {
-            Destroy(e.gameObject);
+            Destroy(p.gameObject);
         }
         puppetsList = new ArrayList();
-        foreach(runic e in playermanager.ownedRunics)
+        foreach(runic r in playermanager.ownedRunics)
         {
-            Destroy(e.gameObject);
+            Destroy(r.gameObject);
         }
 
         ui.onGameEnd(playermanager, endType);
