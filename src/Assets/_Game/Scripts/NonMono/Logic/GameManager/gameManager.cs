@@ -170,39 +170,39 @@ public class gameManager : MonoBehaviour
                 if(playermanager.tutorialState == 19 + statusPrefix)
                 {
                     playermanager.narrativeStep();
-                    List<runicData> ch = new List<runicData>();
-                    ch.Add(theAtlas.runicLibraryByTier[0][1]);
-                    ch.Add(theAtlas.runicLibraryByTier[0][0]);
-                    ch.Add(theAtlas.runicLibraryByTier[0][6]);
-                    ch.Add(theAtlas.runicLibraryByTier[0][6]);
-                    ch.Add(theAtlas.runicLibraryByTier[0][6]);
-                    ch.Add(theAtlas.runicLibraryByTier[0][6]);
-                    refreshShop(false, ch);
+                    List<runicData> offered = new List<runicData>();
+                    offered.Add(theAtlas.runicLibraryByTier[0][1]);
+                    offered.Add(theAtlas.runicLibraryByTier[0][0]);
+                    offered.Add(theAtlas.runicLibraryByTier[0][6]);
+                    offered.Add(theAtlas.runicLibraryByTier[0][6]);
+                    offered.Add(theAtlas.runicLibraryByTier[0][6]);
+                    offered.Add(theAtlas.runicLibraryByTier[0][6]);
+                    refreshShop(false, offered);
                 }
 
                 if(playermanager.tutorialState == 31 + statusPrefix)
                 {
                     playermanager.narrativeStep();
-                    List<runicData> ch = new List<runicData>();
-                    ch.Add(theAtlas.runicLibraryByTier[1][2]);
-                    ch.Add(theAtlas.runicLibraryByTier[1][0]);
-                    ch.Add(theAtlas.runicLibraryByTier[1][1]);
-                    ch.Add(theAtlas.runicLibraryByTier[0][6]);
-                    ch.Add(theAtlas.runicLibraryByTier[0][6]);
-                    ch.Add(theAtlas.runicLibraryByTier[0][6]);
-                    refreshShop(false, ch);
+                    List<runicData> offered = new List<runicData>();
+                    offered.Add(theAtlas.runicLibraryByTier[1][2]);
+                    offered.Add(theAtlas.runicLibraryByTier[1][0]);
+                    offered.Add(theAtlas.runicLibraryByTier[1][1]);
+                    offered.Add(theAtlas.runicLibraryByTier[0][6]);
+                    offered.Add(theAtlas.runicLibraryByTier[0][6]);
+                    offered.Add(theAtlas.runicLibraryByTier[0][6]);
+                    refreshShop(false, offered);
                 }
                 if(playermanager.tutorialState == 58 + statusPrefix)
                 {
                     playermanager.narrativeStep();
-                    List<runicData> ch = new List<runicData>();
-                    ch.Add(theAtlas.runicLibraryByTier[0][3]);
-                    ch.Add(theAtlas.runicLibraryByTier[0][7]);
-                    ch.Add(theAtlas.runicLibraryByTier[1][1]);
-                    ch.Add(theAtlas.runicLibraryByTier[0][6]);
-                    ch.Add(theAtlas.runicLibraryByTier[0][6]);
-                    ch.Add(theAtlas.runicLibraryByTier[0][6]);
-                    refreshShop(false, ch);
+                    List<runicData> offered = new List<runicData>();
+                    offered.Add(theAtlas.runicLibraryByTier[0][3]);
+                    offered.Add(theAtlas.runicLibraryByTier[0][7]);
+                    offered.Add(theAtlas.runicLibraryByTier[1][1]);
+                    offered.Add(theAtlas.runicLibraryByTier[0][6]);
+                    offered.Add(theAtlas.runicLibraryByTier[0][6]);
+                    offered.Add(theAtlas.runicLibraryByTier[0][6]);
+                    refreshShop(false, offered);
                 }
             }
             else
@@ -440,14 +440,14 @@ public class gameManager : MonoBehaviour
         }
         else if(!playermanager.doneTutorial && difficulty == 0)
         {
-            List<runicData> ch = new List<runicData>();
-            ch.Add(theAtlas.runicLibraryByTier[0][0]);
-            ch.Add(theAtlas.runicLibraryByTier[0][4]);
-            ch.Add(theAtlas.runicLibraryByTier[0][6]);
-            ch.Add(theAtlas.runicLibraryByTier[0][6]);
-            ch.Add(theAtlas.runicLibraryByTier[0][6]);
-            ch.Add(theAtlas.runicLibraryByTier[0][6]);
-            refreshShop(false, ch);
+            List<runicData> offered = new List<runicData>();
+            offered.Add(theAtlas.runicLibraryByTier[0][0]);
+            offered.Add(theAtlas.runicLibraryByTier[0][4]);
+            offered.Add(theAtlas.runicLibraryByTier[0][6]);
+            offered.Add(theAtlas.runicLibraryByTier[0][6]);
+            offered.Add(theAtlas.runicLibraryByTier[0][6]);
+            offered.Add(theAtlas.runicLibraryByTier[0][6]);
+            refreshShop(false, offered);
         }
         inBattle = true;
         isForceDragging = false;
